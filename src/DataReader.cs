@@ -25,6 +25,10 @@ public class DataReader
         this.offset = offset;
     }
 
+    public DataReader(BinaryReader reader) : this(reader, 0, 0, 0, 0)
+    {
+    }
+
 
     public long Position
     {

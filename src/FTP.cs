@@ -29,7 +29,7 @@ public class FTP
             ftpWebRequest.Method = WebRequestMethods.Ftp.UploadFile;
             ftpWebRequest.Credentials = new NetworkCredential(FTP_USERNAME, FTP_PASSWORD);
             byte[] buffer = File.ReadAllBytes(localDirectoryPath + fileName);
-            if (encrypt) { buffer = buffer.EnCrypt(Project_EnCrypt_Key, Project_EnCrypt_IV); }
+            if (encrypt) { buffer = CryptUtils.EnCrypt(buffer, Project_EnCrypt_Key, Project_EnCrypt_IV); }
             ftpWebRequest.ContentLength = buffer.Length;
             Stream stream = ftpWebRequest.GetRequestStream();
             stream.Write(buffer, 0, buffer.Length);

@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Text;
+using Xunit;
+
+// The engine stand-in is one static world, as Unity's is: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class TestSetup
+{
+    /// <summary>Registers the code-page encodings once (big5, gb2312), as the host does.</summary>
+    [ModuleInitializer]
+    internal static void Init()
+    {
+        Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+    }
+
+    /// <summary>A new empty folder under the system's temporary folder.</summary>
+    internal static string NewFolder()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    /// <summary>Runs frames until done() is true, at most max frames.</summary>
+    internal static void RunFrames(Func<bool> done, int max = 10000)
+    {
+        for (int i = 0; i < max && !done(); i++)
+        {
+            UnityEngine.PlayerLoop.RunFrame();
+            System.Threading.Thread.Sleep(0);
+        }
+        Assert.True(done(), "did not finish within " + max + " frames");
+    }
+}
