@@ -688,8 +688,8 @@ public class Coroutines : MonoBehaviour
         // timeout.
         proroutineInfo.timeout = timeOut > 0 ? Time.time + timeOut : 0;
 
-        proroutineInfo.coroutine = instance.StartCoroutine(instance.InternalEnumerator(proroutineInfo));
         instance.coroutineList.Add(proroutineInfo);
+        proroutineInfo.coroutine = instance.StartCoroutine(instance.InternalEnumerator(proroutineInfo));
 
         return proroutineInfo;
     }

@@ -24,6 +24,24 @@ static class TestSetup
         return dir;
     }
 
+    class Runner : UnityEngine.MonoBehaviour { }
+
+    /// <summary>Runs a coroutine on the frame loop, as a MonoBehaviour would, until it ends.</summary>
+    internal static void RunCoroutine(System.Collections.IEnumerator routine, int max = 10000)
+    {
+        bool done = false;
+        UnityEngine.GameObject host = new UnityEngine.GameObject("runner");
+        host.AddComponent<Runner>().StartCoroutine(Then(routine, () => done = true));
+        RunFrames(() => done, max);
+        UnityEngine.Object.Destroy(host);
+    }
+
+    static System.Collections.IEnumerator Then(System.Collections.IEnumerator routine, Action done)
+    {
+        yield return routine;
+        done();
+    }
+
     /// <summary>Runs frames until done() is true, at most max frames.</summary>
     internal static void RunFrames(Func<bool> done, int max = 10000)
     {

@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Xunit;
+
+public class CompressTests
+{
+    static byte[] Sample(int size, int seed)
+    {
+        var rnd = new Random(seed);
+        return Enumerable.Range(0, size).Select(i => (byte)(i % 7 == 0 ? rnd.Next(256) : i % 13)).ToArray();
+    }
+
+    [Fact]
+    public void Lz4_RoundTripsFilesAndBytes_AndRefusesDamagedInput()
+    {
+        string dir = TestSetup.NewFolder();
+        byte[] data = Sample(3_000_000, 1);
+        File.WriteAllBytes(Path.Combine(dir, "in.bin"), data);
+
+        Assert.True(CompressManager.Compress(Path.Combine(dir, "in.bin"), Path.Combine(dir, "a.lz4")));
+        Assert.True(CompressManager.Compress(data, Path.Combine(dir, "b.lz4")));
+        byte[] packed = File.ReadAllBytes(Path.Combine(dir, "a.lz4"));
+        Assert.True(packed.Length < data.Length);
+        Assert.Equal(data, CompressManager.Decompress(File.ReadAllBytes(Path.Combine(dir, "b.lz4"))));
+
+        Assert.True(CompressManager.DecompressCheck(packed, Path.Combine(dir, "out.bin")));
+        Assert.Equal(data, File.ReadAllBytes(Path.Combine(dir, "out.bin")));
+
+        // The coroutine forms write the file a block a step.
+        TestSetup.RunCoroutine(CompressManager.Decompress(Path.Combine(dir, "a.lz4"), Path.Combine(dir, "co.bin")));
+        Assert.Equal(data, File.ReadAllBytes(Path.Combine(dir, "co.bin")));
+
+        byte[] damaged = (byte[])packed.Clone();
+        for (int i = 20; i < 60; i++) damaged[i] ^= 0x5A;
+        Assert.False(CompressManager.DecompressCheck(damaged, Path.Combine(dir, "bad.bin")));
+        Assert.False(CompressManager.Compress(Path.Combine(dir, "missing.bin"), Path.Combine(dir, "c.lz4")));
+        Assert.ThrowsAny<Exception>(() => CompressManager.Decompress(damaged));
+    }
+
+    static ZSourceData Source(string name, byte[] data) { return new ZSourceData { name = name, data = data }; }
+
+    [Fact]
+    public void FilePack_UnpacksThroughTheFrameLoop_AndTheTestReader()
+    {
+        string dir = TestSetup.NewFolder();
+        UnityEngine.Application.persistentDataPath = dir;
+        var files = new Dictionary<string, byte[]>
+        {
+            { "ui/a.ab", Sample(50_000, 2) },
+            { "ui/sub/b.ab", Encoding.UTF8.GetBytes("second file") },
+            { "c.bytes", Sample(1_200_000, 3) },
+        };
+        string pack = Path.Combine(dir, "ui001.zfp");
+        long length = ZlibFilesPack.GeneratePack(pack, files.Select(f => Source(f.Key, f.Value)).ToArray());
+        Assert.Equal(new FileInfo(pack).Length, length);
+        byte[] packed = File.ReadAllBytes(pack);
+
+        string outDir = Path.Combine(dir, "out") + "/";
+        TestSetup.RunCoroutine(CompressManager.DataReadAndDecompress(packed, outDir));
+        foreach (var f in files) Assert.Equal(f.Value, File.ReadAllBytes(outDir + f.Key));
+
+        string testDir = Path.Combine(dir, "test") + "/";
+        Directory.CreateDirectory(testDir + "ui/sub");
+        CompressManager.DataReadAndDeCompressTest(packed, testDir);
+        foreach (var f in files) Assert.Equal(f.Value, File.ReadAllBytes(testDir + f.Key));
+
+        // A name that climbs out of the folder is refused.
+        ZlibFilesPack.GeneratePack(pack, new[] { Source("../escape.txt", new byte[] { 1 }) });
+        Assert.ThrowsAny<Exception>(() => CompressManager.DataReadAndDeCompressTest(File.ReadAllBytes(pack), testDir));
+        Assert.False(File.Exists(Path.Combine(dir, "escape.txt")));
+    }
+
+    [Fact]
+    public void Zlib_RoundTripsFilesArraysAndTheCoroutine_AndCrcGivesTheCheckValue()
+    {
+        string dir = TestSetup.NewFolder();
+        byte[] data = Sample(200_000, 8);
+        File.WriteAllBytes(dir + "/in.bin", data);
+        RMSGlobal.CompressFile(dir + "/in.bin", dir + "/z.bin");
+        byte[] packed = File.ReadAllBytes(dir + "/z.bin");
+        Assert.True(packed.Length < data.Length);
+
+        RMSGlobal.DecompressFile(dir + "/z.bin", dir + "/out.bin");
+        Assert.Equal(data, File.ReadAllBytes(dir + "/out.bin"));
+
+        byte[] outArray = new byte[data.Length];
+        RMSGlobal.DecompressArray(packed, outArray);
+        Assert.Equal(data, outArray);
+
+        TestSetup.RunCoroutine(RMSGlobal.DecompressToFile(packed, dir + "/co.bin"));
+        Assert.Equal(data, File.ReadAllBytes(dir + "/co.bin"));
+
+        File.WriteAllText(dir + "/check.txt", "123456789");
+        Assert.Equal(0xCBF43926L, RMSGlobal.GetFileCRC(dir + "/check.txt"));
+    }
+}
