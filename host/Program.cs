@@ -1,0 +1,39 @@
+// The example that does the engine's part: it sets Application's folders, registers the code-page
+// encodings that Unity's runtime has built in, builds the first scene's objects in code and runs
+// the frame loop. Usage: dotnet run --project host [-- frames]  (no count: runs until Ctrl+C).
+using System;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+static class Program
+{
+    static int Main(string[] args)
+    {
+        string root = Path.GetFullPath(Environment.GetEnvironmentVariable("GAME_HOME") ?? "run");
+        Application.dataPath = Path.Combine(root, "Assets");
+        Application.streamingAssetsPath = Path.Combine(root, "Assets", "StreamingAssets");
+        Application.persistentDataPath = Path.Combine(root, "persistent");
+        Application.temporaryCachePath = Path.Combine(root, "cache");
+        foreach (string dir in new[] { Application.dataPath, Application.streamingAssetsPath, Application.persistentDataPath, Application.temporaryCachePath })
+            Directory.CreateDirectory(dir);
+        Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+
+        BuildScene();
+
+        int frames = args.Length > 0 ? int.Parse(args[0]) : int.MaxValue;
+        for (int i = 0; i < frames; i++)
+        {
+            PlayerLoop.RunFrame();
+            Thread.Sleep(16);
+        }
+        return 0;
+    }
+
+    /// <summary>The first scene's objects, as the scene file would give them.</summary>
+    static void BuildScene()
+    {
+        new GameObject("Coroutines").AddComponent<Coroutines>();
+    }
+}
