@@ -56,7 +56,28 @@ namespace UnityEngine
             logMessageReceived?.Invoke(condition, stackTrace, type);
         }
 
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.ChineseTraditional;
+
+        /// <summary>The stand-in opens nothing: it records the address.</summary>
+        public static string openedURL { get; private set; }
+
+        public static void OpenURL(string url) { openedURL = url; }
+
         public static void Quit() { }
+    }
+
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+
+    public enum BatteryStatus { Unknown, Charging, Discharging, NotCharging, Full }
+
+    /// <summary>The device: a stand-in with no battery reading, as a device without one answers.</summary>
+    public static class SystemInfo
+    {
+        public static float batteryLevel { get; set; } = -1f;
+        public static BatteryStatus batteryStatus { get; set; } = BatteryStatus.Unknown;
     }
 
     public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }

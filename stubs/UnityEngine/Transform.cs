@@ -121,5 +121,30 @@ namespace UnityEngine
     /// <summary>The Transform of a UI object.</summary>
     public class RectTransform : Transform
     {
+        public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
+        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
+
+        /// <summary>The rectangle around the pivot, in local space.</summary>
+        public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
+
+        /// <summary>The rectangle in world (for a screen-space canvas, screen) coordinates.</summary>
+        internal Rect WorldRect()
+        {
+            Vector3 min = TransformPoint(rect.min), max = TransformPoint(rect.max);
+            return Rect.MinMaxRect(Mathf.Min(min.x, max.x), Mathf.Min(min.y, max.y), Mathf.Max(min.x, max.x), Mathf.Max(min.y, max.y));
+        }
+
+        internal override void CopyTo(Transform other)
+        {
+            base.CopyTo(other);
+            RectTransform r = (RectTransform)other;
+            r.sizeDelta = sizeDelta;
+            r.pivot = pivot;
+            r.anchorMin = anchorMin;
+            r.anchorMax = anchorMax;
+        }
     }
 }

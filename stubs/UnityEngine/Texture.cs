@@ -1,0 +1,136 @@
+// Unity engine stand-in: Texture, Texture2D and Sprite. A Texture2D keeps its pixels (bottom row
+// first, as Unity's); LoadImage and EncodeToPNG/EncodeToJPG hand on to StbImageSharp and
+// StbImageWriteSharp. A Sprite keeps its texture, rectangle and pivot.
+using System;
+using System.IO;
+using StbImageSharp;
+using StbImageWriteSharp;
+
+namespace UnityEngine
+{
+    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGBA4444 = 13 }
+
+    public enum FilterMode { Point, Bilinear, Trilinear }
+
+    public enum TextureWrapMode { Repeat, Clamp }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; protected set; }
+        public virtual int height { get; protected set; }
+        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+        public TextureWrapMode wrapMode { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        Color32[] pixels;
+
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
+
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
+        {
+            format = textureFormat;
+            Reinitialize(width, height);
+        }
+
+        public TextureFormat format { get; private set; }
+
+        void Reinitialize(int w, int h)
+        {
+            width = w;
+            height = h;
+            pixels = new Color32[w * h];
+        }
+
+        public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
+
+        public void SetPixels32(Color32[] colors)
+        {
+            if (colors.Length != pixels.Length) throw new ArgumentException("Array size must be at least width*height");
+            Array.Copy(colors, pixels, colors.Length);
+        }
+
+        public Color GetPixel(int x, int y)
+        {
+            return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
+        }
+
+        public void SetPixel(int x, int y, Color color)
+        {
+            if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color;
+        }
+
+        public void Apply() { }
+
+        public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { }
+
+        public void Compress(bool highQuality) { }
+
+        /// <summary>Replaces the size and pixels with those of a PNG or JPG; false when the bytes are neither.</summary>
+        public bool LoadImage(byte[] data)
+        {
+            ImageResult image;
+            try { image = ImageResult.FromMemory(data, StbImageSharp.ColorComponents.RedGreenBlueAlpha); }
+            catch (Exception) { return false; }
+            Reinitialize(image.Width, image.Height);
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                {
+                    int i = ((height - 1 - y) * width + x) * 4;
+                    pixels[y * width + x] = new Color32(image.Data[i], image.Data[i + 1], image.Data[i + 2], image.Data[i + 3]);
+                }
+            return true;
+        }
+
+        byte[] TopRowFirst()
+        {
+            byte[] data = new byte[width * height * 4];
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                {
+                    Color32 c = pixels[y * width + x];
+                    int i = ((height - 1 - y) * width + x) * 4;
+                    data[i] = c.r; data[i + 1] = c.g; data[i + 2] = c.b; data[i + 3] = c.a;
+                }
+            return data;
+        }
+
+        public byte[] EncodeToPNG()
+        {
+            MemoryStream ms = new MemoryStream();
+            new ImageWriter().WritePng(TopRowFirst(), width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, ms);
+            return ms.ToArray();
+        }
+
+        public byte[] EncodeToJPG(int quality = 75)
+        {
+            MemoryStream ms = new MemoryStream();
+            new ImageWriter().WriteJpg(TopRowFirst(), width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, ms, quality);
+            return ms.ToArray();
+        }
+    }
+
+    public enum SpriteMeshType { FullRect, Tight }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public Vector2 pivot { get; private set; }
+        public float pixelsPerUnit { get; private set; }
+        public Rect textureRect { get { return rect; } }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100, uint extrude = 0, SpriteMeshType meshType = SpriteMeshType.Tight)
+        {
+            return new Sprite
+            {
+                texture = texture,
+                rect = rect,
+                pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height),
+                pixelsPerUnit = pixelsPerUnit,
+                name = texture != null ? texture.name : "",
+            };
+        }
+    }
+}
