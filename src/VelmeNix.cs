@@ -244,7 +244,7 @@ public class VelmeNix : MonoBehaviour
         }  
        
         // 封包長度
-        ushort length = recPacket.Read<ushort>();
+        ushort length = recPacket.Read<ushort>(0);
         // Fixed bytes after the header: 2 for the length plus 1 each for mainKind and subKind, so
         // 4; with the 3-byte header a frame is at least 7 bytes.
         byte packetLength = sizeof(ushort) + sizeof(byte) * 2;
@@ -263,8 +263,8 @@ public class VelmeNix : MonoBehaviour
         }
 
         command = new Command();
-        command.mainKind = recPacket.Read<byte>();
-        command.subKind = recPacket.Read<byte>();
+        command.mainKind = recPacket.Read<byte>(0);
+        command.subKind = recPacket.Read<byte>(0);
 
         // The body is whatever the length field leaves after the header, length field and both
         // kind bytes; for a length of 12 that is 5 bytes.
