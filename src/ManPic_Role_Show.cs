@@ -705,8 +705,8 @@ public partial class ManPic_Role_Show : MonoBehaviour
     {
         public int UpdateTag;
         public Texture2D AtlasTexture;
-        public Sprite[,,] Sprites = new Sprite[(int)eNpc_Action.Action_Max, (int)eDirection.dirMAX, 8];
-        public int[,,] SpriteUpdateTag = new int[(int)eNpc_Action.Action_Max, (int)eDirection.dirMAX, 8];
+        public Sprite[,,] Sprites = new Sprite[(int)eNpc_Action.Action_Max, (int)eDirection.Dir_Max, 8];
+        public int[,,] SpriteUpdateTag = new int[(int)eNpc_Action.Action_Max, (int)eDirection.Dir_Max, 8];
         public List<Rect> BlankRect = new List<Rect>();
         public byte[] colorData = new byte[0];
         public void ResetTexture(int updateTag)
@@ -1052,7 +1052,7 @@ public partial class ManPic_Role_Show : MonoBehaviour
                 if (m_bDrawMoveToolFirst)
                 {
                     // For these directions the move tool is drawn in front of the figure.
-                    if (dir <= (int)eDirection.dow || dir >= (int)eDirection.dowleft)
+                    if (dir <= (int)eDirection.under || dir >= (int)eDirection.left_under)
                     {
                         showMoveToolAbove = true;
                     }
@@ -1265,7 +1265,7 @@ public partial class ManPic_Role_Show : MonoBehaviour
         {
             if (m_bDrawMoveToolFirst)
             {
-                if (aDir <= (int)eDirection.dow || aDir >= (int)eDirection.dowleft)
+                if (aDir <= (int)eDirection.under || aDir >= (int)eDirection.left_under)
                 {
                     bLayerBefore = true;
                 }
