@@ -38,6 +38,17 @@ namespace UnityEngine
 
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
+        /// <summary>The answer as an image; a texture of the stand-in's "missing" size (8x8) when it is none.</summary>
+        public Texture2D texture
+        {
+            get
+            {
+                Texture2D tex = new Texture2D(8, 8);
+                tex.LoadImage(bytes);
+                return tex;
+            }
+        }
+
         public void Dispose() { }
 
         static Task<byte[]> Fetch(string url)
