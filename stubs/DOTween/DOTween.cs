@@ -10,6 +10,14 @@ namespace DG.Tweening.Core
     public delegate void DOSetter<in T>(T pNewValue);
 }
 
+namespace DG.Tweening.Plugins.Options
+{
+    /// <summary>A tween's vector options (AnimationOnClose names the namespace; nothing sets them).</summary>
+    public struct VectorOptions
+    {
+    }
+}
+
 namespace DG.Tweening
 {
     using DG.Tweening.Core;

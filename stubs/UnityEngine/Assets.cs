@@ -1,7 +1,8 @@
 // Unity engine stand-in: assets (TextAsset, Texture, Sprite, AudioClip), AssetBundle and Resources.
 // An AssetBundle is the stand-in's own plain format: a zip archive of files named by asset name.
 // Text and bytes files load as TextAsset, .png/.jpg as Texture2D (or Sprite when asked for one),
-// audio files as AudioClip, a .prefab entry as a new blank GameObject of that name. Resources.Load
+// audio files as AudioClip, a .prefab entry as a new blank GameObject of that name, a .spriteatlas
+// entry (a zip of PNG files) as a SpriteAtlas. Resources.Load
 // reads the same kinds from the Resources folder under Application.dataPath.
 using System;
 using System.Collections.Generic;
@@ -136,6 +137,16 @@ namespace UnityEngine
                 tex.LoadImage(bytes);
                 tex.name = name;
                 asset = typeof(Sprite).IsAssignableFrom(type) ? Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f)) : (Object)tex;
+            }
+            else if (ext == ".spriteatlas")
+            {
+                using (ZipArchive archive = new ZipArchive(new MemoryStream(bytes), ZipArchiveMode.Read))
+                    asset = new U2D.SpriteAtlas(archive.Entries.Where(e => e.Name.Length > 0).Select(e =>
+                    {
+                        MemoryStream ms = new MemoryStream();
+                        using (Stream s = e.Open()) s.CopyTo(ms);
+                        return (Sprite)Make(e.Name, ms.ToArray(), typeof(Sprite));
+                    }).ToArray());
             }
             else if (ext == ".wav" || ext == ".ogg" || ext == ".mp3")
             {

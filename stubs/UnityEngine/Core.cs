@@ -149,7 +149,10 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random rng = new System.Random();
+        static System.Random rng = new System.Random();
+
+        /// <summary>Setting it starts the numbers again from that seed.</summary>
+        public static int seed { set { rng = new System.Random(value); } }
 
         /// <summary>Whole numbers from min up to max, max left out.</summary>
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }

@@ -1,4 +1,4 @@
-// Unity engine stand-in: the value types (Vector2, Vector3, Quaternion, Color, Color32, Rect).
+// Unity engine stand-in: the value types (Vector2, Vector3, Quaternion, Color, Color32, Rect, Bounds).
 using System;
 
 namespace UnityEngine
@@ -228,5 +228,17 @@ namespace UnityEngine
         public override bool Equals(object other) { return other is Rect r && this == r; }
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ width.GetHashCode() ^ height.GetHashCode(); }
         public override string ToString() { return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
+    }
+
+    /// <summary>An axis-aligned box by its center and size.</summary>
+    public struct Bounds
+    {
+        public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; }
+        public Vector3 extents { get { return size * 0.5f; } }
+        public Vector3 min { get { return center - extents; } }
+        public Vector3 max { get { return center + extents; } }
     }
 }

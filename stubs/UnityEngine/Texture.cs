@@ -1,6 +1,7 @@
 // Unity engine stand-in: Texture, Texture2D and Sprite. A Texture2D keeps its pixels (bottom row
 // first, as Unity's); LoadImage and EncodeToPNG/EncodeToJPG hand on to StbImageSharp and
-// StbImageWriteSharp. A Sprite keeps its texture, rectangle and pivot.
+// StbImageWriteSharp. A Sprite keeps its texture, rectangle, pivot and mesh (a quad over its
+// rectangle, or the polygon OverrideGeometry gives it).
 using System;
 using System.IO;
 using StbImageSharp;
@@ -59,6 +60,17 @@ namespace UnityEngine
         public void SetPixel(int x, int y, Color color)
         {
             if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color;
+        }
+
+        /// <summary>The colour at (u, v) of 0..1 across the texture, blended from the four nearest pixels.</summary>
+        public Color GetPixelBilinear(float u, float v)
+        {
+            float x = u * width - 0.5f, y = v * height - 0.5f;
+            int x0 = Mathf.FloorToInt(x), y0 = Mathf.FloorToInt(y);
+            float tx = x - x0, ty = y - y0;
+            Color bottom = Color.Lerp(GetPixel(x0, y0), GetPixel(x0 + 1, y0), tx);
+            Color top = Color.Lerp(GetPixel(x0, y0 + 1), GetPixel(x0 + 1, y0 + 1), tx);
+            return Color.Lerp(bottom, top, ty);
         }
 
         public void Apply() { }
@@ -120,10 +132,27 @@ namespace UnityEngine
         public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; }
         public Rect textureRect { get { return rect; } }
+        public Bounds bounds { get; private set; }
+        public Vector2[] vertices { get; private set; }
+        public ushort[] triangles { get; private set; }
+        public Vector2[] uv { get; private set; }
+
+        /// <summary>Gives the sprite a polygon mesh: vertices in pixels from the rectangle's bottom-left corner.</summary>
+        public void OverrideGeometry(Vector2[] vertices, ushort[] triangles)
+        {
+            this.vertices = new Vector2[vertices.Length];
+            uv = new Vector2[vertices.Length];
+            for (int i = 0; i < vertices.Length; i++)
+            {
+                this.vertices[i] = (vertices[i] - pivot) / pixelsPerUnit;
+                uv[i] = texture == null ? Vector2.zero : new Vector2((rect.x + vertices[i].x) / texture.width, (rect.y + vertices[i].y) / texture.height);
+            }
+            this.triangles = (ushort[])triangles.Clone();
+        }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100, uint extrude = 0, SpriteMeshType meshType = SpriteMeshType.Tight)
         {
-            return new Sprite
+            Sprite sprite = new Sprite
             {
                 texture = texture,
                 rect = rect,
@@ -131,6 +160,10 @@ namespace UnityEngine
                 pixelsPerUnit = pixelsPerUnit,
                 name = texture != null ? texture.name : "",
             };
+            Vector2 size = rect.size / pixelsPerUnit;
+            sprite.bounds = new Bounds(size * 0.5f - sprite.pivot / pixelsPerUnit, size);
+            sprite.OverrideGeometry(new[] { Vector2.zero, new Vector2(0, rect.height), rect.size, new Vector2(rect.width, 0) }, new ushort[] { 0, 1, 2, 2, 3, 0 });
+            return sprite;
         }
     }
 }

@@ -130,6 +130,16 @@ namespace UnityEngine
         /// <summary>The rectangle around the pivot, in local space.</summary>
         public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
 
+        /// <summary>The rectangle's corners in local space: bottom-left, top-left, top-right, bottom-right.</summary>
+        public void GetLocalCorners(Vector3[] fourCornersArray)
+        {
+            Rect r = rect;
+            fourCornersArray[0] = new Vector3(r.xMin, r.yMin);
+            fourCornersArray[1] = new Vector3(r.xMin, r.yMax);
+            fourCornersArray[2] = new Vector3(r.xMax, r.yMax);
+            fourCornersArray[3] = new Vector3(r.xMax, r.yMin);
+        }
+
         /// <summary>The rectangle in world (for a screen-space canvas, screen) coordinates.</summary>
         internal Rect WorldRect()
         {

@@ -17,7 +17,15 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
+        public enum Type { Simple, Sliced, Tiled, Filled }
+
+        Sprite overrideSpriteValue;
+
         public Sprite sprite { get; set; }
+        public Type type { get; set; }
+
+        /// <summary>The sprite shown: the override when one is set, else sprite.</summary>
+        public Sprite overrideSprite { get { return overrideSpriteValue != null ? overrideSpriteValue : sprite; } set { overrideSpriteValue = value; } }
     }
 
     public class Text : MaskableGraphic
