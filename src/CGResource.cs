@@ -908,6 +908,7 @@ public class CGResource : MonoBehaviour
                 if (www.isNetworkError || www.isHttpError)
                 {
                     Debug.LogError(www.url + " : " + www.error);
+                    state = EState.LoadDataError;
                 }
                 else
                 {

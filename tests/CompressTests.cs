@@ -71,6 +71,45 @@ public class CompressTests
         ZlibFilesPack.GeneratePack(pack, new[] { Source("../escape.txt", new byte[] { 1 }) });
         Assert.ThrowsAny<Exception>(() => CompressManager.DataReadAndDeCompressTest(File.ReadAllBytes(pack), testDir));
         Assert.False(File.Exists(Path.Combine(dir, "escape.txt")));
+        CompressManager.Dispose();
+    }
+
+    [Fact]
+    public void BasePackage_WritesPacksAndListsPerTopFolder_ThatUnpackToTheSameFiles()
+    {
+        string dir = TestSetup.NewFolder();
+        string src = (dir + "/src").Replace("\\", "/");
+        var files = new Dictionary<string, byte[]>
+        {
+            { "ani/a.ab", Sample(40_000, 4) },
+            { "ani/deep/b.ab", Sample(10_000, 5) },
+            { "map/m1", Sample(70_000, 6) },
+            { "root.ab", Sample(1000, 7) },
+            { "ani/skip.meta", new byte[] { 9 } },
+        };
+        foreach (var f in files)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(src, f.Key)));
+            File.WriteAllBytes(Path.Combine(src, f.Key), f.Value);
+        }
+        string outpath = dir + "/out/";
+        RMSPacker.PackBasePackage(src + "/", outpath);
+
+        Assert.True(File.Exists(outpath + "ani/ani001.zfp"));
+        Assert.True(File.Exists(outpath + "map/map001.zfp"));
+        Assert.True(File.Exists(outpath + "001.zfp"));
+        Assert.Contains(src + "/ani/deep/b.ab", File.ReadAllLines(outpath + "ani/ani001.txt"));
+
+        string unpack = dir + "/unpacked/";
+        foreach (string zfp in Directory.GetFiles(outpath, "*.zfp", SearchOption.AllDirectories))
+        {
+            Directory.CreateDirectory(unpack + "ani/deep");
+            Directory.CreateDirectory(unpack + "map");
+            CompressManager.DataReadAndDeCompressTest(File.ReadAllBytes(zfp), unpack);
+        }
+        foreach (var f in files.Where(f => !f.Key.EndsWith(".meta")))
+            Assert.Equal(f.Value, File.ReadAllBytes(unpack + f.Key));
+        Assert.False(File.Exists(unpack + "ani/skip.meta"));
     }
 
     [Fact]
@@ -95,5 +134,6 @@ public class CompressTests
 
         File.WriteAllText(dir + "/check.txt", "123456789");
         Assert.Equal(0xCBF43926L, RMSGlobal.GetFileCRC(dir + "/check.txt"));
+        Assert.Equal(0xCBF43926L, RMSPacker.GetFileCRC(dir + "/check.txt"));
     }
 }

@@ -48,7 +48,7 @@ static class TestSetup
         for (int i = 0; i < max && !done(); i++)
         {
             UnityEngine.PlayerLoop.RunFrame();
-            System.Threading.Thread.Sleep(0);
+            System.Threading.Thread.Sleep(1);
         }
         Assert.True(done(), "did not finish within " + max + " frames");
     }

@@ -1,5 +1,5 @@
 // Unity engine stand-in: UnityEngine.Networking. UnityWebRequest does real HTTP through HttpClient and
-// reads file:// addresses from the file system; a coroutine that yields SendWebRequest resumes once
+// reads file:// addresses (and, as on Android's StreamingAssets, plain local paths) from the file system; a coroutine that yields SendWebRequest resumes once
 // the answer is in. GetAssetBundle's handler opens the stand-in's zip bundles.
 using System;
 using System.IO;
@@ -53,9 +53,9 @@ namespace UnityEngine.Networking
             MemoryStream body = new MemoryStream();
             try
             {
-                if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+                if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) || (Path.IsPathRooted(url) && !url.Contains("://")))
                 {
-                    string path = Uri.UnescapeDataString(url.Substring(7));
+                    string path = url.Contains("://") ? Uri.UnescapeDataString(url.Substring(7)) : url;
                     int q = path.IndexOf('?');
                     using (Stream s = File.OpenRead(q >= 0 ? path.Substring(0, q) : path)) await Copy(s, body);
                     responseCode = 200;
