@@ -109,6 +109,7 @@ return tolua
         readonly Dictionary<object, int> objectIds = new Dictionary<object, int>(ReferenceEqualityComparer.Instance);
         readonly Dictionary<object, int> enumIds = new Dictionary<object, int>();
         readonly Dictionary<Type, int> classRefs = new Dictionary<Type, int>();
+        readonly Dictionary<IntPtr, WeakReference<LuaFunction>> functionCache = new Dictionary<IntPtr, WeakReference<LuaFunction>>();
         // References whose LuaBaseRef was collected; released on the next call, on the main thread.
         readonly ConcurrentQueue<int> releasedRefs = new ConcurrentQueue<int>();
         readonly LuaFunction find, setPath;
@@ -515,6 +516,25 @@ return tolua
             return 0;
         }
 
+        /// <summary>As tolua's, the same Lua function is the same LuaFunction while C# holds it, so callers can compare them.</summary>
+        LuaFunction FunctionOf(Lua l, int index)
+        {
+            IntPtr p = l.ToPointer(index);
+            WeakReference<LuaFunction> known;
+            LuaFunction f;
+            if (functionCache.TryGetValue(p, out known) && known.TryGetTarget(out f) && f.IsAlive)
+            {
+                l.RawGetInteger(LuaRegistry.Index, f.reference);
+                bool same = l.ToPointer(-1) == p;
+                l.Pop(1);
+                if (same) return f;
+            }
+            l.PushCopy(index);
+            f = new LuaFunction(l.Ref(LuaRegistry.Index), this);
+            functionCache[p] = new WeakReference<LuaFunction>(f);
+            return f;
+        }
+
         /// <summary>Any Lua value as C#: null, bool, double, string, LuaTable, LuaFunction or the userdata's object.</summary>
         internal object ToVarObject(Lua l, int index)
         {
@@ -527,9 +547,7 @@ return tolua
                 case LuaType.Table:
                     l.PushCopy(index);
                     return new LuaTable(l.Ref(LuaRegistry.Index), this);
-                case LuaType.Function:
-                    l.PushCopy(index);
-                    return new LuaFunction(l.Ref(LuaRegistry.Index), this);
+                case LuaType.Function: return FunctionOf(l, index);
                 case LuaType.UserData: return TryGetObject(l, index, out o) ? o : null;
                 default: return null;
             }

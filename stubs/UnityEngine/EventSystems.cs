@@ -121,7 +121,7 @@ namespace UnityEngine.EventSystems
         }
     }
 
-    public class EventTrigger : MonoBehaviour
+    public class EventTrigger : MonoBehaviour, IDragHandler, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler
     {
         public class TriggerEvent : Events.UnityEvent<BaseEventData> { }
 
