@@ -249,7 +249,7 @@ public class CGParticle : MonoBehaviour
         }
         else
         {
-            LuaHelper.SetLayerRecursively(particle.transform, 11);
+            LuaHelper.SetLayerRecursively(particle.transform, layer);
         }
 
         // Unparented effects are grouped under a single shared root object.
@@ -364,10 +364,10 @@ public class CGParticle : MonoBehaviour
 
     public static void ReleaseAllCache()
     {
+        var a = particleCache.Values.ToArray();
         particleCache = new Dictionary<ushort, GameObject>();
         particleCacheTime.Clear();
 
-        var a = particleCache.Values.ToArray();
         for (int i = 0; i < a.Length; ++i)
             UnityEngine.Object.Destroy(a[i]);
 

@@ -303,7 +303,7 @@ public class PhotoEditor : MonoBehaviour
 		}
 		else
 		{
-			var data = System.IO.File.ReadAllBytes(path);
+			var data = System.IO.File.ReadAllBytes(path.Substring("file://".Length));
 			// The 128x128 size is only a placeholder; LoadImage resizes the texture to the decoded
 			// image.
 			tex = new Texture2D(128, 128, TextureFormat.RGBA32, false);

@@ -37,19 +37,18 @@ namespace UnityEngine
 
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-        /// <summary>Destroys at once (OnDisable, OnDestroy), or after t seconds of the frame loop.</summary>
+        /// <summary>Destroys (OnDisable, OnDestroy) at the end of the frame, as the engine does, or after t seconds of the frame loop.</summary>
         public static void Destroy(Object obj, float t)
         {
             if (IsNull(obj)) return;
-            if (t > 0) PlayerLoop.DestroyLater(obj, Time.time + t);
-            else obj.DestroyNow();
+            PlayerLoop.DestroyLater(obj, Time.time + Math.Max(t, 0));
         }
 
         public static void Destroy(Object obj) { Destroy(obj, 0); }
 
-        public static void DestroyImmediate(Object obj) { Destroy(obj, 0); }
+        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) obj.DestroyNow(); }
 
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Destroy(obj, 0); }
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
 
         public static void DontDestroyOnLoad(Object target) { }
 

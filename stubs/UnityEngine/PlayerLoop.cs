@@ -38,7 +38,7 @@ namespace UnityEngine
             foreach (KeyValuePair<Object, float> d in destroys.Where(d => d.Value <= Time.time).ToArray())
             {
                 destroys.Remove(d);
-                Object.Destroy(d.Key);
+                Object.DestroyImmediate(d.Key);
             }
         }
 
@@ -130,7 +130,7 @@ namespace UnityEngine
         /// <summary>Destroys every object and forgets every coroutine, as loading an empty scene would.</summary>
         public static void Reset()
         {
-            foreach (GameObject g in GameObject.live.ToArray()) if (g.transform.parent == null) Object.Destroy(g);
+            foreach (GameObject g in GameObject.live.ToArray()) if (g.transform.parent == null) Object.DestroyImmediate(g);
             behaviours.Clear();
             coroutines.Clear();
             destroys.Clear();
