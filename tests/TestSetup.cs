@@ -14,6 +14,9 @@ static class TestSetup
     internal static void Init()
     {
         Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        // RMSGlobal keeps the StreamingAssets Lua folder from the first use, as the game does.
+        UnityEngine.Application.streamingAssetsPath = NewFolder();
+        UnityEngine.Application.persistentDataPath = NewFolder();
     }
 
     /// <summary>A new empty folder under the system's temporary folder.</summary>

@@ -65,9 +65,9 @@ namespace UnityEngine
 
         static Task<byte[]> Fetch(string url)
         {
-            if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+            if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) || (Path.IsPathRooted(url) && !url.Contains("://")))
             {
-                string path = Uri.UnescapeDataString(url.Substring(7));
+                string path = url.Contains("://") ? Uri.UnescapeDataString(url.Substring(7)) : url;
                 return Task.Run(() => File.ReadAllBytes(path));
             }
             return Send(url, null);
