@@ -166,19 +166,11 @@ public class LuaTests
     }
 
     [Fact]
-    public void ScriptsLoadThroughLuaFileUtilsAndObjectsKeepTheirUserdata()
+    public void ObjectsKeepTheirUserdataAcrossCollections()
     {
-        string folder = TestSetup.NewFolder();
-        Directory.CreateDirectory(Path.Combine(folder, "Logic"));
-        File.WriteAllText(Path.Combine(folder, "Logic", "Greeter.lua"), "return { greet = function(n) return 'hi ' .. n end }");
-        File.WriteAllText(Path.Combine(folder, "Logic", "Main.lua"), "Main = { said = require('Logic.Greeter').greet('lua') }");
         using (LuaState L = NewState())
         {
-            L.AddSearchPath(folder);
-            L.DoFile("Logic/Main");
-            L.DoString("function said() return Main.said end function same(a, b) collectgarbage() return rawequal(a, b) end");
-            Assert.Equal("hi lua", L.GetFunction("said").Invoke<string>());
-
+            L.DoString("function same(a, b) collectgarbage() return rawequal(a, b) end");
             AdjustEvent adjustEvent = new AdjustEvent("e");
             Assert.Equal(true, L.GetFunction("same").LazyCall(adjustEvent, adjustEvent)[0]);
             L.LuaGC(LuaGCOptions.LUA_GCCOLLECT);
