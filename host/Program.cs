@@ -35,5 +35,16 @@ static class Program
     static void BuildScene()
     {
         new GameObject("Coroutines").AddComponent<Coroutines>();
+
+        // The map scene: its orthographic main camera, the map manager, and the role manager with
+        // the 2D portrait its Inspector field holds.
+        GameObject mainCamera = new GameObject("Main Camera");
+        mainCamera.tag = "MainCamera";
+        Camera camera = mainCamera.AddComponent<Camera>();
+        camera.orthographic = true;
+        camera.orthographicSize = 2.25f;
+        new GameObject("MapManager").AddComponent<MapManager>();
+        Role_Manager roles = new GameObject("Role_Manager").AddComponent<Role_Manager>();
+        roles.m_Role_2d_base = new GameObject("Role_2d_base").AddComponent<Role_2d_base>();
     }
 }

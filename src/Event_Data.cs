@@ -399,7 +399,7 @@ using System.Collections.Generic;
 			//npc_table.
 			this.npc_record_Num = aReader.ReadInt32(Result);
 			this.npc_array = new sNpcAttrib[this.npc_record_Num + 1];
-			for(int m = 1; m<this.npc_record_Num;m++)
+			for(int m = 1; m<=this.npc_record_Num;m++)
 			{
 				this.npc_array[m]= new sNpcAttrib();
 				this.npc_array[m].NpcID               = aReader.ReadInt32(Result);
@@ -630,7 +630,7 @@ using System.Collections.Generic;
 			if(result_file_record_Num>0)
 			{
 				//記錄陣列最大Row.
-				this.RAL_max=this.result_array[this.result_file_record_Num-1].result_kindx_um+1;
+				this.RAL_max=this.result_array[this.result_file_record_Num].result_kindx_um+1;
 				if(this.RAL_max>=cRAL_Row_Max )
 				{
 					Debug.LogError("read_evt_file RAL rows is too small !! Max:"+this.RAL_max);
@@ -644,7 +644,7 @@ using System.Collections.Generic;
 					}
 				}	
 				//此陣列之用途，為將出去的封包值紀錄下來，封包[ral_um][index?] = value.
-				for (int Count = 0; Count < result_file_record_Num; Count++)
+				for (int Count = 1; Count <= result_file_record_Num; Count++)
 				{
 					//本地封包組合.
 					RAL[0, result_array[Count].result_kindx_um] = result_array[Count].result_master_no;      //索引值
@@ -654,13 +654,13 @@ using System.Collections.Generic;
 		}
 
 		/// <summary>
-		/// Valid indices are below npc_record_Num, which is stricter than the other getters. Only
-		/// the upper bound is checked, so a negative index throws IndexOutOfRangeException.
+		/// Valid indices run from 1 to npc_record_Num; 0 gives null. Only the upper bound is
+		/// checked, so a negative index throws IndexOutOfRangeException.
 		/// </summary>
 		public static bool GetNpcData(int npcIdx, out sNpcAttrib npc)
 		{
 			Event_Data Instance = Event_Data.instance;
-			if(npcIdx < Instance.npc_record_Num)
+			if(npcIdx <= Instance.npc_record_Num)
 			{
 				npc = Instance.npc_array[npcIdx];
 				return true;

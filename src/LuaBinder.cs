@@ -14,6 +14,9 @@ public static class LuaBinder
         eNpc_ActionWrap.Register(L);
         eRole_KindWrap.Register(L);
         FirebaseMessageWrap.Register(L);
+        L.BeginModule("Event_Data");
+        Event_Data_EventEntityWrap.Register(L);
+        L.EndModule();
         L.BeginModule("UnityEngine");
         UnityEngine_ScreenCaptureWrap.Register(L);
         L.EndModule();

@@ -190,7 +190,7 @@ public class ManPicFile
 		return m_ManHeader.AniInd[aAct, aDir];
 	}
 
-	public bool SetRawToTexture(byte[] destRaw,int aStart,int aWidth,int aHeight,int aAct,int aDir,int aFrameidx,bool bPicDataOnley,bool bSingleLayer)
+	public bool SetRawToTexture(byte[] destRaw,int aStart,int aWidth,int aHeight,int aAct,int aDir,int aFrameidx,bool bPicDataOnley = false,bool bSingleLayer = false)
 	{
 
 		if (!m_bLoad)
@@ -813,7 +813,7 @@ public class ManPicFileManager
 	public ManPicFileManager(){
 	}
 
-    public static void LoadManPic(string aname, ManPicRequestLoadCallback acallback, object[] args)
+    public static void LoadManPic(string aname, ManPicRequestLoadCallback acallback, params object[] args)
     {
     	
 		ManPicFileInfo p;

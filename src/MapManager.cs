@@ -288,10 +288,9 @@ public class MapManager : MonoBehaviour
         m_View_Height = 2*m_MainCamera.orthographicSize;
         m_View_Width = m_View_Height*m_MainCamera.aspect;
 
-        // Width and height are crossed here. Wallpaper initialization receives these values as
-        // they are.
-        m_Half_View_Width = m_View_Height*0.5f;
-        m_Half_View_Height = m_View_Width*0.5f;
+        // The wallpaper loads its pieces across these half extents.
+        m_Half_View_Width = m_View_Width*0.5f;
+        m_Half_View_Height = m_View_Height*0.5f;
 
         // The cast applies before the halving. For example, a view height of 4.5 gives 450 pixels
         // and a half of 225.

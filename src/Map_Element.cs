@@ -168,8 +168,6 @@ public class Map_Element : MonoBehaviour
         // Returns the previously pooled elements before the list is refilled for the new map.
         ClearEleCount();
 
-        // One struct is reused for every line. AniSwitch and AutoFrame are only ever set to 1
-        // here, so a set value carries over to later lines whose Flag lacks the bit.
         sMapElement _NowEle = new sMapElement();
 
         // An empty data file still moves to Wait; with zero elements the UpdateMapEle call marks
@@ -190,11 +188,16 @@ public class Map_Element : MonoBehaviour
         {
             string[] _NowEleItem = _SubElement[i].Split(',');
 
+            // Each line starts from a blank element, so AniSwitch and AutoFrame (only ever set to 1
+            // here) do not carry over to later lines whose Flag lacks the bit.
+            _NowEle = new sMapElement();
             _NowEle.AniName = _NowEleItem[0];
             _NowEle.Pos.x = System.Convert.ToInt32(_NowEleItem[1]);
             _NowEle.Pos.y = System.Convert.ToInt32(_NowEleItem[2]);
             _NowEle.Level = System.Convert.ToByte(_NowEleItem[3]);
             _NowEle.StartFrame = System.Convert.ToByte(_NowEleItem[4]);
+            // The element first shows its start frame.
+            _NowEle.FrameCount = _NowEle.StartFrame;
             _NowEle.Flag = System.Convert.ToUInt16(_NowEleItem[5]);
 
             // Flag bit 1 turns animation on; bit 2 (looping) is only applied when bit 1 is also

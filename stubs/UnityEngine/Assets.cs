@@ -1,7 +1,9 @@
 // Unity engine stand-in: assets (TextAsset, Texture, Sprite, AudioClip), AssetBundle and Resources.
 // An AssetBundle is the stand-in's own plain format: a zip archive of files named by asset name.
-// Text and bytes files load as TextAsset, .png/.jpg as Texture2D (or Sprite when asked for one),
-// audio files as AudioClip, a .prefab entry as a new blank GameObject of that name. Resources.Load
+// Text and bytes files load as TextAsset, .png/.jpg as Texture2D (or Sprite when asked for one, or
+// when the image's .meta entry says it was imported as a sprite, "textureType: 8", as Unity's does),
+// audio files as AudioClip, a .prefab entry as a new blank GameObject of that name, a .asset entry
+// whose text (Unity's YAML) holds "NavMeshData:" as NavMeshData. Resources.Load
 // reads the same kinds from the Resources folder under Application.dataPath.
 using System;
 using System.Collections.Generic;
@@ -87,12 +89,14 @@ namespace UnityEngine
         public Object LoadAsset(string name, Type type)
         {
             string key = Find(name);
-            return key == null ? null : Assets.Make(key, entries[key], type);
+            byte[] meta;
+            bool sprite = key != null && entries.TryGetValue(key + ".meta", out meta) && Encoding.UTF8.GetString(meta).Contains("textureType: 8");
+            return key == null ? null : Assets.Make(key, entries[key], type, sprite);
         }
 
         public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest { asset = LoadAsset(name, type) }; }
 
-        public Object[] LoadAllAssets() { return entries.Keys.Select(k => Assets.Make(k, entries[k], typeof(Object))).ToArray(); }
+        public Object[] LoadAllAssets() { return entries.Keys.Where(k => !k.EndsWith(".meta")).Select(k => Assets.Make(k, entries[k], typeof(Object))).ToArray(); }
 
         public AssetBundleRequest LoadAllAssetsAsync() { Object[] all = LoadAllAssets(); return new AssetBundleRequest { allAssets = all, asset = all.FirstOrDefault() }; }
 
@@ -113,13 +117,15 @@ namespace UnityEngine
             return file == null ? null : Assets.Make(file, File.ReadAllBytes(file), systemTypeInstance);
         }
 
+        public static void UnloadAsset(Object assetToUnload) { }
+
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
     }
 
     /// <summary>Makes an asset of the asked type from a file's name and bytes.</summary>
     internal static class Assets
     {
-        internal static Object Make(string fileName, byte[] bytes, Type type)
+        internal static Object Make(string fileName, byte[] bytes, Type type, bool sprite = false)
         {
             string name = Path.GetFileNameWithoutExtension(fileName);
             string ext = Path.GetExtension(fileName).ToLowerInvariant();
@@ -135,7 +141,11 @@ namespace UnityEngine
                 Texture2D tex = new Texture2D(2, 2);
                 tex.LoadImage(bytes);
                 tex.name = name;
-                asset = typeof(Sprite).IsAssignableFrom(type) ? Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f)) : (Object)tex;
+                asset = typeof(Sprite).IsAssignableFrom(type) || (sprite && type.IsAssignableFrom(typeof(Sprite))) ? Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f)) : (Object)tex;
+            }
+            else if (ext == ".asset" && Encoding.UTF8.GetString(bytes).Contains("\nNavMeshData:"))
+            {
+                asset = new AI.NavMeshData();
             }
             else if (ext == ".wav" || ext == ".ogg" || ext == ".mp3")
             {

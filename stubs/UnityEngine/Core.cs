@@ -80,6 +80,11 @@ namespace UnityEngine
         public static BatteryStatus batteryStatus { get; set; } = BatteryStatus.Unknown;
     }
 
+    public class UnityException : Exception
+    {
+        public UnityException(string message) : base(message) { }
+    }
+
     public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
 
     public static class Debug
@@ -132,6 +137,7 @@ namespace UnityEngine
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
+        public static float Tan(float f) { return (float)Math.Tan(f); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
@@ -158,6 +164,16 @@ namespace UnityEngine
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 
         public static float value { get { return (float)rng.NextDouble(); } }
+
+        /// <summary>A point inside the circle of radius 1, evenly spread.</summary>
+        public static Vector2 insideUnitCircle
+        {
+            get
+            {
+                double angle = rng.NextDouble() * 2 * Math.PI, radius = Math.Sqrt(rng.NextDouble());
+                return new Vector2((float)(radius * Math.Cos(angle)), (float)(radius * Math.Sin(angle)));
+            }
+        }
 
         public static void InitState(int seed) { }
     }

@@ -168,6 +168,16 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             if (typeof(Transform).IsAssignableFrom(componentType)) return transform;
+            foreach (RequireComponent need in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                if (typeof(RectTransform).IsAssignableFrom(need.m_Type0) && !(transform is RectTransform))
+                {
+                    RectTransform rect = new RectTransform { gameObjectValue = this };
+                    transform.HandOver(rect);
+                    components[0] = rect;
+                }
+                else if (!typeof(Transform).IsAssignableFrom(need.m_Type0) && GetComponent(need.m_Type0) == null) AddComponent(need.m_Type0);
+            }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             Add(c);
             if (activeInHierarchy) c.Activate();

@@ -61,6 +61,26 @@ namespace UnityEngine
             if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color;
         }
 
+        public void SetPixels(Color[] colors)
+        {
+            if (colors.Length != pixels.Length) throw new ArgumentException("Array size must be at least width*height");
+            for (int i = 0; i < colors.Length; i++) pixels[i] = colors[i];
+        }
+
+        /// <summary>Takes RGBA32 bytes, bottom row first, as Unity's raw data; too few bytes throw.</summary>
+        public void LoadRawTextureData(byte[] data)
+        {
+            if (data.Length < pixels.Length * 4) throw new UnityException("LoadRawTextureData: not enough data provided (will result in overread).");
+            for (int i = 0; i < pixels.Length; i++) pixels[i] = new Color32(data[i * 4], data[i * 4 + 1], data[i * 4 + 2], data[i * 4 + 3]);
+        }
+
+        /// <summary>A new size; the pixels start transparent, as the engine leaves them undefined.</summary>
+        public bool Resize(int width, int height)
+        {
+            Reinitialize(width, height);
+            return true;
+        }
+
         public void Apply() { }
 
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { }

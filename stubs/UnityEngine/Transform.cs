@@ -63,6 +63,8 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation) { position += rotation * translation; }
 
+        public void SetPositionAndRotation(Vector3 position, Quaternion rotation) { this.position = position; this.rotation = rotation; }
+
         public Transform GetChild(int index) { return children[index]; }
 
         /// <summary>Finds a child by name, or by a path of names split by '/'.</summary>
@@ -97,6 +99,19 @@ namespace UnityEngine
         public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null); }
 
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
+
+        /// <summary>Gives this transform's values and place in the hierarchy to another (a RectTransform taking a plain one's place).</summary>
+        internal void HandOver(Transform other)
+        {
+            CopyTo(other);
+            other.parentValue = parentValue;
+            if (parentValue != null) parentValue.children[parentValue.children.IndexOf(this)] = other;
+            foreach (Transform child in children) child.parentValue = other;
+            other.children.AddRange(children);
+            children.Clear();
+            parentValue = null;
+            destroyed = true;
+        }
 
         internal virtual void CopyTo(Transform other)
         {

@@ -20,6 +20,11 @@ namespace UnityEngine.UI
         public Sprite sprite { get; set; }
     }
 
+    public class RawImage : MaskableGraphic
+    {
+        public Texture texture { get; set; }
+    }
+
     public class Text : MaskableGraphic
     {
         public virtual string text { get; set; } = "";

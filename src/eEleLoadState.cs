@@ -1,0 +1,9 @@
+/// <summary>
+/// Load state of one map element's pictures.
+/// </summary>
+public enum eEleLoadState
+{
+    None,
+    Loading,
+    LoadOver,
+}

@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using LuaInterface;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+/// <summary>Maps: the load of map 1001 (256 by 256 pixels, 16 by 16 blocks), its elements, doors, grid and paths.</summary>
+public class MapTests : IDisposable
+{
+    const int cMap = 1001;
+    const int cRoom = MapManager.ROOMBASENUM;
+    readonly LuaState L = new LuaState();
+
+    public void Dispose()
+    {
+        PlayerLoop.Reset();
+        L.Dispose();
+    }
+
+    /// <summary>
+    /// Map 1001's bundles (and the room map's, 1280 by 256, with no element and no navmesh): Map_Info,
+    /// its block grid (a wall down column 8, open at row 15), its navmesh, the
+    /// elements (tree: three parts, animated and looping; lamp: two parts, animated once; rock: two
+    /// parts, still, start frame 1), 2x2 wallpaper pieces, blue door frames, the target flag and
+    /// the event tables with two teleports: the second (event index 1) at tile (2, 3) of map 1001, to 2002.
+    /// </summary>
+    static Dictionary<string, Dictionary<string, byte[]>> Bundles()
+    {
+        byte[] blocks = new byte[16 * 16];
+        for (int y = 0; y < 15; y++) blocks[y * 16 + 8] = 1;
+        var data = new Dictionary<string, byte[]>
+        {
+            { "Map_Info.txt", Encoding.UTF8.GetBytes("1001,256,256,16,16\n100000000,1280,256,80,16\n") },
+            { "Map_Block_100000000.bytes", new byte[80 * 16] },
+            { "Map_Elememt_100000000.Map", new byte[0] },
+            { "Map_Block_1001.bytes", blocks },
+            { "Map_Elememt_1001.Map", Encoding.UTF8.GetBytes("tree,32,48,1,0,3\nlamp,160,200,2,0,1\nrock,100,20,0,1,0\n") },
+        };
+        var pictures = new Dictionary<string, byte[]>();
+        foreach (var element in new[] { new { name = "tree", parts = 3 }, new { name = "lamp", parts = 2 }, new { name = "rock", parts = 2 } })
+        {
+            data[element.name + ".bytes"] = Part5Assets.Bytes(w =>
+            {
+                w.Write((byte)element.parts);
+                for (int i = 0; i < element.parts; i++)
+                {
+                    byte[] name = Encoding.UTF8.GetBytes(element.name + "_" + i);
+                    w.Write((byte)name.Length); w.Write(name);
+                    w.Write(0); w.Write(0); w.Write(0); w.Write(0u); w.Write(0);
+                }
+            });
+            for (int i = 0; i < element.parts; i++) Part5Assets.AddSprite(pictures, element.name + "_" + i, 20, 40, (byte)(10 * i));
+        }
+        for (int i = 0; i < 4; i++) Part5Assets.AddSprite(pictures, "1001_" + i % 2 + "_" + i / 2, 128, 128, 200);
+        var wide = new Dictionary<string, byte[]>();
+        for (int i = 0; i < 20; i++) Part5Assets.AddSprite(wide, "100000000_" + i % 10 + "_" + i / 10, 128, 128, 100);
+        var doors = new Dictionary<string, byte[]>();
+        for (int i = 1; i <= 2; i++) Part5Assets.AddSprite(doors, string.Format("TP-blue{0:000}_{0:00}", i), 8, 8, (byte)i);
+        return new Dictionary<string, Dictionary<string, byte[]>>
+        {
+            { "map/map_data", data },
+            { "map/map_1001", pictures },
+            { "map/map_100000000", wide },
+            { "map/door", doors },
+            { "map/map_navmesh", new Dictionary<string, byte[]> { { "Map_Block_1001_NavmeshData.asset", Encoding.UTF8.GetBytes("%YAML 1.1\n--- !u!238 &23800000\nNavMeshData:\n") } } },
+            { "common", new Dictionary<string, byte[]> { { "TargetPositionFlag.prefab", new byte[0] } } },
+            { "data/event", Part5Assets.EventTables(new[] { Part5Assets.Teleport(76, cRoom, 1, 1, 0, 1001), Part5Assets.Teleport(77, cMap, 2, 3, 0, 2002) }, new Action<BinaryWriter>[0]) },
+        };
+    }
+
+    /// <summary>The map scene started as the game starts it: event tables, roles (the main one), map.</summary>
+    static void StartMap()
+    {
+        Part5Assets.NewScene();
+        Part5Assets.Install(Bundles());
+        Event_Data.Initialize();
+        Role_Manager.Initialize();
+        Role_Manager.AddRole3dBase();
+        MapManager.Initialize();
+        Part5Assets.Wait(() => Event_Data.initialized && MapManager.instance.TargetPositionFlag != null);
+    }
+
+    void LoadMap(int map = cMap)
+    {
+        L.DoString("loaded = 0 function done() loaded = loaded + 1 end function Loaded() return loaded end");
+        MapManager.LuaLoadMap(map, map, L.GetFunction("done"), false);
+        Part5Assets.Wait(() => Loaded() == 1);
+        Assert.Equal(1, Loaded());
+    }
+
+    int Loaded() { return Convert.ToInt32(L.GetFunction("Loaded").LazyCall()[0]); }
+
+    [Fact]
+    public void LoadMapLoadsItsPartsAndCallsBackOnce()
+    {
+        StartMap();
+        LoadMap();
+        Part5Assets.Wait(() => false, 400);
+        Assert.Equal(1, Loaded());
+        Assert.Equal("1001", MapManager.instance.MapID);
+        Assert.Equal(256, MapManager.instance.NowMap.Height);
+        Assert.True(MapManager.instance.IsBlock(8, 0) && !MapManager.instance.IsBlock(8, 15) && !MapManager.instance.IsBlock(7, 0));
+        Assert.Equal(4, GameObject.FindObjectsOfType<SpriteRenderer>().Count(r => r.name.StartsWith("1001_") && r.sprite != null));
+        Assert.Equal(1, MapManager.instance.MapEventDoor.DoorCount);
+        }
+
+    [Fact]
+    public void OnTheRoomMapTheNavmeshIsBuiltAndTheWallpaperFollowsTheCamera()
+    {
+        StartMap();
+        MapManager.SetRolePos(cRoom, 100, 100);
+        LoadMap(cRoom);
+        // The view, 8 by 4.5 units at the map's left end, shows columns 0 to 6: 0 to 7 are in.
+        Transform pool = GameObject.Find("MapWallPaper_Pool").transform;
+        Assert.Equal(16, pool.childCount);
+        Assert.NotNull(pool.Find("100000000_6_1").GetComponent<SpriteRenderer>().sprite);
+        Near(new Vector3(8.32f, -1.92f, 1.1f), pool.Find("100000000_6_1").position);
+
+        // At the right end it shows columns 3 to 9: 2 to 9 are shown, the others hidden.
+        MapManager.SetRolePos(cRoom, 1200, 100);
+        Part5Assets.Wait(() => pool.Find("100000000_9_0")?.GetComponent<SpriteRenderer>().sprite != null);
+        Assert.Equal(new[] { false, true, true }, new[] { "100000000_1_0", "100000000_2_0", "100000000_9_1" }.Select(n => pool.Find(n).gameObject.activeSelf));
+        Assert.Equal(1, Loaded());
+    }
+
+    static SpriteRenderer Find(string name) { return GameObject.FindObjectsOfType<SpriteRenderer>().First(r => r.name == name); }
+
+    /// <summary>The sprite names an element (or door) shows over a while.</summary>
+    static List<string> Watch(SpriteRenderer renderer, int milliseconds)
+    {
+        List<string> seen = new List<string>();
+        Part5Assets.Wait(() => { string now = renderer.sprite?.name; if (seen.Count == 0 || seen[seen.Count - 1] != now) seen.Add(now); return false; }, milliseconds);
+        return seen;
+    }
+
+    [Fact]
+    public void ElementsStandAtTheirPlaceAndLevelAndAnimateByTheirFlags()
+    {
+        StartMap();
+        LoadMap();
+        SpriteRenderer tree = Find("m_Element_001"), lamp = Find("m_Element_002"), rock = Find("m_Element_003");
+        Near(new Vector3(0.42f, -0.68f, 1.1f * (256 - 48 - 40) / 256), tree.transform.position);
+        Near(new Vector3(1.7f, -2.2f, 0), lamp.transform.position);
+        Near(new Vector3(1.1f, -0.4f, 1.1f - 0.001f), rock.transform.position);
+
+        List<string> trees = Watch(tree, 1200);
+        List<string> lamps = Watch(lamp, 10);
+        Assert.Contains("tree_2,tree_0", string.Join(",", trees));
+        // Animated once: the lamp holds its last part; the still rock keeps its start frame.
+        Assert.Equal(new[] { "lamp_1" }, lamps);
+        Assert.Equal("rock_1", rock.sprite.name);
+        MapManager.ReSetElement(2, 0, 0, 10, 0, 0);
+        Assert.Equal("rock_0", rock.sprite.name);
+        Assert.Equal(1.2f, rock.transform.position.x, 4);
+    }
+
+    [Fact]
+    public void DoorsStandAtTheirChangePointsAnimateAndTheirPortalCheckReachesLua()
+    {
+        StartMap();
+        LoadMap();
+        GameObject button = new GameObject("button");
+        EventTrigger trigger = button.AddComponent<EventTrigger>();
+        trigger.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.PointerClick });
+        L["button"] = button;
+        L.DoString("portal = -1 function check(idx) portal = idx end function update(i, t, scene) target = scene return button end function clear() end function Portal() return portal, target end");
+        MapManager.instance.MapEventDoor.InitializeLuaAdapter(L.GetFunction("check"), L.GetFunction("update"), L.GetFunction("clear"));
+        // The server puts the main role under the door, as the script does after a load.
+        MapManager.SetRolePos(cMap, 94, 150);
+        SpriteRenderer door = MapManager.instance.MapEventDoor.AniPic[0];
+        Near(new Vector3(0.94f, -0.56f, 1.1f * 100 / 256), door.transform.position);
+        Assert.Contains("TP-blue002_02,TP-blue001_01", string.Join(",", Watch(door, 600)));
+
+        Role_Manager.RoleStopMoveTrigger(0);
+        Assert.Equal(new[] { 1, 2002 }, L.GetFunction("Portal").LazyCall().Select(Convert.ToInt32));
+        trigger.OnPointerClick(new PointerEventData(null));
+        Assert.True(MapManager.instance.MainRole.GetComponent<Role_3d_base>().IsMoving());
+    }
+
+    [Fact]
+    public void GridHelpersConvertAndPathsGoAroundBlocks()
+    {
+        StartMap();
+        LoadMap();
+        MapManager map = MapManager.instance;
+        Assert.Equal(new[] { 3, -1 }, Cell(MapManager.WorldToMapGrid(new Vector3(0.5f, -0.3f, 0))));
+        Near(new Vector3(0.4f, -0.56f, 0), MapManager.MapGridToWorld(2, 3));
+        Near(new Vector3(1f, -0.5f, 0), MapManager.MapToWorld(100, 50));
+        Assert.Equal(new[] { 100, 50 }, Cell(MapManager.WorldToMap(new Vector3(1.005f, -0.505f, 0))));
+        Assert.True(map.IsBlock(-1, 0) && map.IsBlock(0, 16) && !map.IsBlock(0, 0));
+
+        // A blocked target moves to the first free cell of the search: (8, 5) is walled, (6, 5) is not.
+        Vector3 goal = MapManager.MapGridToWorld(8, 5);
+        sMapPos cell = new sMapPos();
+        Assert.True(map.CheckMoveTarget(ref goal, ref cell));
+        Assert.Equal(new[] { 6, 5 }, Cell(cell));
+        Assert.Equal(MapManager.MapGridToWorld(6, 5), goal);
+
+        // From (4, 5) to (12, 5) the path goes round the wall through its gap at row 15.
+        MapManager.SetRolePos(cMap, 72, 88);
+        Role_3d_base role = Role_Manager.instance.GetRole(0);
+        Vector3 target = MapManager.MapGridToWorld(12, 5);
+        Assert.True(Role_Manager.RoleStartMove(0, ref target, false, true));
+        Vector3[] path = role.GetPath();
+        Assert.Equal(target, path.Last());
+        Assert.Equal(target, role.GetFindPathGoal());
+        sMapPos from = MapManager.WorldToMapGridAbs(role.RolePos);
+        foreach (Vector3 point in path)
+        {
+            sMapPos to = MapManager.WorldToMapGridAbs(point);
+            for (sMapPos at = from; at.x != to.x || at.y != to.y; at.x += Math.Sign(to.x - at.x), at.y += Math.Sign(to.y - at.y))
+                Assert.False(map.IsBlock(at.x, at.y));
+            from = to;
+        }
+        Assert.Contains(path, p => MapManager.WorldToMapGridAbs(p).y == 15);
+
+        // None into a walled cell: (12, 2) closed in by SetBlock, and a blocked cell itself.
+        for (int y = 1; y <= 3; y++) for (int x = 11; x <= 13; x++) if (x != 12 || y != 2) map.SetBlock(y * 16 + x, 1);
+        Role_MoveController walk = new Role_MoveController();
+        Assert.False(walk.FindingPath(from, new sMapPos { x = 12, y = 2 }, 256));
+        Assert.False(walk.FindingPath(from, new sMapPos { x = 8, y = 0 }, 256));
+        Assert.Equal(Vector3.zero, walk.NextMovePos());
+    }
+
+    static int[] Cell(sMapPos pos) { return new[] { pos.x, pos.y }; }
+
+    internal static void Near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).magnitude < 1e-4f, expected + " != " + actual); }
+}

@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using UnityEngine;
+
+/// <summary>
+/// Part 5's test data (its own, until the shared TestResources helper lands): asset bundles
+/// installed for CGResource under a new persistentDataPath, sprite pictures, the event tables, and
+/// the map scene (camera, MapManager, Role_Manager) rebuilt from scratch.
+/// </summary>
+static class Part5Assets
+{
+    /// <summary>Writes each bundle (path → file name → bytes) as a zip, lists them in ResourceList.txt and starts CGResource on them.</summary>
+    internal static void Install(Dictionary<string, Dictionary<string, byte[]>> bundles)
+    {
+        string root = TestSetup.NewFolder();
+        Application.persistentDataPath = root;
+        BundleContainer list = new BundleContainer();
+        foreach (var bundle in bundles)
+        {
+            string file = Path.Combine(root, bundle.Key);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            BundleInfo info = new BundleInfo { name = bundle.Key, path = bundle.Key };
+            using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
+                foreach (var entry in bundle.Value)
+                {
+                    using (Stream s = zip.CreateEntry(entry.Key).Open()) s.Write(entry.Value, 0, entry.Value.Length);
+                    if (!entry.Key.EndsWith(".meta")) info.assets.Add("Assets/" + bundle.Key + "/" + entry.Key);
+                }
+            list.bundles[bundle.Key] = info;
+        }
+        list.Save(root, "ResourceList");
+        CGResource.initialized = true;
+        CGResource.loadSourceList();
+    }
+
+    /// <summary>Adds a one-colour picture imported as a sprite (its .meta says so), width by height pixels.</summary>
+    internal static void AddSprite(Dictionary<string, byte[]> bundle, string name, int width, int height, byte red)
+    {
+        Texture2D texture = new Texture2D(width, height);
+        Color32[] pixels = new Color32[width * height];
+        for (int i = 0; i < pixels.Length; i++) pixels[i] = new Color32(red, 0, 0, 255);
+        texture.SetPixels32(pixels);
+        bundle[name + ".png"] = texture.EncodeToPNG();
+        bundle[name + ".png.meta"] = Encoding.UTF8.GetBytes("TextureImporter:\n  textureType: 8\n");
+    }
+
+    internal static byte[] Bytes(Action<BinaryWriter> write)
+    {
+        MemoryStream ms = new MemoryStream();
+        using (BinaryWriter w = new BinaryWriter(ms)) write(w);
+        return ms.ToArray();
+    }
+
+    /// <summary>A teleport event (Client_k2 record): base 1, kind 1, at tile (x, y) of screen, door kind, to target.</summary>
+    internal static Action<BinaryWriter> Teleport(int evtId, int screen, ushort x, ushort y, ushort doorKind, int target)
+    {
+        return w =>
+        {
+            w.Write(evtId); w.Write((byte)1); w.Write((byte)1); w.Write(screen);
+            w.Write(x); w.Write(y); w.Write(x); w.Write(y);
+            w.Write(target); w.Write(doorKind); w.Write((byte)0); w.Write(0); w.Write((byte)0);
+        };
+    }
+
+    /// <summary>An NPC record (Client_Npc) with its id, name and event id; the other fields zero.</summary>
+    internal static Action<BinaryWriter> Npc(int npcId, string name, int eventId)
+    {
+        return w =>
+        {
+            w.Write(npcId); w.Write((ushort)0); w.Write(eventId);
+            byte[] text = Encoding.UTF8.GetBytes(name);
+            w.Write((byte)text.Length); w.Write(text);
+            w.Write(new byte[2 + 2 + 4 + 5 + 6 + 4 + 2 + 3 + 8 + 1]);
+            w.Write(npcId * 10); w.Write(new byte[4 + 4 + 4 + 4 + 4]);
+        };
+    }
+
+    /// <summary>
+    /// The nine event tables as Event_Data reads them: the given records of Client_k2 (events) and
+    /// Client_Npc, the rest empty (Client_k3 and k4 hold one record past their count).
+    /// </summary>
+    internal static Dictionary<string, byte[]> EventTables(Action<BinaryWriter>[] events, Action<BinaryWriter>[] npcs)
+    {
+        Func<Action<BinaryWriter>[], byte[]> table = records => Bytes(w => { w.Write(records.Length); foreach (var r in records) r(w); });
+        return new Dictionary<string, byte[]>
+        {
+            { "Client_k1.bytes", table(new Action<BinaryWriter>[0]) },
+            { "Client_k2.bytes", table(events) },
+            { "Client_k3.bytes", Bytes(w => { w.Write(0); w.Write(new byte[22]); }) },
+            { "Client_k4.bytes", Bytes(w => { w.Write(0); w.Write(new byte[5]); }) },
+            { "Client_k5.bytes", table(new Action<BinaryWriter>[0]) },
+            { "Client_k6.bytes", table(new Action<BinaryWriter>[0]) },
+            { "Client_k7.bytes", table(new Action<BinaryWriter>[0]) },
+            { "Client_EvtExplain.bytes", table(new Action<BinaryWriter>[0]) },
+            { "Client_Npc.bytes", table(npcs) },
+        };
+    }
+
+    /// <summary>
+    /// An empty map scene as the map scene file gives it on a 1280 by 720 screen (an orthographic main camera of size 2.25,
+    /// MapManager, Role_Manager with its 2D portrait), after every object and flag of the last one
+    /// is gone.
+    /// </summary>
+    internal static void NewScene()
+    {
+        PlayerLoop.Reset();
+        MapManager.PrepareReload();
+        Role_Manager.initialized = Role_Manager.initializzing = false;
+        Event_Data.initialized = Event_Data.initializzing = false;
+        ManPicFileManager.ClearManPic();
+        Screen.width = 1280;
+        Screen.height = 720;
+        GameObject eye = new GameObject("Main Camera") { tag = "MainCamera" };
+        Camera camera = eye.AddComponent<Camera>();
+        camera.orthographic = true;
+        camera.orthographicSize = 2.25f;
+        new GameObject("MapManager").AddComponent<MapManager>();
+        new GameObject("Role_Manager").AddComponent<Role_Manager>().m_Role_2d_base = new GameObject("Role_2d_base").AddComponent<Role_2d_base>();
+    }
+
+    /// <summary>Runs frames (with real time passing, which the map's timers follow) until done, for at most five seconds.</summary>
+    internal static void Wait(Func<bool> done, int milliseconds = 5000)
+    {
+        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        TestSetup.RunFrames(() => { System.Threading.Thread.Sleep(2); return done() || clock.ElapsedMilliseconds > milliseconds; }, int.MaxValue);
+    }
+}
