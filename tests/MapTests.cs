@@ -73,7 +73,7 @@ public class MapTests : IDisposable
     }
 
     /// <summary>The map scene started as the game starts it: event tables, roles (the main one), map.</summary>
-    static void StartMap()
+    internal static void StartMap()
     {
         Part5Assets.NewScene();
         Part5Assets.Install(Bundles());
@@ -84,15 +84,20 @@ public class MapTests : IDisposable
         Part5Assets.Wait(() => Event_Data.initialized && MapManager.instance.TargetPositionFlag != null);
     }
 
-    void LoadMap(int map = cMap)
+    void LoadMap(int map = cMap) { LoadMap(L, map); }
+
+    /// <summary>LuaLoadMap with a Lua callback, until the callback has come.</summary>
+    internal static void LoadMap(LuaState L, int map)
     {
         L.DoString("loaded = 0 function done() loaded = loaded + 1 end function Loaded() return loaded end");
         MapManager.LuaLoadMap(map, map, L.GetFunction("done"), false);
-        Part5Assets.Wait(() => Loaded() == 1);
-        Assert.Equal(1, Loaded());
+        Part5Assets.Wait(() => Loaded(L) == 1);
+        Assert.Equal(1, Loaded(L));
     }
 
-    int Loaded() { return Convert.ToInt32(L.GetFunction("Loaded").LazyCall()[0]); }
+    static int Loaded(LuaState L) { return Convert.ToInt32(L.GetFunction("Loaded").LazyCall()[0]); }
+
+    int Loaded() { return Loaded(L); }
 
     [Fact]
     public void LoadMapLoadsItsPartsAndCallsBackOnce()
