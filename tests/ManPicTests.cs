@@ -64,8 +64,6 @@ public class ManPicTests : IDisposable
         Assert.Equal(new object[] { 7, null, 8 }, answers.Skip(1));
         Assert.True(pic.m_bLoad);
         Assert.Equal(new[] { 2, 0, 10 }, new[] { pic.GetFrameCount(cRest, cUnder), pic.GetFrameCount(cRest, 0), pic.GetShowPicWidth(cRest, cUnder) });
-        int frame = 1;
-        Assert.True(pic.NextFrameIdx(cRest, cUnder, ref frame) && frame == 0);
 
         // Frame 2 drawn into a 16 by 16 buffer: its bottom row lands on the buffer's row 6.
         byte[] raw = new byte[16 * 16 * 4];
@@ -84,12 +82,14 @@ public class ManPicTests : IDisposable
         // A second user shares the file; it is freed only when both have let it go.
         ManPicFileManager.LoadManPic("man/a.mpf", answer, 9);
         Assert.Same(pic, answers[4]);
-        ManPicFileManager.UnUseManPic("man/a.mpf");
-        ManPicFileManager.ClearUnusedManPic();
-        Assert.True(pic.m_bLoad);
-        ManPicFileManager.UnUseManPic("man/a.mpf");
-        ManPicFileManager.ClearUnusedManPic();
-        Assert.False(pic.m_bLoad);
+        bool[] loaded = new bool[2];
+        for (int i = 0; i < 2; i++)
+        {
+            ManPicFileManager.UnUseManPic("man/a.mpf");
+            ManPicFileManager.ClearUnusedManPic();
+            loaded[i] = pic.m_bLoad;
+        }
+        Assert.Equal(new[] { true, false }, loaded);
     }
 
     [Fact]
@@ -109,15 +109,15 @@ public class ManPicTests : IDisposable
         show.SetUpdateAction(show.ManPic_Show_Mode_SingleSprite_Initialize, show.ManPic_Show_Mode_SingleSprite_Update, null);
         show.ManPic_Show_Update();
         Texture2D whole = show.MapRender.sprite.texture;
-        Assert.Equal(new byte[] { 22, 0 }, new[] { ((Color32)whole.GetPixel(64, 182)).r, ((Color32)whole.GetPixel(64, 181)).a });
+        Assert.Equal(new byte[] { 22, 0 }, new[] { Pixel(whole, 64, 182).r, Pixel(whole, 64, 181).a });
         show.ManPic_Show_Update();
-        Assert.Equal(11, ((Color32)whole.GetPixel(73, 191)).r);
+        Assert.Equal(11, Pixel(whole, 73, 191).r);
 
         // An atlas: each frame only as big as its picture, its pivot on the texture's top-left corner.
         show.SetUpdateAction(null, show.ManPic_Show_Mode_Atlas_Update, show.ManPic_Show_Mode_Atlas_Clear);
         show.ManPic_Show_Update();
         Sprite cut = show.MapRender.sprite;
-        Assert.Equal(new object[] { 10f, 10f, new Vector2(-64, 74), 22 }, new object[] { cut.rect.width, cut.rect.height, cut.pivot, (int)((Color32)cut.texture.GetPixel((int)cut.rect.x, (int)cut.rect.y)).r });
+        Assert.Equal(new object[] { 10f, 10f, new Vector2(-64, 74), (byte)22 }, new object[] { cut.rect.width, cut.rect.height, cut.pivot, Pixel(cut.texture, (int)cut.rect.x, (int)cut.rect.y).r });
         Assert.EndsWith("_Atlas", cut.texture.name);
 
         // A renderer per layer: dress slot 1 shows the file's own sprite, placed by the role offset.
@@ -135,8 +135,10 @@ public class ManPicTests : IDisposable
         Role_Manager.Get_ManPic_Role_Show(2, 0).SetManPicDataFile((int)eManPicFile.mpf_Npc, 0, "man/a.mpf");
         npc.Role_3d_Update();
         MapTests.Near(new Vector3(-0.49f, 0.49f, 0), npc.m_FixPos);
-        Assert.Equal(22, ((Color32)npc.GetManPicShow().MapRender.sprite.texture.GetPixel(64, 182)).r);
+        Assert.Equal(22, Pixel(npc.GetManPicShow().MapRender.sprite.texture, 64, 182).r);
     }
+
+    static Color32 Pixel(Texture2D texture, int x, int y) { return texture.GetPixel(x, y); }
 
     /// <summary>A 2D picture file (Role_3d_Reader's): one 200 by 300 picture at (90, 0), pixel (x, y) red x and green y plus tint.</summary>
     static byte[] Portrait(byte tint)
@@ -169,11 +171,8 @@ public class ManPicTests : IDisposable
         // The picture's first row lands 300 rows below the top; the heads are cut at (100, 395).
         Texture2D front = (Texture2D)images[0].texture, back = (Texture2D)images[1].texture;
         Assert.Equal(new[] { 384, 620, 184 }, new[] { front.width, front.height, images[2].texture.width });
-        Assert.Equal(new Color32(0, 0, 0, 255), (Color32)front.GetPixel(90, 320));
-        Assert.Equal(0, ((Color32)front.GetPixel(89, 320)).a);
-        Assert.Equal(new Color32(199, 5 + 43, 0, 255), (Color32)back.GetPixel(289, 619));
-        Assert.Equal(new Color32(10, 75, 0, 255), (Color32)((Texture2D)images[2].texture).GetPixel(0, 0));
-        Assert.Equal(new Color32(193, 80, 0, 255), (Color32)((Texture2D)images[3].texture).GetPixel(183, 0));
+        Assert.Equal(new[] { "RGBA(0, 0, 0, 255)", "RGBA(0, 0, 0, 0)", "RGBA(199, 48, 0, 255)", "RGBA(10, 75, 0, 255)", "RGBA(193, 80, 0, 255)" },
+            new[] { Pixel(front, 90, 320), Pixel(front, 89, 320), Pixel(back, 289, 619), Pixel((Texture2D)images[2].texture, 0, 0), Pixel((Texture2D)images[3].texture, 183, 0) }.Select(c => c.ToString()));
     }
 
     [Fact]

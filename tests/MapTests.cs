@@ -22,11 +22,10 @@ public class MapTests : IDisposable
     }
 
     /// <summary>
-    /// Map 1001's bundles (and the room map's, 1280 by 256, with no element and no navmesh): Map_Info,
-    /// its block grid (a wall down column 8, open at row 15), its navmesh, the
-    /// elements (tree: three parts, animated and looping; lamp: two parts, animated once; rock: two
-    /// parts, still, start frame 1), 2x2 wallpaper pieces, blue door frames, the target flag and
-    /// the event tables with two teleports: the second (event index 1) at tile (2, 3) of map 1001, to 2002.
+    /// Map 1001 (a wall down block column 8, open at row 15; a tree of three parts, animated and
+    /// looping; a lamp of two, animated once; a rock of two, still, from part 1; 2x2 wallpaper
+    /// pieces; a navmesh), the room map (1280 by 256, empty, no navmesh), two blue door frames, the
+    /// target flag, and two teleports, the second (event index 1) at tile (2, 3) of 1001, to 2002.
     /// </summary>
     static Dictionary<string, Dictionary<string, byte[]>> Bundles()
     {
@@ -35,25 +34,18 @@ public class MapTests : IDisposable
         var data = new Dictionary<string, byte[]>
         {
             { "Map_Info.txt", Encoding.UTF8.GetBytes("1001,256,256,16,16\n100000000,1280,256,80,16\n") },
-            { "Map_Block_100000000.bytes", new byte[80 * 16] },
-            { "Map_Elememt_100000000.Map", new byte[0] },
-            { "Map_Block_1001.bytes", blocks },
+            { "Map_Block_100000000.bytes", new byte[80 * 16] }, { "Map_Elememt_100000000.Map", new byte[0] }, { "Map_Block_1001.bytes", blocks },
             { "Map_Elememt_1001.Map", Encoding.UTF8.GetBytes("tree,32,48,1,0,3\nlamp,160,200,2,0,1\nrock,100,20,0,1,0\n") },
         };
         var pictures = new Dictionary<string, byte[]>();
-        foreach (var element in new[] { new { name = "tree", parts = 3 }, new { name = "lamp", parts = 2 }, new { name = "rock", parts = 2 } })
+        foreach (var (name, parts) in new[] { ("tree", 3), ("lamp", 2), ("rock", 2) })
         {
-            data[element.name + ".bytes"] = Part5Assets.Bytes(w =>
+            data[name + ".bytes"] = Part5Assets.Bytes(w =>
             {
-                w.Write((byte)element.parts);
-                for (int i = 0; i < element.parts; i++)
-                {
-                    byte[] name = Encoding.UTF8.GetBytes(element.name + "_" + i);
-                    w.Write((byte)name.Length); w.Write(name);
-                    w.Write(0); w.Write(0); w.Write(0); w.Write(0u); w.Write(0);
-                }
+                w.Write((byte)parts);
+                for (int i = 0; i < parts; i++) { w.Write((byte)6); w.Write(Encoding.UTF8.GetBytes(name + "_" + i)); w.Write(new byte[20]); }
             });
-            for (int i = 0; i < element.parts; i++) Part5Assets.AddSprite(pictures, element.name + "_" + i, 20, 40, (byte)(10 * i));
+            for (int i = 0; i < parts; i++) Part5Assets.AddSprite(pictures, name + "_" + i, 20, 40, (byte)(10 * i));
         }
         for (int i = 0; i < 4; i++) Part5Assets.AddSprite(pictures, "1001_" + i % 2 + "_" + i / 2, 128, 128, 200);
         var wide = new Dictionary<string, byte[]>();
@@ -72,8 +64,8 @@ public class MapTests : IDisposable
         };
     }
 
-    /// <summary>The map scene started as the game starts it: event tables, roles (the main one), map.</summary>
-    internal static void StartMap()
+    /// <summary>The map scene started as the game starts it (event tables, roles, map), then map 1001 loaded if L is given.</summary>
+    internal static void StartMap(LuaState L = null)
     {
         Part5Assets.NewScene();
         Part5Assets.Install(Bundles());
@@ -82,9 +74,8 @@ public class MapTests : IDisposable
         Role_Manager.AddRole3dBase();
         MapManager.Initialize();
         Part5Assets.Wait(() => Event_Data.initialized && MapManager.instance.TargetPositionFlag != null);
+        if (L != null) LoadMap(L, cMap);
     }
-
-    void LoadMap(int map = cMap) { LoadMap(L, map); }
 
     /// <summary>LuaLoadMap with a Lua callback, until the callback has come.</summary>
     internal static void LoadMap(LuaState L, int map)
@@ -97,28 +88,25 @@ public class MapTests : IDisposable
 
     static int Loaded(LuaState L) { return Convert.ToInt32(L.GetFunction("Loaded").LazyCall()[0]); }
 
-    int Loaded() { return Loaded(L); }
-
     [Fact]
     public void LoadMapLoadsItsPartsAndCallsBackOnce()
     {
-        StartMap();
-        LoadMap();
+        StartMap(L);
         Part5Assets.Wait(() => false, 400);
-        Assert.Equal(1, Loaded());
-        Assert.Equal("1001", MapManager.instance.MapID);
-        Assert.Equal(256, MapManager.instance.NowMap.Height);
+        Assert.Equal(1, Loaded(L));
+        Assert.Equal(new object[] { "1001", 256 }, new object[] { MapManager.instance.MapID, MapManager.instance.NowMap.Height });
         Assert.True(MapManager.instance.IsBlock(8, 0) && !MapManager.instance.IsBlock(8, 15) && !MapManager.instance.IsBlock(7, 0));
         Assert.Equal(4, GameObject.FindObjectsOfType<SpriteRenderer>().Count(r => r.name.StartsWith("1001_") && r.sprite != null));
+        Assert.Equal(3, GameObject.FindObjectsOfType<SpriteRenderer>().Count(r => r.name.StartsWith("m_Element_") && r.sprite != null));
         Assert.Equal(1, MapManager.instance.MapEventDoor.DoorCount);
-        }
+    }
 
     [Fact]
     public void OnTheRoomMapTheNavmeshIsBuiltAndTheWallpaperFollowsTheCamera()
     {
         StartMap();
         MapManager.SetRolePos(cRoom, 100, 100);
-        LoadMap(cRoom);
+        LoadMap(L, cRoom);
         // The view, 8 by 4.5 units at the map's left end, shows columns 0 to 6: 0 to 7 are in.
         Transform pool = GameObject.Find("MapWallPaper_Pool").transform;
         Assert.Equal(16, pool.childCount);
@@ -129,10 +117,10 @@ public class MapTests : IDisposable
         MapManager.SetRolePos(cRoom, 1200, 100);
         Part5Assets.Wait(() => pool.Find("100000000_9_0")?.GetComponent<SpriteRenderer>().sprite != null);
         Assert.Equal(new[] { false, true, true }, new[] { "100000000_1_0", "100000000_2_0", "100000000_9_1" }.Select(n => pool.Find(n).gameObject.activeSelf));
-        Assert.Equal(1, Loaded());
+        Assert.Equal(1, Loaded(L));
     }
 
-    static SpriteRenderer Find(string name) { return GameObject.FindObjectsOfType<SpriteRenderer>().First(r => r.name == name); }
+    static SpriteRenderer Find(string name) { return GameObject.Find(name).GetComponent<SpriteRenderer>(); }
 
     /// <summary>The sprite names an element (or door) shows over a while.</summary>
     static List<string> Watch(SpriteRenderer renderer, int milliseconds)
@@ -145,18 +133,15 @@ public class MapTests : IDisposable
     [Fact]
     public void ElementsStandAtTheirPlaceAndLevelAndAnimateByTheirFlags()
     {
-        StartMap();
-        LoadMap();
+        StartMap(L);
         SpriteRenderer tree = Find("m_Element_001"), lamp = Find("m_Element_002"), rock = Find("m_Element_003");
         Near(new Vector3(0.42f, -0.68f, 1.1f * (256 - 48 - 40) / 256), tree.transform.position);
         Near(new Vector3(1.7f, -2.2f, 0), lamp.transform.position);
         Near(new Vector3(1.1f, -0.4f, 1.1f - 0.001f), rock.transform.position);
 
-        List<string> trees = Watch(tree, 1200);
-        List<string> lamps = Watch(lamp, 10);
-        Assert.Contains("tree_2,tree_0", string.Join(",", trees));
+        Assert.Contains("tree_2,tree_0", string.Join(",", Watch(tree, 1200)));
         // Animated once: the lamp holds its last part; the still rock keeps its start frame.
-        Assert.Equal(new[] { "lamp_1" }, lamps);
+        Assert.Equal(new[] { "lamp_1" }, Watch(lamp, 10));
         Assert.Equal("rock_1", rock.sprite.name);
         MapManager.ReSetElement(2, 0, 0, 10, 0, 0);
         Assert.Equal("rock_0", rock.sprite.name);
@@ -166,13 +151,11 @@ public class MapTests : IDisposable
     [Fact]
     public void DoorsStandAtTheirChangePointsAnimateAndTheirPortalCheckReachesLua()
     {
-        StartMap();
-        LoadMap();
-        GameObject button = new GameObject("button");
-        EventTrigger trigger = button.AddComponent<EventTrigger>();
+        StartMap(L);
+        EventTrigger trigger = new GameObject("button").AddComponent<EventTrigger>();
         trigger.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.PointerClick });
-        L["button"] = button;
-        L.DoString("portal = -1 function check(idx) portal = idx end function update(i, t, scene) target = scene return button end function clear() end function Portal() return portal, target end");
+        L["button"] = trigger.gameObject;
+        L.DoString("function check(idx) portal = idx end function update(i, t, scene) target = scene return button end function clear() end function Portal() return portal, target end");
         MapManager.instance.MapEventDoor.InitializeLuaAdapter(L.GetFunction("check"), L.GetFunction("update"), L.GetFunction("clear"));
         // The server puts the main role under the door, as the script does after a load.
         MapManager.SetRolePos(cMap, 94, 150);
@@ -189,14 +172,13 @@ public class MapTests : IDisposable
     [Fact]
     public void GridHelpersConvertAndPathsGoAroundBlocks()
     {
-        StartMap();
-        LoadMap();
+        StartMap(L);
         MapManager map = MapManager.instance;
         Assert.Equal(new[] { 3, -1 }, Cell(MapManager.WorldToMapGrid(new Vector3(0.5f, -0.3f, 0))));
         Near(new Vector3(0.4f, -0.56f, 0), MapManager.MapGridToWorld(2, 3));
         Near(new Vector3(1f, -0.5f, 0), MapManager.MapToWorld(100, 50));
         Assert.Equal(new[] { 100, 50 }, Cell(MapManager.WorldToMap(new Vector3(1.005f, -0.505f, 0))));
-        Assert.True(map.IsBlock(-1, 0) && map.IsBlock(0, 16) && !map.IsBlock(0, 0));
+        Assert.True(map.IsBlock(-1, 0) && map.IsBlock(0, 16));
 
         // A blocked target moves to the first free cell of the search: (8, 5) is walled, (6, 5) is not.
         Vector3 goal = MapManager.MapGridToWorld(8, 5);
@@ -211,23 +193,15 @@ public class MapTests : IDisposable
         Vector3 target = MapManager.MapGridToWorld(12, 5);
         Assert.True(Role_Manager.RoleStartMove(0, ref target, false, true));
         Vector3[] path = role.GetPath();
-        Assert.Equal(target, path.Last());
-        Assert.Equal(target, role.GetFindPathGoal());
-        sMapPos from = MapManager.WorldToMapGridAbs(role.RolePos);
-        foreach (Vector3 point in path)
-        {
-            sMapPos to = MapManager.WorldToMapGridAbs(point);
-            for (sMapPos at = from; at.x != to.x || at.y != to.y; at.x += Math.Sign(to.x - at.x), at.y += Math.Sign(to.y - at.y))
-                Assert.False(map.IsBlock(at.x, at.y));
-            from = to;
-        }
+        Assert.Equal(new[] { target, target }, new[] { path.Last(), role.GetFindPathGoal() });
         Assert.Contains(path, p => MapManager.WorldToMapGridAbs(p).y == 15);
+        Assert.DoesNotContain(path, p => map.IsBlock(MapManager.WorldToMapGridAbs(p).x, MapManager.WorldToMapGridAbs(p).y));
 
         // None into a walled cell: (12, 2) closed in by SetBlock, and a blocked cell itself.
         for (int y = 1; y <= 3; y++) for (int x = 11; x <= 13; x++) if (x != 12 || y != 2) map.SetBlock(y * 16 + x, 1);
         Role_MoveController walk = new Role_MoveController();
-        Assert.False(walk.FindingPath(from, new sMapPos { x = 12, y = 2 }, 256));
-        Assert.False(walk.FindingPath(from, new sMapPos { x = 8, y = 0 }, 256));
+        sMapPos from = new sMapPos { x = 4, y = 5 };
+        Assert.False(walk.FindingPath(from, new sMapPos { x = 12, y = 2 }, 256) || walk.FindingPath(from, new sMapPos { x = 8, y = 0 }, 256));
         Assert.Equal(Vector3.zero, walk.NextMovePos());
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 
@@ -79,30 +80,23 @@ static class Part5Assets
     }
 
     /// <summary>
-    /// The nine event tables as Event_Data reads them: the given records of Client_k2 (events) and
-    /// Client_Npc, the rest empty (Client_k3 and k4 hold one record past their count).
+    /// The nine event tables as Event_Data reads them: a count, then the records (of Client_k2, the
+    /// events, and Client_Npc as given); the rest empty, k3 and k4 holding one record past their count.
     /// </summary>
     internal static Dictionary<string, byte[]> EventTables(Action<BinaryWriter>[] events, Action<BinaryWriter>[] npcs)
     {
         Func<Action<BinaryWriter>[], byte[]> table = records => Bytes(w => { w.Write(records.Length); foreach (var r in records) r(w); });
-        return new Dictionary<string, byte[]>
-        {
-            { "Client_k1.bytes", table(new Action<BinaryWriter>[0]) },
-            { "Client_k2.bytes", table(events) },
-            { "Client_k3.bytes", Bytes(w => { w.Write(0); w.Write(new byte[22]); }) },
-            { "Client_k4.bytes", Bytes(w => { w.Write(0); w.Write(new byte[5]); }) },
-            { "Client_k5.bytes", table(new Action<BinaryWriter>[0]) },
-            { "Client_k6.bytes", table(new Action<BinaryWriter>[0]) },
-            { "Client_k7.bytes", table(new Action<BinaryWriter>[0]) },
-            { "Client_EvtExplain.bytes", table(new Action<BinaryWriter>[0]) },
-            { "Client_Npc.bytes", table(npcs) },
-        };
+        var tables = new[] { "k1", "k5", "k6", "k7", "EvtExplain" }.ToDictionary(n => "Client_" + n + ".bytes", n => table(new Action<BinaryWriter>[0]));
+        tables["Client_k2.bytes"] = table(events);
+        tables["Client_k3.bytes"] = new byte[4 + 22];
+        tables["Client_k4.bytes"] = new byte[4 + 5];
+        tables["Client_Npc.bytes"] = table(npcs);
+        return tables;
     }
 
     /// <summary>
-    /// An empty map scene as the map scene file gives it on a 1280 by 720 screen (an orthographic main camera of size 2.25,
-    /// MapManager, Role_Manager with its 2D portrait), after every object and flag of the last one
-    /// is gone.
+    /// A new map scene on a 1280 by 720 screen, as the scene file gives it (an orthographic main
+    /// camera of size 2.25, MapManager, Role_Manager with its 2D portrait), the last one gone.
     /// </summary>
     internal static void NewScene()
     {
@@ -113,8 +107,7 @@ static class Part5Assets
         ManPicFileManager.ClearManPic();
         Screen.width = 1280;
         Screen.height = 720;
-        GameObject eye = new GameObject("Main Camera") { tag = "MainCamera" };
-        Camera camera = eye.AddComponent<Camera>();
+        Camera camera = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
         camera.orthographic = true;
         camera.orthographicSize = 2.25f;
         new GameObject("MapManager").AddComponent<MapManager>();

@@ -41,9 +41,11 @@ public class RoleTests : IDisposable
         role.SetStartMoveCallback(L.GetFunction("start"), "a");
         Role_Manager.SetStopMoveCallBack(1, 0, L.GetFunction("stop"), "b");
 
-        // Four cells straight up: the role faces up and walks there a step each frame.
+        // A click four cells straight up: the target flag shows, the role faces up and walks a step each frame.
         Vector3 target = MapManager.MapGridToWorld(4, 1);
-        Assert.True(Role_Manager.RoleStartMove(0, ref target));
+        Input.mousePosition = Role_Manager.GetScreenPos(target);
+        MapManager.DoMouseClick();
+        Assert.True(MapManager.instance.TargetPositionFlagActive);
         Assert.Equal(new object[] { eDirection.top, eNpc_Action.Action_Walk }, new object[] { role.NowDir, role.NowAct });
         float startY = role.RolePos.y;
         Part5Assets.Wait(() => role.RolePos.y > startY);
@@ -53,6 +55,8 @@ public class RoleTests : IDisposable
         Assert.Equal(eNpc_Action.Action_Rest, role.NowAct);
         Assert.Equal((int)eDirection.top, Role_Manager.GetRoleDirection(1, 0));
         Assert.Equal("1 1", string.Join(" ", L.GetFunction("Calls").LazyCall()));
+        Role_Manager.RoleStopMoveTrigger(0);
+        Assert.False(MapManager.instance.TargetPositionFlagActive);
 
         // The server heard where the main role set out for (4/1) and where it stopped (4/2), in map pixels.
         Part5Assets.Wait(() => server.Received.Length == 2);
