@@ -24,4 +24,10 @@ namespace UnityEngine
     public sealed class DisallowMultipleComponent : Attribute
     {
     }
+
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    public sealed class ContextMenu : Attribute
+    {
+        public ContextMenu(string itemName) { }
+    }
 }

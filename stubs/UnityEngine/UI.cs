@@ -28,6 +28,11 @@ namespace UnityEngine.UI
         public Sprite overrideSprite { get { return overrideSpriteValue != null ? overrideSpriteValue : sprite; } set { overrideSpriteValue = value; } }
     }
 
+    public class RawImage : MaskableGraphic
+    {
+        public Texture texture { get; set; }
+    }
+
     public class Text : MaskableGraphic
     {
         public virtual string text { get; set; } = "";
