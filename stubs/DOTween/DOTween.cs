@@ -172,3 +172,11 @@ namespace DG.Tweening
         }
     }
 }
+
+namespace DG.Tweening.Plugins.Core.PathCore
+{
+    /// <summary>A tween path (no path tweens are made here).</summary>
+    public class Path
+    {
+    }
+}

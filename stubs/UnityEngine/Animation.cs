@@ -8,6 +8,30 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+    }
+
+    public struct Keyframe
+    {
+        public float time, value;
+
+        public Keyframe(float time, float value) { this.time = time; this.value = value; }
+    }
+
+    /// <summary>A curve by its keys; the stand-in keeps them in the order given.</summary>
+    public class AnimationCurve
+    {
+        public Keyframe[] keys;
+
+        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+
+        public int length { get { return keys.Length; } }
+
+        public Keyframe this[int index] { get { return keys[index]; } }
     }
 
     public struct AnimatorStateInfo

@@ -30,6 +30,9 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
+        public delegate void PCMReaderCallback(float[] data);
+        public delegate void PCMSetPositionCallback(int position);
+
         public float length { get; internal set; }
     }
 

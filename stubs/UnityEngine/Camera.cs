@@ -7,6 +7,8 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
+        public delegate void CameraCallback(Camera cam);
+
         float? aspectValue;
 
         /// <summary>The first enabled camera tagged "MainCamera", or null.</summary>

@@ -8,9 +8,12 @@ namespace UnityEngine
     {
         static readonly Stopwatch clock = Stopwatch.StartNew();
 
-        public static float time { get; private set; }
+        static double elapsed, unscaledElapsed;
+
+        /// <summary>Kept as a double and given as a float, as the engine does, so it does not drift over a long run.</summary>
+        public static float time { get { return (float)elapsed; } }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
+        public static float unscaledTime { get { return (float)unscaledElapsed; } }
         public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
@@ -22,9 +25,9 @@ namespace UnityEngine
         {
             frameCount++;
             unscaledDeltaTime = delta;
-            unscaledTime += delta;
+            unscaledElapsed += delta;
             deltaTime = delta * timeScale;
-            time += deltaTime;
+            elapsed += deltaTime;
         }
     }
 
@@ -47,6 +50,8 @@ namespace UnityEngine
         public static bool runInBackground { get; set; }
 
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public delegate void LowMemoryCallback();
+        public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
 
         /// <summary>Every Debug message reaches this event, as in the engine.</summary>
         public static event LogCallback logMessageReceived;

@@ -91,6 +91,11 @@ namespace UnityEngine.EventSystems
         public RaycastResult pointerPressRaycast { get; set; }
     }
 
+    /// <summary>The camera's raycaster for 3D objects; a property holder.</summary>
+    public class PhysicsRaycaster : MonoBehaviour
+    {
+    }
+
     public abstract class UIBehaviour : MonoBehaviour
     {
         public virtual bool IsActive() { return isActiveAndEnabled; }

@@ -251,3 +251,22 @@ namespace UnityEngine
         public Vector3 max { get { return center + extents; } }
     }
 }
+
+namespace UnityEngine
+{
+    public struct Vector4
+    {
+        public float x, y, z, w;
+
+        public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+    }
+
+    /// <summary>Offsets of a rectangle's four edges (a layout group's padding).</summary>
+    public class RectOffset
+    {
+        public int left { get; set; }
+        public int right { get; set; }
+        public int top { get; set; }
+        public int bottom { get; set; }
+    }
+}

@@ -17,6 +17,7 @@ namespace UnityEngine
         }
 
         public Shader shader { get; set; }
+        public string[] shaderKeywords { get; set; } = new string[0];
     }
 
     public class Renderer : Component
@@ -26,6 +27,26 @@ namespace UnityEngine
 
         /// <summary>The renderer's material; the stand-in keeps one, shared or not.</summary>
         public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
+
+        public Material[] sharedMaterials
+        {
+            get { return sharedMaterial == null ? new Material[0] : new[] { sharedMaterial }; }
+            set { sharedMaterial = value.Length > 0 ? value[0] : null; }
+        }
+
+        /// <summary>The renderer's own copies: a shared material is first copied as "name (Instance)", as the engine does.</summary>
+        public Material[] materials
+        {
+            get
+            {
+                if (sharedMaterial != null && !sharedMaterial.name.EndsWith(" (Instance)"))
+                {
+                    sharedMaterial = (Material)Instantiate(sharedMaterial);
+                    sharedMaterial.name = sharedMaterial.name.Replace("(Clone)", " (Instance)");
+                }
+                return sharedMaterials;
+            }
+        }
     }
 
     public enum SpriteDrawMode { Simple, Sliced, Tiled }

@@ -93,6 +93,14 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>Reads the screen into the texture at (destX, destY): the stand-in's screen is blank black.</summary>
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            for (int y = 0; y < (int)source.height; y++)
+                for (int x = 0; x < (int)source.width; x++)
+                    SetPixel(destX + x, destY + y, Color.black);
+        }
+
         public void Apply() { }
 
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { }

@@ -136,6 +136,8 @@ namespace UnityEngine
     /// <summary>The Transform of a UI object.</summary>
     public class RectTransform : Transform
     {
+        public delegate void ReapplyDrivenProperties(RectTransform driven);
+
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);

@@ -8,6 +8,7 @@ namespace UnityEngine.UI
     {
         public virtual Color color { get; set; } = Color.white;
         public bool raycastTarget { get; set; } = true;
+        public Material material { get; set; }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
@@ -36,5 +37,54 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public virtual string text { get; set; } = "";
+    }
+}
+
+namespace UnityEngine
+{
+    public class Font : Object
+    {
+        public delegate void FontTextureRebuildCallback();
+    }
+}
+
+namespace UnityEngine.UI
+{
+    /// <summary>A toggle; setting isOn tells the listeners when it changes.</summary>
+    public class Toggle : UIBehaviour
+    {
+        public class ToggleEvent : Events.UnityEvent<bool> { }
+
+        bool value;
+        public ToggleEvent onValueChanged = new ToggleEvent();
+
+        public bool isOn
+        {
+            get { return value; }
+            set { if (this.value != value) { this.value = value; onValueChanged.Invoke(value); } }
+        }
+    }
+
+    /// <summary>A slider; setting value tells the listeners when it changes.</summary>
+    public class Slider : UIBehaviour
+    {
+        public class SliderEvent : Events.UnityEvent<float> { }
+
+        float current;
+        public SliderEvent onValueChanged = new SliderEvent();
+
+        public float value
+        {
+            get { return current; }
+            set { if (current != value) { current = value; onValueChanged.Invoke(value); } }
+        }
+    }
+
+    /// <summary>A dropdown, keeping the texts of its options.</summary>
+    public class Dropdown : UIBehaviour
+    {
+        public readonly System.Collections.Generic.List<string> optionTexts = new System.Collections.Generic.List<string>();
+
+        public void AddOptions(System.Collections.Generic.List<string> options) { optionTexts.AddRange(options); }
     }
 }

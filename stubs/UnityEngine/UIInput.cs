@@ -29,6 +29,17 @@ namespace UnityEngine.UI
 {
     public class InputField : UIBehaviour
     {
+        public delegate char OnValidateInput(string text, int charIndex, char addedChar);
+
+        public class SubmitEvent : Events.UnityEvent<string> { }
+
+        public class OnChangeEvent : Events.UnityEvent<string> { }
+
+        /// <summary>Each typed character passes through it; '\0' drops the character.</summary>
+        public OnValidateInput onValidateInput;
+        public SubmitEvent onEndEdit = new SubmitEvent();
+        public OnChangeEvent onValueChanged = new OnChangeEvent();
+
         protected TouchScreenKeyboard m_Keyboard;
         protected string m_Text = string.Empty;
         string m_OriginalText = string.Empty;
@@ -58,6 +69,7 @@ namespace UnityEngine.UI
             if (!m_AllowInput) return;
             m_AllowInput = false;
             if (m_WasCanceled) text = m_OriginalText;
+            onEndEdit.Invoke(m_Text);
             if (m_Keyboard != null)
             {
                 m_Keyboard.active = false;
@@ -97,8 +109,21 @@ namespace UnityEngine.UI
             }
             if (m_Text != m_Keyboard.text)
             {
-                m_Text = m_Keyboard.text;
+                string typed = m_Keyboard.text;
+                if (onValidateInput != null && typed.StartsWith(m_Text))
+                {
+                    string accepted = m_Text;
+                    foreach (char c in typed.Substring(m_Text.Length))
+                    {
+                        char kept = onValidateInput(accepted, accepted.Length, c);
+                        if (kept != '\0') accepted += kept;
+                    }
+                    typed = accepted;
+                    m_Keyboard.text = typed;
+                }
+                m_Text = typed;
                 UpdateLabel();
+                onValueChanged.Invoke(m_Text);
             }
         }
     }

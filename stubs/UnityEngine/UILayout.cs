@@ -1,4 +1,4 @@
-// Unity engine stand-in: UI layout (LayoutElement, GridLayoutGroup, LayoutUtility). Property
+// Unity engine stand-in: UI layout (LayoutElement, the layout groups and their padding, LayoutUtility). Property
 // holders: nothing lays the children out; LayoutUtility reads the sizes they ask for.
 using UnityEngine.EventSystems;
 
@@ -10,7 +10,20 @@ namespace UnityEngine.UI
         public float preferredHeight { get; set; } = -1;
     }
 
-    public class GridLayoutGroup : UIBehaviour
+    public abstract class LayoutGroup : UIBehaviour
+    {
+        public RectOffset padding { get; set; } = new RectOffset();
+    }
+
+    public class VerticalLayoutGroup : LayoutGroup
+    {
+    }
+
+    public class HorizontalLayoutGroup : LayoutGroup
+    {
+    }
+
+    public class GridLayoutGroup : LayoutGroup
     {
         public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
 
@@ -22,6 +35,13 @@ namespace UnityEngine.UI
 
     public static class LayoutUtility
     {
+        /// <summary>The LayoutElement's preferred width, 0 when it sets none.</summary>
+        public static float GetPreferredWidth(RectTransform rect)
+        {
+            LayoutElement element = rect.GetComponent<LayoutElement>();
+            return element != null && element.preferredWidth >= 0 ? element.preferredWidth : 0;
+        }
+
         /// <summary>The LayoutElement's preferred height, 0 when it sets none.</summary>
         public static float GetPreferredHeight(RectTransform rect)
         {

@@ -63,6 +63,9 @@ namespace UnityEngine
 
         public void Dispose() { }
 
+        /// <summary>Escapes a text for a URL as a form does: spaces become '+'.</summary>
+        public static string EscapeURL(string s) { return System.Net.WebUtility.UrlEncode(s); }
+
         static Task<byte[]> Fetch(string url)
         {
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) || (Path.IsPathRooted(url) && !url.Contains("://")))
