@@ -15,10 +15,10 @@ public static class Program
     {
         string root = Path.GetFullPath(Environment.GetEnvironmentVariable("GAME_HOME") ?? "run");
         Application.dataPath = Path.Combine(root, "Assets");
-        Application.streamingAssetsPath = Path.Combine(root, "Assets", "StreamingAssets");
+        Application.streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         Application.persistentDataPath = Path.Combine(root, "persistent");
         Application.temporaryCachePath = Path.Combine(root, "cache");
-        foreach (string dir in new[] { Application.dataPath, Application.streamingAssetsPath, Application.persistentDataPath, Application.temporaryCachePath })
+        foreach (string dir in new[] { Application.dataPath, Application.persistentDataPath, Application.temporaryCachePath })
             Directory.CreateDirectory(dir);
         Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
 
@@ -69,6 +69,7 @@ public static class Program
         Role_Manager roles = new GameObject("Role_Manager").AddComponent<Role_Manager>();
         roles.m_Role_2d_base = new GameObject("Role_2d_base").AddComponent<Role_2d_base>();
 
+        new GameObject("Lua").AddComponent<Lua>();
         new GameObject("GameStart").AddComponent<GameStart>();
     }
 

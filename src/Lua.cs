@@ -52,7 +52,7 @@ public class Lua : MonoBehaviour
         }
         else
         {
-            Coroutines.Start(CGResource.UpdateDataByUrl(InitializeCallback, path, "LuaScripts.txt"));
+            Coroutines.Start(CGResource.UpdateDataByUrl(InitializeCallback, path, "LuaScripts.txt", false, false));
         }
     }
 

@@ -69,3 +69,117 @@ public class LuaStartTests
         Assert.False(Directory.Exists(Path.Combine(Application.persistentDataPath, "Lua", "Old")));
     }
 }
+
+// Job 42 to 44 and 47, 48 need the Lua start; they live here beside the loader's tests.
+public class LuaRunTests
+{
+    static string ServerFolder(string config)
+    {
+        string dir = TestSetup.NewFolder();
+        string shipped = Path.Combine(AppContext.BaseDirectory, "www");
+        foreach (string f in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(dir, Path.GetRelativePath(shipped, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.Copy(f, to);
+        }
+        if (config != null) File.WriteAllText(Path.Combine(dir, "LBM/TW/1.0.0/Android/config.txt"), config);
+        return dir;
+    }
+
+    /// <summary>The host's first scene, run until the main script has run and ticked a few frames.</summary>
+    internal static void StartGame(string serverFolder)
+    {
+        PlayerLoop.Reset();
+        Application.persistentDataPath = TestSetup.NewFolder();
+        CGResource.initialized = false;
+        Lua.initialized = false;
+        using (new DownloadServer(serverFolder))
+        {
+            Program.BuildScene();
+            TestSetup.RunFrames(() => Lua.initialized && Frames() > 3, 3000);
+        }
+    }
+
+    static int Frames()
+    {
+        LuaFunction count = Lua.luaState == null ? null : Lua.luaState.GetFunction("FrameCount", false);
+        if (count == null && Lua.luaState != null)
+        {
+            Lua.DoString("function FrameCount() return LuaArtifact and LuaArtifact.frames or 0 end");
+            count = Lua.luaState.GetFunction("FrameCount", false);
+        }
+        return count == null ? 0 : Convert.ToInt32(count.LazyCall()[0]);
+    }
+
+    [Fact]
+    public void Start_DownloadsTheScripts_RunsTheMainScriptWithEveryBinding_AndTicks()
+    {
+        StartGame(ServerFolder(null));
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Lua/Logic/LuaArtifact.lua")));
+        Lua.DoString("function bound() return tostring(eDirection.right), type(UnityEngine.ScreenCapture), type(Event_Data.EventEntity) end");
+        Assert.Equal(new object[] { "right", "table", "table" }, Lua.LazyDoFunction("_G", "bound") ?? Lua.luaState.GetFunction("bound").LazyCall());
+
+        // With the config reading from StreamingAssets, nothing is downloaded.
+        string packaged = Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "Lua", "Logic", "LuaArtifact.lua");
+        Directory.CreateDirectory(Path.Combine(RMSGlobal.STREAMINGASSETS_LUA_PATH, "Logic"));
+        File.Copy(packaged, Path.Combine(RMSGlobal.STREAMINGASSETS_LUA_PATH, "Logic", "LuaArtifact.lua"), true);
+        try
+        {
+            StartGame(ServerFolder("{\"EnableLoadFromStreaminAsset\":true}"));
+            Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "Lua/Logic/LuaArtifact.lua")));
+        }
+        finally
+        {
+            CGConfig.Instance.EnableLoadFromStreaminAsset = false;
+        }
+    }
+
+    [Fact]
+    public void LuaCalls_DoNothingBeforeTheStart_ThenRunAndReturnResults()
+    {
+        PlayerLoop.Reset();
+        Lua.initialized = false;
+        Assert.Null(Lua.LazyDoFunction("Calc", "Add", 1, 2));
+        Lua.DoString("error('must not run')");
+
+        new GameObject("Lua").AddComponent<Lua>();
+        LuaStartTests.WriteScript(RMSGlobal.STREAMINGASSETS_LUA_PATH, "Logic/CalcMain", "Calc = {} function Calc.Add(a, b) return a + b, 'sum' end function Calc.Keep(v) kept = v end");
+        CGConfig.Instance.EnableLoadFromStreaminAsset = true;
+        Lua.luaMainScriptName = "CalcMain";
+        try
+        {
+            Lua.Initialize();
+        }
+        finally
+        {
+            CGConfig.Instance.EnableLoadFromStreaminAsset = false;
+            Lua.luaMainScriptName = "LuaArtifact";
+        }
+        Assert.Equal(new object[] { 3.0, "sum" }, Lua.LazyDoFunction("Calc", "Add", 1, 2));
+        Assert.Null(Lua.LazyDoFunction("Calc", "Missing"));
+        Lua.DoFunction("Calc", "Keep", "value");
+        Lua.DoString("function getKept() return kept end");
+        Assert.Equal("value", Lua.luaState.GetFunction("getKept").LazyCall()[0]);
+        Lua.MemoryCollect();
+    }
+
+    [Fact]
+    public void LuaBehaviour_CallsTheModuleNamedAfterItsObject()
+    {
+        StartGame(ServerFolder(null));
+        Lua.DoString(@"
+            calls = {}
+            UIShop = {}
+            function UIShop.Awake(go) awoke = go calls[#calls + 1] = 'Awake' end
+            function UIShop.Start() calls[#calls + 1] = 'Start ' .. tostring(_G['UI_Shop(Clone)'].gameObject == awoke) end
+            function UIShop.OnClick(go) calls[#calls + 1] = 'OnClick ' .. tostring(go ~= nil and go ~= awoke) end
+            function getCalls() return table.concat(calls, ';') end");
+        GameObject shop = new GameObject("UI_Shop(Clone)");
+        shop.AddComponent<LuaBehaviour>();
+        PlayerLoop.RunFrame();
+        shop.SendMessage("OnClick");
+        shop.SendMessage("OnClickEvent", new GameObject("Buy"));
+        Assert.Equal("Awake;Start true;OnClick false;OnClick true", Lua.luaState.GetFunction("getCalls").LazyCall()[0]);
+    }
+}

@@ -56,10 +56,28 @@ namespace LuaInterface
         }
     }
 
-    /// <summary>The component that holds the running state; Destroy lets it go.</summary>
+    /// <summary>
+    /// The component that ticks the running state each frame, as tolua's looper drives its update
+    /// beats: it calls Lua's global Update(deltaTime, unscaledDeltaTime), LateUpdate() and
+    /// FixedUpdate(fixedDeltaTime) where the scripts define them. Destroy lets the state go.
+    /// </summary>
     public class LuaLooper : MonoBehaviour
     {
         public LuaState luaState = null;
+
+        void Beat(string name, params object[] args)
+        {
+            LuaFunction beat = luaState == null ? null : luaState.GetFunction(name, false);
+            if (beat == null) return;
+            try { beat.Call(args); }
+            catch (LuaException e) { Debug.LogError(e.Message); }
+        }
+
+        void Update() { Beat("Update", Time.deltaTime, Time.unscaledDeltaTime); }
+
+        void LateUpdate() { Beat("LateUpdate"); }
+
+        void FixedUpdate() { Beat("FixedUpdate", Time.fixedDeltaTime); }
 
         public void Destroy()
         {

@@ -1,4 +1,5 @@
-// Unity engine stand-in: Handheld, the device's own player. Plain: it plays nothing.
+// Unity engine stand-in: Handheld, the device's own player. Plain: it plays nothing; it keeps the
+// path it was last asked to play.
 namespace UnityEngine
 {
     public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
@@ -7,8 +8,11 @@ namespace UnityEngine
 
     public static class Handheld
     {
+        public static string playedMovie { get; private set; }
+
         public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode)
         {
+            playedMovie = path;
             return true;
         }
     }
