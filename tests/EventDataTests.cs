@@ -53,7 +53,7 @@ public class EventDataTests : IDisposable
     public void TablesLoadAndEachQueryAnswersFromThem()
     {
         Part5Assets.NewScene();
-        Part5Assets.Install(new Dictionary<string, Dictionary<string, byte[]>> { { "data/event", Tables() } });
+        TestResources.Install(new Dictionary<string, Dictionary<string, byte[]>> { { "data/event", Tables() } });
         Event_Data.Initialize();
         Part5Assets.Wait(() => Event_Data.initialized);
         Assert.True(Event_Data.initialized);

@@ -157,7 +157,7 @@ public class ManPicTests : IDisposable
     public void The2dPortraitDrawsItsPicturesAndCutsTheHeads()
     {
         Part5Assets.NewScene();
-        Part5Assets.Install(new Dictionary<string, Dictionary<string, byte[]>> { { "man2d/role", new Dictionary<string, byte[]> { { "front.bytes", Portrait(0) }, { "back.bytes", Portrait(5) } } } });
+        TestResources.Install(new Dictionary<string, Dictionary<string, byte[]>> { { "man2d/role", new Dictionary<string, byte[]> { { "front.bytes", Portrait(0) }, { "back.bytes", Portrait(5) } } } });
         UnityEngine.UI.RawImage[] images = Enumerable.Range(0, 4).Select(i => new GameObject("image").AddComponent<UnityEngine.UI.RawImage>()).ToArray();
         Role_Manager.SetRole2dRawRender(images[0]);
         Role_2d_base portrait = Role_Manager.instance.m_Role_2d_base;
@@ -182,7 +182,7 @@ public class ManPicTests : IDisposable
         var fx = new Dictionary<string, byte[]>();
         for (int i = 1; i <= 3; i++) Part5Assets.AddSprite(fx, "spark0" + i, 4, 4, (byte)i);
         fx.Remove("spark02.png.meta");
-        Part5Assets.Install(new Dictionary<string, Dictionary<string, byte[]>> { { "fx", fx } });
+        TestResources.Install(new Dictionary<string, Dictionary<string, byte[]>> { { "fx", fx } });
         BaseAniPic ani = new GameObject("fx").AddComponent<BaseAniPic>();
         Assert.NotNull(ani.GetComponent<SpriteRenderer>());
         ani.playCount = 2;

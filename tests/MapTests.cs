@@ -68,7 +68,7 @@ public class MapTests : IDisposable
     internal static void StartMap(LuaState L = null)
     {
         Part5Assets.NewScene();
-        Part5Assets.Install(Bundles());
+        TestResources.Install(Bundles());
         Event_Data.Initialize();
         Role_Manager.Initialize();
         Role_Manager.AddRole3dBase();

@@ -1,42 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using UnityEngine;
 
 /// <summary>
-/// Part 5's test data (its own, until the shared TestResources helper lands): asset bundles
-/// installed for CGResource under a new persistentDataPath, sprite pictures, the event tables, and
-/// the map scene (camera, MapManager, Role_Manager) rebuilt from scratch.
+/// Part 5's test data: sprite pictures, the event tables, and the map scene (camera, MapManager,
+/// Role_Manager) rebuilt from scratch.
 /// </summary>
 static class Part5Assets
 {
-    /// <summary>Writes each bundle (path → file name → bytes) as a zip, lists them in ResourceList.txt and starts CGResource on them.</summary>
-    internal static void Install(Dictionary<string, Dictionary<string, byte[]>> bundles)
-    {
-        string root = TestSetup.NewFolder();
-        Application.persistentDataPath = root;
-        BundleContainer list = new BundleContainer();
-        foreach (var bundle in bundles)
-        {
-            string file = Path.Combine(root, bundle.Key);
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
-            BundleInfo info = new BundleInfo { name = bundle.Key, path = bundle.Key };
-            using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
-                foreach (var entry in bundle.Value)
-                {
-                    using (Stream s = zip.CreateEntry(entry.Key).Open()) s.Write(entry.Value, 0, entry.Value.Length);
-                    if (!entry.Key.EndsWith(".meta")) info.assets.Add("Assets/" + bundle.Key + "/" + entry.Key);
-                }
-            list.bundles[bundle.Key] = info;
-        }
-        list.Save(root, "ResourceList");
-        CGResource.initialized = true;
-        CGResource.loadSourceList();
-    }
-
     /// <summary>Adds a one-colour picture imported as a sprite (its .meta says so), width by height pixels.</summary>
     internal static void AddSprite(Dictionary<string, byte[]> bundle, string name, int width, int height, byte red)
     {

@@ -14,7 +14,6 @@ static class TestResources
     {
         string dir = TestSetup.NewFolder();
         Application.persistentDataPath = dir;
-        Application.streamingAssetsPath = TestSetup.NewFolder();
         var container = new BundleContainer { version = "1" };
         foreach (var bundle in bundles)
         {
@@ -24,7 +23,7 @@ static class TestResources
                 foreach (var asset in bundle.Value)
                     using (Stream s = zip.CreateEntry(asset.Key).Open()) s.Write(asset.Value, 0, asset.Value.Length);
             container.AddAssetsInfo(bundle.Key, new BundleInfo(bundle.Key, bundle.Key, 0, new FileInfo(file).Length, false,
-                bundle.Value.Keys.Select(k => "Assets/Bundle/" + k).ToList(), null));
+                bundle.Value.Keys.Where(k => !k.EndsWith(".meta")).Select(k => "Assets/Bundle/" + k).ToList(), null));
         }
         File.WriteAllText(Path.Combine(dir, "ResourceList.txt"), JsonConvert.SerializeObject(container));
         CGResource.initialized = true;
