@@ -1396,9 +1396,17 @@ public class CGResource : MonoBehaviour
 
     static IEnumerator DecompressStreammingBundle(DecCompressinfo decCominfo)
     {
-        yield return Coroutines.Start(CompressManager.DataReadAndDecompress(decCominfo.handler.downloadHandler.data, null)).coroutine;
+        Coroutines.CoroutineInfo unpack = Coroutines.Start(CompressManager.DataReadAndDecompress(decCominfo.handler.downloadHandler.data, null));
+        yield return unpack.coroutine;
 
-        AppendText(decCominfo.writefile, decCominfo.md5txt);
+        if (string.IsNullOrEmpty(unpack.errorMessage))
+        {
+            AppendText(decCominfo.writefile, decCominfo.md5txt);
+        }
+        else
+        {
+            state = EState.LoadDataError;
+        }
 
         decCominfo.handler.Dispose();
         decCominfo.handler = null;

@@ -8,6 +8,7 @@ public abstract class CompressBase : System.IDisposable
     protected byte[] mHeadInfoBuffer = new byte[HEAD_INFO_BUFFER_SIZE];
     protected byte[] mBuffer = new byte[BUFFER_SIZE];
     private int mDecompressCount;
+    private bool mDecompressFailed;
     protected string mExtension = string.Empty;   //for Resources
     protected string RESOURCES_LIST_FILENAME = "ResourceList";
     protected string RESOURCES_EXTENSION = string.Empty;
@@ -40,6 +41,7 @@ public abstract class CompressBase : System.IDisposable
         mHeadInfoSize = 0;
         mfrcvsz = 0;
         mDecompressCount = 0;
+        mDecompressFailed = false;
     }
 
 
@@ -136,7 +138,13 @@ public abstract class CompressBase : System.IDisposable
 
         yield return Coroutines.Start(ReadInfo(downloadData, 0, downloadData.Length, aSavepath)).coroutine;
 
+        // The unpack runs in coroutines of its own, so a failure there is told to the caller here.
+        bool failed = mDecompressFailed || mZFileInfoAy == null;
         Clear();
+        if (failed)
+        {
+            throw new System.Exception("DataReadAndDeCompress Error");
+        }
     }
 
     //return data buff, buff len
@@ -197,6 +205,7 @@ public abstract class CompressBase : System.IDisposable
                 mDataWirte.Close();
                 mDataWirte.Dispose();
                 mDataWirte = null;
+                mDecompressFailed = true;
                 yield break;
             }
             aOutDir = System.IO.Path.GetDirectoryName(savefile);
@@ -212,6 +221,7 @@ public abstract class CompressBase : System.IDisposable
                 mDataWirte.Close();
                 mDataWirte.Dispose();
                 mDataWirte = null;
+                mDecompressFailed = true;
                 yield break;
             }
             if (off < 0)
@@ -233,7 +243,10 @@ public abstract class CompressBase : System.IDisposable
 
             if (neednum <= len)
             {
-                DecompressCheck(mDataWirte.ToArray(), savefile);
+                if (!DecompressCheck(mDataWirte.ToArray(), savefile))
+                {
+                    mDecompressFailed = true;
+                }
 
                 mDataWirte.Close();
                 mDataWirte.Dispose();

@@ -143,6 +143,15 @@ public class ResourceTests
             TestSetup.RunFrames(() => CGResource.loaded, 3000);
             Assert.True(error);
             Assert.DoesNotContain("gone.bytes", File.ReadAllText(Path.Combine(persistent, "Plain.txt")));
+
+            // So does a pack that does not unpack whole.
+            error = false;
+            byte[] cut = packed.Take(packed.Length - 5).ToArray();
+            File.WriteAllBytes(Path.Combine(data, "bad001.zfp"), cut);
+            File.WriteAllText(Path.Combine(data, "Broken.txt"), "bad001.zfp|" + Md5(cut) + "|" + cut.Length + "\n");
+            TestSetup.RunCoroutine(CGResource.UpdateDataByUrl(null, "TW/1.0.0/Android/Data/", "Broken.txt", true, false));
+            Assert.True(error);
+            Assert.DoesNotContain("bad001.zfp", File.ReadAllText(Path.Combine(persistent, "Broken.txt")));
             CGResource.onLoadDataError = null;
         }
     }
