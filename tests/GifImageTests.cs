@@ -67,8 +67,9 @@ public class GifImageTests : IDisposable
         List<KeyValuePair<string, float>> shown = Play(gif);
 
         Assert.Equal(new[] { "f0", "f1", "f2", "f0", "f1", "f2" }, shown.Select(p => p.Key));
-        Assert.InRange(shown[1].Value - shown[0].Value, 0.09f, 0.11f);
-        Assert.InRange(shown[3].Value - shown[2].Value, 0.49f, 0.56f);
+        // Time runs in 50 ms frames, and a float deadline may fall one frame later.
+        Assert.InRange(shown[1].Value - shown[0].Value, 0.09f, 0.16f);
+        Assert.InRange(shown[3].Value - shown[2].Value, 0.49f, 0.61f);
         Assert.False(gif.gameObject.activeSelf);
         Assert.True(over);
 
