@@ -84,7 +84,6 @@ namespace UnityEngine
 
         public bool Contains(string name) { return Find(name) != null; }
 
-        public string[] GetAllAssetNames() { return entries.Keys.ToArray(); }
 
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
 

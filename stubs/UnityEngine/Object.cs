@@ -15,9 +15,6 @@ namespace UnityEngine
         internal bool destroyed;
 
         public virtual string name { get; set; }
-        public HideFlags hideFlags { get; set; }
-
-        public int GetInstanceID() { return instanceId; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
@@ -112,8 +109,6 @@ namespace UnityEngine
                 .ToArray();
         }
     }
-
-    public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52, HideAndDontSave = 61 }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
@@ -249,16 +244,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (Component c in GetComponentsInChildren<Component>(false)) c.gameObject.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-        }
-
         public static GameObject Find(string name) { return live.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
-
-        public static GameObject FindWithTag(string tag) { return live.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 
         internal override void DestroyNow()
         {
@@ -338,7 +324,6 @@ namespace UnityEngine
         public bool CompareTag(string tag) { return gameObject.CompareTag(tag); }
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(methodName, value, options); }
         public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.BroadcastMessage(methodName, parameter, options); }
 
         internal virtual void Activate()
         {
@@ -397,8 +382,6 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public bool useGUILayout { get; set; }
-
         internal override void Activate()
         {
             base.Activate();
@@ -408,50 +391,13 @@ namespace UnityEngine
         internal override void Deactivate()
         {
             base.Deactivate();
-            PlayerLoop.StopCoroutines(this, null);
+            PlayerLoop.StopCoroutines(this);
         }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
-            return PlayerLoop.StartCoroutine(this, routine, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value = null)
-        {
-            MethodInfo m = Messages.Find(GetType(), methodName);
-            IEnumerator routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-            return PlayerLoop.StartCoroutine(this, routine, methodName);
-        }
-
-        public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutine(routine); }
-
-        public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutines(this, routine); }
-
-        public void StopCoroutine(string methodName) { PlayerLoop.StopCoroutines(this, methodName); }
-
-        public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, null); }
-
-        public void Invoke(string methodName, float time) { StartCoroutine(InvokeLater(methodName, time, -1)); }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { StartCoroutine(InvokeLater(methodName, time, repeatRate)); }
-
-        public void CancelInvoke() { PlayerLoop.StopCoroutines(this, "Invoke"); }
-
-        public void CancelInvoke(string methodName) { PlayerLoop.StopCoroutines(this, "Invoke:" + methodName); }
-
-        public bool IsInvoking(string methodName) { return PlayerLoop.HasCoroutine(this, "Invoke:" + methodName); }
-
-        IEnumerator InvokeLater(string methodName, float time, float repeat)
-        {
-            PlayerLoop.TagCurrent("Invoke:" + methodName);
-            yield return new WaitForSeconds(time);
-            do
-            {
-                Messages.Call(this, methodName);
-                if (repeat < 0) yield break;
-                yield return new WaitForSeconds(repeat);
-            } while (true);
+            return PlayerLoop.StartCoroutine(this, routine);
         }
 
         public static void print(object message) { Debug.Log(message); }

@@ -12,7 +12,6 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
-        static Coroutine current;
 
         internal static void Register(MonoBehaviour b)
         {
@@ -60,9 +59,9 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string tag)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            Coroutine c = new Coroutine { owner = owner, root = routine, tag = tag };
+            Coroutine c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             if (!owner.isActiveAndEnabled)
             {
@@ -78,53 +77,36 @@ namespace UnityEngine
         /// <summary>Runs a coroutine until it waits for something or ends.</summary>
         static void Step(Coroutine c)
         {
-            Coroutine outer = current;
-            current = c;
             c.Clear();
             c.frame = Time.frameCount;
-            try
+            while (!c.done)
             {
-                while (!c.done)
+                if (c.owner.destroyed) { c.done = true; break; }
+                IEnumerator top = c.stack.Peek();
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Debug.LogException(e); c.done = true; break; }
+                if (!more)
                 {
-                    if (c.owner.destroyed) { c.done = true; break; }
-                    IEnumerator top = c.stack.Peek();
-                    bool more;
-                    try { more = top.MoveNext(); }
-                    catch (Exception e) { Debug.LogException(e); c.done = true; break; }
-                    if (!more)
-                    {
-                        c.stack.Pop();
-                        if (c.stack.Count == 0) c.done = true;
-                        continue;
-                    }
-                    object y = top.Current;
-                    if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
-                    if (y is WaitForSeconds w) c.wakeTime = Time.time + w.seconds;
-                    else if (y is WaitForSecondsRealtime r) c.wakeReal = Time.realtimeSinceStartup + r.seconds;
-                    else if (y is WaitForFixedUpdate) c.waitFixed = true;
-                    else if (y is WaitForEndOfFrame) c.waitEnd = true;
-                    else if (y is Coroutine other) c.waitFor = other;
-                    else if (y is AsyncOperation op) c.waitOp = op;
-                    break;
+                    c.stack.Pop();
+                    if (c.stack.Count == 0) c.done = true;
+                    continue;
                 }
+                object y = top.Current;
+                if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
+                if (y is WaitForSeconds w) c.wakeTime = Time.time + w.seconds;
+                else if (y is WaitForFixedUpdate) c.waitFixed = true;
+                else if (y is WaitForEndOfFrame) c.waitEnd = true;
+                else if (y is Coroutine other) c.waitFor = other;
+                else if (y is AsyncOperation op) c.waitOp = op;
+                break;
             }
-            finally { current = outer; }
         }
 
-        internal static void TagCurrent(string tag) { if (current != null) current.tag = tag; }
-
-        internal static void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
-
-        internal static void StopCoroutines(MonoBehaviour owner, object which)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine c in coroutines)
-                if (c.owner == owner && (which == null || c.root == which || (which is string s && c.tag != null && c.tag.StartsWith(s))))
-                    c.done = true;
-        }
-
-        internal static bool HasCoroutine(MonoBehaviour owner, string tag)
-        {
-            return coroutines.Any(c => !c.done && c.owner == owner && c.tag == tag);
+                if (c.owner == owner) c.done = true;
         }
 
         /// <summary>Destroys every object and forgets every coroutine, as loading an empty scene would.</summary>
@@ -142,11 +124,9 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator root;
-        internal string tag;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done, waitFixed, waitEnd;
-        internal float wakeTime, wakeReal;
+        internal float wakeTime;
         internal Coroutine waitFor;
         internal AsyncOperation waitOp;
         internal int frame = -1;
@@ -154,15 +134,14 @@ namespace UnityEngine
         internal void Clear()
         {
             waitFixed = waitEnd = false;
-            wakeTime = wakeReal = 0;
+            wakeTime = 0;
             waitFor = null;
             waitOp = null;
         }
 
         internal bool Ready()
         {
-            return Time.time >= wakeTime && Time.realtimeSinceStartup >= wakeReal
-                && (waitFor == null || waitFor.done) && (waitOp == null || waitOp.isDone);
+            return Time.time >= wakeTime && (waitFor == null || waitFor.done) && (waitOp == null || waitOp.isDone);
         }
     }
 
@@ -170,12 +149,6 @@ namespace UnityEngine
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
-
-    public class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal float seconds;
-        public WaitForSecondsRealtime(float time) { seconds = time; }
     }
 
     public sealed class WaitForFixedUpdate : YieldInstruction { }
@@ -191,26 +164,10 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return !predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
-    }
-
     /// <summary>An operation that runs beside the frame loop; a coroutine that yields it resumes once isDone.</summary>
     public class AsyncOperation : YieldInstruction
     {
         public virtual bool isDone { get; internal set; }
         public virtual float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 }
