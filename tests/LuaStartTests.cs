@@ -73,32 +73,10 @@ public class LuaStartTests
 // Job 42 to 44 and 47, 48 need the Lua start; they live here beside the loader's tests.
 public class LuaRunTests
 {
-    static string ServerFolder(string config)
-    {
-        string dir = TestSetup.NewFolder();
-        string shipped = Path.Combine(AppContext.BaseDirectory, "www");
-        foreach (string f in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
-        {
-            string to = Path.Combine(dir, Path.GetRelativePath(shipped, f));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.Copy(f, to);
-        }
-        if (config != null) File.WriteAllText(Path.Combine(dir, "LBM/TW/1.0.0/Android/config.txt"), config);
-        return dir;
-    }
-
     /// <summary>The host's first scene, run until the main script has run and ticked a few frames.</summary>
-    internal static void StartGame(string serverFolder)
+    static void StartGame(string serverFolder)
     {
-        PlayerLoop.Reset();
-        Application.persistentDataPath = TestSetup.NewFolder();
-        CGResource.initialized = false;
-        Lua.initialized = false;
-        using (new DownloadServer(serverFolder))
-        {
-            Program.BuildScene();
-            TestSetup.RunFrames(() => Lua.initialized && Frames() > 3, 3000);
-        }
+        TestResources.StartHost(serverFolder, () => Lua.initialized && Frames() > 3);
     }
 
     static int Frames()
@@ -115,7 +93,7 @@ public class LuaRunTests
     [Fact]
     public void Start_DownloadsTheScripts_RunsTheMainScriptWithEveryBinding_AndTicks()
     {
-        StartGame(ServerFolder(null));
+        StartGame(TestResources.ServerFolder(null));
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Lua/Logic/LuaArtifact.lua")));
         Lua.DoString("function bound() return tostring(eDirection.right), type(UnityEngine.ScreenCapture), type(Event_Data.EventEntity) end");
         Assert.Equal(new object[] { "right", "table", "table" }, Lua.LazyDoFunction("_G", "bound") ?? Lua.luaState.GetFunction("bound").LazyCall());
@@ -126,7 +104,7 @@ public class LuaRunTests
         File.Copy(packaged, Path.Combine(RMSGlobal.STREAMINGASSETS_LUA_PATH, "Logic", "LuaArtifact.lua"), true);
         try
         {
-            StartGame(ServerFolder("{\"EnableLoadFromStreaminAsset\":true}"));
+            StartGame(TestResources.ServerFolder("{\"EnableLoadFromStreaminAsset\":true}"));
             Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "Lua/Logic/LuaArtifact.lua")));
         }
         finally
@@ -167,7 +145,7 @@ public class LuaRunTests
     [Fact]
     public void LuaBehaviour_CallsTheModuleNamedAfterItsObject()
     {
-        StartGame(ServerFolder(null));
+        StartGame(TestResources.ServerFolder(null));
         Lua.DoString(@"
             calls = {}
             UIShop = {}

@@ -15,29 +15,9 @@ public class ResourceTests
 
     static byte[] Bytes(string s) { return Encoding.UTF8.GetBytes(s); }
 
-    /// <summary>A copy of the shipped download folder, to change for one test.</summary>
-    static string ServerFolder()
-    {
-        string dir = TestSetup.NewFolder();
-        foreach (string f in Directory.GetFiles(Shipped, "*", SearchOption.AllDirectories))
-        {
-            string to = Path.Combine(dir, Path.GetRelativePath(Shipped, f));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.Copy(f, to);
-        }
-        return dir;
-    }
-
     static void Start(string serverFolder)
     {
-        PlayerLoop.Reset();
-        Application.persistentDataPath = TestSetup.NewFolder();
-        CGResource.initialized = false;
-        using (new DownloadServer(serverFolder))
-        {
-            Program.BuildScene();
-            TestSetup.RunFrames(() => CGResource.initialized || UnityEngine.Object.FindObjectOfType<CGResource>().uiCGResource.activeSelf, 3000);
-        }
+        TestResources.StartHost(serverFolder, () => CGResource.initialized || UnityEngine.Object.FindObjectOfType<CGResource>().uiCGResource.activeSelf);
     }
 
     [Fact]
@@ -48,7 +28,7 @@ public class ResourceTests
         Assert.Equal("1.0.0/", CGResource.resourcePath);
         Assert.True(CGConfig.Instance.EnableDownloadTimeOutBreak);
 
-        string folder = ServerFolder();
+        string folder = TestResources.ServerFolder();
         File.WriteAllText(Path.Combine(folder, "LBM/TW/ResourcePath_ANDROID.txt"), "[{\"ExeVer\":\"1.0.0\",\"DataVer\":\"9\"}]");
         Start(folder);
         Assert.False(CGResource.initialized);
@@ -62,7 +42,7 @@ public class ResourceTests
     [Fact]
     public void FirstRun_CopiesTheInitialAssetsFromStreamingAssets()
     {
-        string folder = ServerFolder();
+        string folder = TestResources.ServerFolder();
         File.WriteAllText(Path.Combine(folder, "LBM/TW/1.0.0/Android/config.txt"), "{\"CopyResourceFromStreamingAsset\":true}");
         string streaming = TestSetup.NewFolder();
         Application.streamingAssetsPath = streaming;

@@ -30,4 +30,33 @@ static class TestResources
         CGResource.loadSourceList();
         return dir;
     }
+
+    /// <summary>A copy of the shipped download folder, to change for one test; config replaces config.txt.</summary>
+    internal static string ServerFolder(string config = null)
+    {
+        string dir = TestSetup.NewFolder();
+        string shipped = Path.Combine(System.AppContext.BaseDirectory, "www");
+        foreach (string f in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(dir, Path.GetRelativePath(shipped, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.Copy(f, to);
+        }
+        if (config != null) File.WriteAllText(Path.Combine(dir, "LBM/TW/1.0.0/Android/config.txt"), config);
+        return dir;
+    }
+
+    /// <summary>The host's first scene on a new persistentDataPath, run against a download server until done.</summary>
+    internal static void StartHost(string serverFolder, System.Func<bool> done)
+    {
+        PlayerLoop.Reset();
+        Application.persistentDataPath = TestSetup.NewFolder();
+        CGResource.initialized = false;
+        Lua.initialized = false;
+        using (new DownloadServer(serverFolder))
+        {
+            Program.BuildScene();
+            TestSetup.RunFrames(done, 3000);
+        }
+    }
 }
