@@ -59,6 +59,25 @@ public class UITests : IDisposable
         Assert.Equal(edited, field.text);
     }
 
+    /// <summary>A 250-high list view of 100-high items, as a window holds one.</summary>
+    static UILoopScrollRect NewList(out LoopVerticalScrollRect scroll, out RectTransform content)
+    {
+        GameObject view = new GameObject("list", typeof(RectTransform));
+        view.SetActive(false);
+        ((RectTransform)view.transform).sizeDelta = new Vector2(100, 250);
+        content = (RectTransform)new GameObject("content", typeof(RectTransform)).transform;
+        content.SetParent(view.transform);
+        GameObject prefab = new GameObject("item", typeof(RectTransform));
+        prefab.SetActive(false);
+        prefab.AddComponent<UILoopScrollItem>().GetComponent<LayoutElement>().preferredHeight = 100;
+        UILoopScrollRect list = view.AddComponent<UILoopScrollRect>();
+        scroll = view.AddComponent<LoopVerticalScrollRect>();
+        scroll.content = content;
+        scroll.itemPrefab = prefab;
+        view.SetActive(true);
+        return list;
+    }
+
     [Fact]
     public void LoopScrollRectFillsTheViewRecyclesItemsAndTellsLuaAtBothEnds()
     {
@@ -73,20 +92,7 @@ public class UITests : IDisposable
             object[] r = L.GetFunction("take").LazyCall();
             return r[0] + " top " + r[1] + " bottom " + r[2];
         };
-        GameObject view = new GameObject("list", typeof(RectTransform));
-        view.SetActive(false);
-        ((RectTransform)view.transform).sizeDelta = new Vector2(100, 250);
-        RectTransform content = (RectTransform)new GameObject("content", typeof(RectTransform)).transform;
-        content.SetParent(view.transform);
-        GameObject prefab = new GameObject("item", typeof(RectTransform));
-        prefab.SetActive(false);
-        prefab.AddComponent<UILoopScrollItem>();
-        prefab.GetComponent<LayoutElement>().preferredHeight = 100;
-        UILoopScrollRect list = view.AddComponent<UILoopScrollRect>();
-        LoopVerticalScrollRect scroll = view.AddComponent<LoopVerticalScrollRect>();
-        scroll.content = content;
-        scroll.itemPrefab = prefab;
-        view.SetActive(true);
+        UILoopScrollRect list = NewList(out LoopVerticalScrollRect scroll, out RectTransform content);
 
         list.Initialize(false, L.GetFunction("change"), L.GetFunction("top"), L.GetFunction("bottom"));
         list.Reset(10, true);
@@ -127,19 +133,7 @@ public class UITests : IDisposable
     public void LoopScrollRectLeavesANonForcedResetMidListToTheNextScroll()
     {
         L.DoString("calls = {} function change(i, rect) calls[#calls + 1] = i end function take() local c = table.concat(calls, ',') calls = {} return c end");
-        GameObject view = new GameObject("list", typeof(RectTransform));
-        view.SetActive(false);
-        ((RectTransform)view.transform).sizeDelta = new Vector2(100, 250);
-        RectTransform content = (RectTransform)new GameObject("content", typeof(RectTransform)).transform;
-        content.SetParent(view.transform);
-        GameObject prefab = new GameObject("item", typeof(RectTransform));
-        prefab.SetActive(false);
-        prefab.AddComponent<UILoopScrollItem>().GetComponent<LayoutElement>().preferredHeight = 100;
-        UILoopScrollRect list = view.AddComponent<UILoopScrollRect>();
-        LoopVerticalScrollRect scroll = view.AddComponent<LoopVerticalScrollRect>();
-        scroll.content = content;
-        scroll.itemPrefab = prefab;
-        view.SetActive(true);
+        UILoopScrollRect list = NewList(out LoopVerticalScrollRect scroll, out RectTransform content);
         list.Initialize(false, L.GetFunction("change"), null);
         list.Reset(10, true);
         PlayerLoop.RunFrame();
