@@ -328,7 +328,7 @@ public static class LuaHelper
         return
             DOTween.ToArray(getter, x => setter(x), endValues, durations)
             .SetEase(easeType)
-            .OnComplete(() => callback.Call(args));
+            .OnComplete(() => { if (callback != null) callback.Call(args); });
     }
 
     public static bool TweenIsPlaying(Tweener tweener)

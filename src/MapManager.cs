@@ -559,6 +559,7 @@ public class MapManager : MonoBehaviour
         // The navmesh stays unready until either the loaded asset or a build from block data
         // installs one.
         bIsNavmeshReady = false;
+        bIsBlockReady = bBuildOnBlock = false;
         CGResource.LoadResByAB(aRlt, cRes_LockName_always, file, SetBlockRes);
         // The room base map always builds its navmesh from block data, so it never requests a
         // navmesh asset.
@@ -581,7 +582,7 @@ public class MapManager : MonoBehaviour
         {
             Debug.LogError("Navmesh asset is null !");
             if(bAllowLoadNavmeshFailAutoBuild)
-            BuildNavMesh();
+            BuildNavMeshOnBlock();
             return;
         }
         NavMeshData aAsset = asset as NavMeshData;
@@ -589,7 +590,7 @@ public class MapManager : MonoBehaviour
         {
             Debug.LogError("Navmesh Error, MapId: " + assetName);
             if (bAllowLoadNavmeshFailAutoBuild)
-                BuildNavMesh();
+                BuildNavMeshOnBlock();
             return;
         }
         // The navmesh data lies on the XZ plane. Rotating -90 degrees about x lays it onto the XY
@@ -611,10 +612,21 @@ public class MapManager : MonoBehaviour
             return;
         }
         m_BlockAy = aAsset.bytes;
+        bIsBlockReady = true;
         CGResource.Unload(assetName);
         // The build has to wait for the block bytes, which is why it starts from this callback and
         // not from LoadBlockRes.
-        if (!Test_LoadNavmeshFromFile(int.Parse(MapID)))
+        if (!Test_LoadNavmeshFromFile(int.Parse(MapID)) || bBuildOnBlock)
+            BuildNavMesh();
+    }
+    bool bIsBlockReady = false;
+    bool bBuildOnBlock = false;
+    // The fallback build for a missing navmesh asset waits for this map's block bytes too: it runs
+    // now if they are in, else from SetBlockRes.
+    void BuildNavMeshOnBlock()
+    {
+        bBuildOnBlock = true;
+        if (bIsBlockReady)
             BuildNavMesh();
     }
 

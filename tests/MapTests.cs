@@ -24,16 +24,20 @@ public class MapTests : IDisposable
     /// <summary>
     /// Map 1001 (a wall down block column 8, open at row 15; a tree of three parts, animated and
     /// looping; a lamp of two, animated once; a rock of two, still, from part 1; 2x2 wallpaper
-    /// pieces; a navmesh), the room map (1280 by 256, empty, no navmesh), two blue door frames, the
+    /// pieces; a navmesh), map 1002 (512 by 256, 32 by 16 blocks, block (20, 10) closed, no navmesh,
+    /// no pieces), the room map (1280 by 256, empty, no navmesh), two blue door frames, the
     /// target flag, and two teleports, the second (event index 1) at tile (2, 3) of 1001, to 2002.
     /// </summary>
     static Dictionary<string, Dictionary<string, byte[]>> Bundles()
     {
         byte[] blocks = new byte[16 * 16];
         for (int y = 0; y < 15; y++) blocks[y * 16 + 8] = 1;
+        byte[] wider = new byte[32 * 16];
+        wider[10 * 32 + 20] = 1;
         var data = new Dictionary<string, byte[]>
         {
-            { "Map_Info.txt", Encoding.UTF8.GetBytes("1001,256,256,16,16\n100000000,1280,256,80,16\n") },
+            { "Map_Info.txt", Encoding.UTF8.GetBytes("1001,256,256,16,16\n1002,512,256,32,16\n100000000,1280,256,80,16\n") },
+            { "Map_Block_1002.bytes", wider }, { "Map_Elememt_1002.Map", new byte[0] },
             { "Map_Block_100000000.bytes", new byte[80 * 16] }, { "Map_Elememt_100000000.Map", new byte[0] }, { "Map_Block_1001.bytes", blocks },
             { "Map_Elememt_1001.Map", Encoding.UTF8.GetBytes("tree,32,48,1,0,3\nlamp,160,200,2,0,1\nrock,100,20,0,1,0\n") },
         };
@@ -99,6 +103,12 @@ public class MapTests : IDisposable
         Assert.Equal(4, GameObject.FindObjectsOfType<SpriteRenderer>().Count(r => r.name.StartsWith("1001_") && r.sprite != null));
         Assert.Equal(3, GameObject.FindObjectsOfType<SpriteRenderer>().Count(r => r.name.StartsWith("m_Element_") && r.sprite != null));
         Assert.Equal(1, MapManager.instance.MapEventDoor.DoorCount);
+
+        // A larger map without its navmesh asset builds one from its own blocks, then calls back.
+        LoadMap(L, 1002);
+        Assert.True(MapManager.instance.IsBlock(20, 10) && !MapManager.instance.IsBlock(8, 0));
+        var sources = (List<UnityEngine.AI.NavMeshBuildSource>)typeof(MapManager).GetField("navMeshBuildSourceList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MapManager.instance);
+        Assert.Equal(32 * 16 - 1, sources.Count);
     }
 
     [Fact]

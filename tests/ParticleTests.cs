@@ -67,6 +67,15 @@ public class ParticleTests : IDisposable
         CGParticle.Play(7, hero, 8);
         Assert.Equal(8, hero.GetChild(2).gameObject.layer);
         Assert.Equal(8, hero.GetChild(2).GetChild(0).gameObject.layer);
+
+        // With no callback the tween ends quietly at the path's end.
+        var errors = new List<string>();
+        Application.LogCallback listen = (text, stack, type) => { if (type == LogType.Exception) errors.Add(text); };
+        Application.logMessageReceived += listen;
+        PlayerLoop.RunFrame(0.25f);
+        Application.logMessageReceived -= listen;
+        Assert.Equal(new Vector3(10, 10, 0), flying.localPosition);
+        Assert.Empty(errors);
     }
 
     [Fact]
