@@ -103,6 +103,7 @@ public abstract class CompressBase : System.IDisposable
             {
                 throw new System.Exception("Invalid file name : " + mZFileInfoAy[i].name);
             }
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(savefile));
 
             mDataWirte.Write(data, off, canadd);
 

@@ -48,7 +48,7 @@ public class RMSPacker : MonoBehaviour
             aStream.Read(info, 0, (int)aFileInfo.Length);
             aStream.Close();
             aStream.Dispose();
-            CompressManager.DataReadAndDecompress(info, "E:/Test/");
+            Coroutines.Start(CompressManager.DataReadAndDecompress(info, "E:/Test/"));
 
             info = null;
         }
@@ -166,8 +166,8 @@ public class RMSPacker : MonoBehaviour
                 item = new List<string>();
                 item.Add(aFileName);
 
-                filesize = 0l;
-                totalFileZipSize = 0;
+                filesize = zipsize;
+                totalFileZipSize = GetSavedSize(aFileName, aPathReplace);
             }//if	
         }//for
 

@@ -63,7 +63,6 @@ public class CompressTests
         foreach (var f in files) Assert.Equal(f.Value, File.ReadAllBytes(outDir + f.Key));
 
         string testDir = Path.Combine(dir, "test") + "/";
-        Directory.CreateDirectory(testDir + "ui/sub");
         CompressManager.DataReadAndDeCompressTest(packed, testDir);
         foreach (var f in files) Assert.Equal(f.Value, File.ReadAllBytes(testDir + f.Key));
 
@@ -87,6 +86,8 @@ public class CompressTests
             { "root.ab", Sample(1000, 7) },
             { "ani/skip.meta", new byte[] { 9 } },
         };
+        // 400 names of 95 bytes fill more than two packs' name space.
+        for (int i = 0; i < 400; i++) files["long/" + i.ToString("000") + new string('n', 87)] = new[] { (byte)i };
         foreach (var f in files)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(src, f.Key)));
@@ -102,14 +103,21 @@ public class CompressTests
 
         string unpack = dir + "/unpacked/";
         foreach (string zfp in Directory.GetFiles(outpath, "*.zfp", SearchOption.AllDirectories))
-        {
-            Directory.CreateDirectory(unpack + "ani/deep");
-            Directory.CreateDirectory(unpack + "map");
             CompressManager.DataReadAndDeCompressTest(File.ReadAllBytes(zfp), unpack);
-        }
         foreach (var f in files.Where(f => !f.Key.EndsWith(".meta")))
             Assert.Equal(f.Value, File.ReadAllBytes(unpack + f.Key));
         Assert.False(File.Exists(unpack + "ani/skip.meta"));
+
+        // The packer's own check unpacks a pack under E:/Test/ of the working folder.
+        string cwd = Directory.GetCurrentDirectory();
+        Directory.SetCurrentDirectory(dir);
+        try
+        {
+            RMSPacker.DataReadAndDecompress(outpath + "map/map001.zfp");
+            TestSetup.RunFrames(() => Coroutines.coroutineCount == 0);
+        }
+        finally { Directory.SetCurrentDirectory(cwd); }
+        Assert.Equal(files["map/m1"], File.ReadAllBytes(dir + "/E:/Test/map/m1"));
     }
 
     [Fact]
