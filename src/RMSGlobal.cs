@@ -426,8 +426,8 @@ public class RMSGlobal
         finally
         {
             srcStream.Close();
-            outZStream.Close();
             outStream.Close();
+            outZStream.Close();
         } //try
     }
 
@@ -457,7 +457,7 @@ public class RMSGlobal
         }
 
         aSrcStream.Close();
-        aoutZStream.Close();
         aOutStream.Close();
+        aoutZStream.Close();
     }
 }

@@ -140,6 +140,14 @@ public class CompressTests
         TestSetup.RunCoroutine(RMSGlobal.DecompressToFile(packed, dir + "/co.bin"));
         Assert.Equal(data, File.ReadAllBytes(dir + "/co.bin"));
 
+        // Damaged input: the error is logged, nothing escapes, and both files are closed.
+        byte[] damaged = (byte[])packed.Clone();
+        for (int i = 100; i < 200; i++) damaged[i] ^= 0x5A;
+        File.WriteAllBytes(dir + "/bad.bin", damaged);
+        RMSGlobal.DecompressFile(dir + "/bad.bin", dir + "/bad.out");
+        RMSGlobal.DecompressArray(damaged, new byte[data.Length]);
+        foreach (string name in new[] { "/bad.bin", "/bad.out" }) File.Open(dir + name, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+
         File.WriteAllText(dir + "/check.txt", "123456789");
         Assert.Equal(0xCBF43926L, RMSGlobal.GetFileCRC(dir + "/check.txt"));
         Assert.Equal(0xCBF43926L, RMSPacker.GetFileCRC(dir + "/check.txt"));

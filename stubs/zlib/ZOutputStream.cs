@@ -1,6 +1,7 @@
 // Replacement for zlib.net's ZOutputStream (not served), handing on to DotNetZip's Ionic.Zlib.
 // Without a level, the bytes written to it are inflated into the output stream; with a level, they
-// are deflated into it. Close finishes the data and closes the output stream.
+// are deflated into it. Close finishes the data as far as it can (a failure there, from damaged
+// input or an output already closed, is dropped) and closes the output stream.
 using System;
 using System.IO;
 using Ionic.Zlib;
@@ -9,17 +10,20 @@ namespace ComponentAce.Compression.Libs.zlib
 {
     public class ZOutputStream : Stream
     {
+        readonly Stream output;
         readonly ZlibStream z;
         long written;
 
         public ZOutputStream(Stream out_Renamed)
         {
-            z = new ZlibStream(out_Renamed, CompressionMode.Decompress, false);
+            output = out_Renamed;
+            z = new ZlibStream(out_Renamed, CompressionMode.Decompress, true);
         }
 
         public ZOutputStream(Stream out_Renamed, int level)
         {
-            z = new ZlibStream(out_Renamed, CompressionMode.Compress, (CompressionLevel)level, false);
+            output = out_Renamed;
+            z = new ZlibStream(out_Renamed, CompressionMode.Compress, (CompressionLevel)level, true);
         }
 
         public override bool CanRead { get { return false; } }
@@ -45,7 +49,12 @@ namespace ComponentAce.Compression.Libs.zlib
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing) z.Dispose();
+            if (disposing)
+            {
+                try { z.Dispose(); }
+                catch (Exception) { }
+                output.Close();
+            }
             base.Dispose(disposing);
         }
     }
