@@ -198,16 +198,22 @@ public class UITests : IDisposable
     [Fact]
     public void RaycastFilterLetsTouchesThroughOnlyInsideItsMask()
     {
+        EventSystem system = new GameObject("EventSystem").AddComponent<EventSystem>();
         RectTransform mask = (RectTransform)new GameObject("mask", typeof(RectTransform)).transform;
         mask.sizeDelta = new Vector2(100, 100);
         mask.localPosition = new Vector3(300, 200);
-        UIRaycastOverDetection filter = new GameObject("cover", typeof(RectTransform)).AddComponent<UIRaycastOverDetection>();
+        new GameObject("button", typeof(RectTransform), typeof(Image)).GetComponent<RectTransform>().sizeDelta = new Vector2(2000, 2000);
+        GameObject cover = new GameObject("cover", typeof(RectTransform), typeof(Image));
+        cover.GetComponent<RectTransform>().sizeDelta = new Vector2(2000, 2000);
+        UIRaycastOverDetection filter = cover.AddComponent<UIRaycastOverDetection>();
         filter.maskRectTransform = mask;
 
-        Assert.False(filter.IsRaycastLocationValid(new Vector2(320, 180), null));
-        Assert.True(filter.IsRaycastLocationValid(new Vector2(200, 200), null));
+        // Inside the mask a touch passes the cover and reaches the button below it.
+        Func<float, float, string> hit = (x, y) => LuaHelper.CheckOverHitObjectName(new PointerEventData(system) { position = new Vector2(x, y) });
+        Assert.Equal("button", hit(320, 180));
+        Assert.Equal("cover", hit(200, 200));
         filter.enabled = false;
-        Assert.True(filter.IsRaycastLocationValid(new Vector2(320, 180), null));
+        Assert.Equal("cover", hit(320, 180));
     }
 
     [Fact]

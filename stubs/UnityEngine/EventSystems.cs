@@ -1,6 +1,7 @@
 // Unity engine stand-in: UnityEngine.Events (UnityEvent, UnityAction) and UnityEngine.EventSystems
 // (the handler interfaces, event data, EventTrigger, ExecuteEvents, and an EventSystem whose
-// RaycastAll finds the UI graphics under a screen point, topmost first).
+// RaycastAll finds the UI graphics under a screen point, topmost first, passing over those whose
+// ICanvasRaycastFilter refuses the point).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -98,7 +99,10 @@ namespace UnityEngine.EventSystems
 
         void OnEnable() { current = this; }
 
-        /// <summary>Every enabled raycast-target graphic whose rectangle holds the point, topmost (drawn last) first.</summary>
+        /// <summary>
+        /// Every enabled raycast-target graphic whose rectangle holds the point and whose object's
+        /// raycast filters accept it, topmost (drawn last) first.
+        /// </summary>
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
@@ -111,6 +115,7 @@ namespace UnityEngine.EventSystems
                 Graphic g = drawn[i];
                 if (!g.raycastTarget || !g.isActiveAndEnabled || !(g.transform is RectTransform rt)) continue;
                 if (!rt.WorldRect().Contains(eventData.position)) continue;
+                if (g.gameObject.GetComponents<ICanvasRaycastFilter>().Any(f => !f.IsRaycastLocationValid(eventData.position, null))) continue;
                 raycastResults.Add(new RaycastResult { gameObject = g.gameObject, screenPosition = eventData.position, index = raycastResults.Count });
             }
         }
