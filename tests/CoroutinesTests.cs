@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static Coroutines;
 
-// Job 8: the coroutine helper over the engine's frame loop.
+// The coroutine helper over the engine's frame loop.
 public class CoroutinesTests
 {
     readonly List<string> log = new List<string>();
@@ -97,19 +97,31 @@ public class CoroutinesTests
         Assert.Contains("c-go", log);
     }
 
-    [Fact]
-    public void SetCostTimeLimit_SlicesSlowFramesButEveryCoroutineStillFinishes()
+    /// <summary>A frame whose Update takes 2 ms, after the coroutine helper's own Update.</summary>
+    class SlowUpdate : MonoBehaviour
     {
-        SetCostTimeLimit(1000, 1e-9f);
+        void Update() { System.Threading.Thread.Sleep(2); }
+    }
+
+    [Fact]
+    public void SetCostTimeLimit_PostponesStepsPastASlowFrameButEveryCoroutineStillFinishes()
+    {
+        SetCostTimeLimit(1000, 0.001f);
+        GameObject slow = new GameObject("slow");
+        slow.AddComponent<SlowUpdate>();
         try
         {
             CoroutineInfo info = Start(Steps("slow", 5));
+            PlayerLoop.RunFrame();
+            // The slow frame has spent the budget before the coroutine's turn: its step waits.
+            Assert.Equal(new[] { "slow0" }, log);
             TestSetup.RunFrames(() => !info.IsRunning, 100);
             Assert.Equal(5, log.Count);
         }
         finally
         {
             SetCostTimeLimit(0, 0);
+            UnityEngine.Object.Destroy(slow);
         }
     }
 }

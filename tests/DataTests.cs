@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 using Xunit;
 
-// Jobs 5 to 7: AES, DataReader decoding, Packet encodings.
+// AES, DataReader decoding, Packet encodings.
 public class DataTests
 {
     [Fact]

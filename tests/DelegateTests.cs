@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 47 and 48: DelegateFactory and LuaHelper, with Lua functions as the game's scripts give them.
+// DelegateFactory and LuaHelper, with Lua functions as the game's scripts give them.
 public class DelegateTests
 {
     static object Sample(Type t)

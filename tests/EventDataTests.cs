@@ -26,36 +26,36 @@ public class EventDataTests : IDisposable
     /// </summary>
     static Dictionary<string, byte[]> Tables()
     {
-        Dictionary<string, byte[]> tables = Part5Assets.EventTables(
-            new Action<BinaryWriter>[] { w => { w.Write(50); w.Write(new byte[26]); }, Part5Assets.Teleport(77, 1001, 2, 3, 1, 2002) },
-            new[] { Part5Assets.Npc(500, "Ann", 900), Part5Assets.Npc(501, "Bo", 901) });
-        tables["Client_k1.bytes"] = Part5Assets.Bytes(w =>
+        Dictionary<string, byte[]> tables = MapSceneData.EventTables(
+            new Action<BinaryWriter>[] { w => { w.Write(50); w.Write(new byte[26]); }, MapSceneData.Teleport(77, 1001, 2, 3, 1, 2002) },
+            new[] { MapSceneData.Npc(500, "Ann", 900), MapSceneData.Npc(501, "Bo", 901) });
+        tables["Client_k1.bytes"] = MapSceneData.Bytes(w =>
         {
             w.Write(2);
             w.Write(7); w.Write((ushort)40); w.Write((byte)3); w.Write(-5);
             w.Write(9); w.Write((ushort)41); w.Write((byte)2); w.Write(6);
         });
-        tables["Client_k3.bytes"] = Part5Assets.Bytes(w => { w.Write(1); w.Write(new byte[22]); w.Write((byte)4); w.Write((ushort)12); w.Write(new byte[19]); });
-        tables["Client_k4.bytes"] = Part5Assets.Bytes(w => { w.Write(1); w.Write(new byte[5]); w.Write(1); w.Write((byte)2); });
-        tables["Client_k5.bytes"] = Part5Assets.Bytes(w =>
+        tables["Client_k3.bytes"] = MapSceneData.Bytes(w => { w.Write(1); w.Write(new byte[22]); w.Write((byte)4); w.Write((ushort)12); w.Write(new byte[19]); });
+        tables["Client_k4.bytes"] = MapSceneData.Bytes(w => { w.Write(1); w.Write(new byte[5]); w.Write(1); w.Write((byte)2); });
+        tables["Client_k5.bytes"] = MapSceneData.Bytes(w =>
         {
             w.Write(2);
             w.Write(60); w.Write((byte)2); Text(w, "hello", 2);
             w.Write(61); w.Write((byte)1); Text(w, "me", 2);
         });
-        tables["Client_k6.bytes"] = Part5Assets.Bytes(w => { w.Write(1); w.Write(62); Text(w, "index", 2); });
-        tables["Client_k7.bytes"] = Part5Assets.Bytes(w => { w.Write(1); Text(w, "word", 1); });
-        tables["Client_EvtExplain.bytes"] = Part5Assets.Bytes(w => { w.Write(1); w.Write((ushort)3); w.Write(new byte[41 + 2 + Event_Data.cOneStoryEvtIDMax * 85]); });
+        tables["Client_k6.bytes"] = MapSceneData.Bytes(w => { w.Write(1); w.Write(62); Text(w, "index", 2); });
+        tables["Client_k7.bytes"] = MapSceneData.Bytes(w => { w.Write(1); Text(w, "word", 1); });
+        tables["Client_EvtExplain.bytes"] = MapSceneData.Bytes(w => { w.Write(1); w.Write((ushort)3); w.Write(new byte[41 + 2 + Event_Data.cOneStoryEvtIDMax * 85]); });
         return tables;
     }
 
     [Fact]
     public void TablesLoadAndEachQueryAnswersFromThem()
     {
-        Part5Assets.NewScene();
+        MapSceneData.NewScene();
         TestResources.Install(new Dictionary<string, Dictionary<string, byte[]>> { { "data/event", Tables() } });
         Event_Data.Initialize();
-        Part5Assets.Wait(() => Event_Data.initialized);
+        TestSetup.Wait(() => Event_Data.initialized);
         Assert.True(Event_Data.initialized);
 
         // Every result record reaches RAL: [0, kind] the master number, [position, kind] the value.

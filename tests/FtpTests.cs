@@ -42,7 +42,7 @@ public sealed class FtpServer : IDisposable
     }
 }
 
-// Job 10: FTP against a real server.
+// FTP against a real server.
 public class FtpTests : IClassFixture<FtpServer>
 {
     readonly FtpServer server;

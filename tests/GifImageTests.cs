@@ -9,7 +9,7 @@ using UnityEngine.U2D;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 36: UIGifImage plays frames from an atlas or from single sprites loaded through CGResource.</summary>
+/// <summary>UIGifImage plays frames from an atlas or from single sprites loaded through CGResource.</summary>
 public class GifImageTests : IDisposable
 {
     public GifImageTests()

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Threading;
 using LuaInterface;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 35: PhotoEditor against the headshot server stand-in on 127.0.0.1.</summary>
+/// <summary>PhotoEditor against the headshot server stand-in on 127.0.0.1.</summary>
 public class HeadshotTests : IDisposable
 {
     // PhotoEditor keeps the photo folder it first saw, so every test here shares one.
@@ -42,10 +41,7 @@ public class HeadshotTests : IDisposable
         return L.GetFunction("take").Invoke<string>();
     }
 
-    static void Wait(Func<bool> done)
-    {
-        TestSetup.RunFrames(() => { Thread.Sleep(1); return done(); }, 5000);
-    }
+    static void Wait(Func<bool> done) { Assert.True(TestSetup.Wait(done), "timed out"); }
 
     static byte[] Jpg(int width, int height)
     {

@@ -3,7 +3,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-// Job 9: CommonUtils, TextChecker, FileHelper, DirectoryHelper, ConstString.
+// CommonUtils, TextChecker, FileHelper, DirectoryHelper, ConstString.
 public class HelperTests
 {
     [Fact]

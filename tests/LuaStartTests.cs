@@ -6,7 +6,7 @@ using LuaInterface;
 using UnityEngine;
 using Xunit;
 
-// Jobs 42 to 46: the Lua start, Lua's helpers, LuaBehaviour, the script loader and the localizer.
+// The Lua start, Lua's helpers, LuaBehaviour, the script loader and the localizer.
 public class LuaStartTests
 {
     /// <summary>Writes a script as the project stores them: encrypted with its own key.</summary>
@@ -70,7 +70,7 @@ public class LuaStartTests
     }
 }
 
-// Job 42 to 44 and 47, 48 need the Lua start; they live here beside the loader's tests.
+// The Lua start from the host's first scene: the main script, Lua's calls and LuaBehaviour.
 public class LuaRunTests
 {
     /// <summary>The host's first scene, run until the main script has run and ticked a few frames.</summary>
@@ -96,7 +96,7 @@ public class LuaRunTests
         StartGame(TestResources.ServerFolder(null));
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Lua/Logic/LuaArtifact.lua")));
         Lua.DoString("function bound() return tostring(eDirection.right), type(UnityEngine.ScreenCapture), type(Event_Data.EventEntity) end");
-        Assert.Equal(new object[] { "right", "table", "table" }, Lua.LazyDoFunction("_G", "bound") ?? Lua.luaState.GetFunction("bound").LazyCall());
+        Assert.Equal(new object[] { "right", "table", "table" }, Lua.LazyDoFunction("_G", "bound"));
 
         // With the config reading from StreamingAssets, nothing is downloaded.
         string packaged = Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "Lua", "Logic", "LuaArtifact.lua");

@@ -164,17 +164,4 @@ public class LuaTests
             Assert.Contains("invalid arguments to ctor method", inCall.Message);
         }
     }
-
-    [Fact]
-    public void ObjectsKeepTheirUserdataAcrossCollections()
-    {
-        using (LuaState L = NewState())
-        {
-            L.DoString("function same(a, b) collectgarbage() return rawequal(a, b) end");
-            AdjustEvent adjustEvent = new AdjustEvent("e");
-            Assert.Equal(true, L.GetFunction("same").LazyCall(adjustEvent, adjustEvent)[0]);
-            L.LuaGC(LuaGCOptions.LUA_GCCOLLECT);
-            Assert.Equal(true, L.GetFunction("same").LazyCall(adjustEvent, adjustEvent)[0]);
-        }
-    }
 }

@@ -31,7 +31,7 @@ public class ManPicTests : IDisposable
     /// </summary>
     static string PictureFile(string name)
     {
-        byte[] file = Part5Assets.Bytes(w =>
+        byte[] file = MapSceneData.Bytes(w =>
         {
             w.Write(1u);
             for (int i = 0; i < 13 * 8; i++) w.Write((ushort)(i == cRest * 8 + cUnder ? 1 : 0));
@@ -95,7 +95,7 @@ public class ManPicTests : IDisposable
     [Fact]
     public void ARolesPictureShowsItsFramesInEachModeAndAnNpcItsOwn()
     {
-        Part5Assets.NewScene();
+        MapSceneData.NewScene();
         Application.persistentDataPath = TestSetup.NewFolder();
         PictureFile("man/a.mpf");
         Role_Manager.Initialize();
@@ -143,7 +143,7 @@ public class ManPicTests : IDisposable
     /// <summary>A 2D picture file (Role_3d_Reader's): one 200 by 300 picture at (90, 0), pixel (x, y) red x and green y plus tint.</summary>
     static byte[] Portrait(byte tint)
     {
-        return Part5Assets.Bytes(w =>
+        return MapSceneData.Bytes(w =>
         {
             w.Write(90); w.Write(0); w.Write(0u); w.Write((byte)1); w.Write((sbyte)0); w.Write((byte)1);
             w.Write(new byte[40]); w.Write(0); w.Write(0); w.Write((ushort)200); w.Write((ushort)300);
@@ -156,7 +156,7 @@ public class ManPicTests : IDisposable
     [Fact]
     public void The2dPortraitDrawsItsPicturesAndCutsTheHeads()
     {
-        Part5Assets.NewScene();
+        MapSceneData.NewScene();
         TestResources.Install(new Dictionary<string, Dictionary<string, byte[]>> { { "man2d/role", new Dictionary<string, byte[]> { { "front.bytes", Portrait(0) }, { "back.bytes", Portrait(5) } } } });
         UnityEngine.UI.RawImage[] images = Enumerable.Range(0, 4).Select(i => new GameObject("image").AddComponent<UnityEngine.UI.RawImage>()).ToArray();
         Role_Manager.SetRole2dRawRender(images[0]);
@@ -178,9 +178,9 @@ public class ManPicTests : IDisposable
     [Fact]
     public void FrameAnimationPlaysItsFramesAndTellsLua()
     {
-        Part5Assets.NewScene();
+        MapSceneData.NewScene();
         var fx = new Dictionary<string, byte[]>();
-        for (int i = 1; i <= 3; i++) Part5Assets.AddSprite(fx, "spark0" + i, 4, 4, (byte)i);
+        for (int i = 1; i <= 3; i++) MapSceneData.AddSprite(fx, "spark0" + i, 4, 4, (byte)i);
         fx.Remove("spark02.png.meta");
         TestResources.Install(new Dictionary<string, Dictionary<string, byte[]>> { { "fx", fx } });
         BaseAniPic ani = new GameObject("fx").AddComponent<BaseAniPic>();

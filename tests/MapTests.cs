@@ -44,18 +44,18 @@ public class MapTests : IDisposable
         var pictures = new Dictionary<string, byte[]>();
         foreach (var (name, parts) in new[] { ("tree", 3), ("lamp", 2), ("rock", 2) })
         {
-            data[name + ".bytes"] = Part5Assets.Bytes(w =>
+            data[name + ".bytes"] = MapSceneData.Bytes(w =>
             {
                 w.Write((byte)parts);
                 for (int i = 0; i < parts; i++) { w.Write((byte)6); w.Write(Encoding.UTF8.GetBytes(name + "_" + i)); w.Write(new byte[20]); }
             });
-            for (int i = 0; i < parts; i++) Part5Assets.AddSprite(pictures, name + "_" + i, 20, 40, (byte)(10 * i));
+            for (int i = 0; i < parts; i++) MapSceneData.AddSprite(pictures, name + "_" + i, 20, 40, (byte)(10 * i));
         }
-        for (int i = 0; i < 4; i++) Part5Assets.AddSprite(pictures, "1001_" + i % 2 + "_" + i / 2, 128, 128, 200);
+        for (int i = 0; i < 4; i++) MapSceneData.AddSprite(pictures, "1001_" + i % 2 + "_" + i / 2, 128, 128, 200);
         var wide = new Dictionary<string, byte[]>();
-        for (int i = 0; i < 20; i++) Part5Assets.AddSprite(wide, "100000000_" + i % 10 + "_" + i / 10, 128, 128, 100);
+        for (int i = 0; i < 20; i++) MapSceneData.AddSprite(wide, "100000000_" + i % 10 + "_" + i / 10, 128, 128, 100);
         var doors = new Dictionary<string, byte[]>();
-        for (int i = 1; i <= 2; i++) Part5Assets.AddSprite(doors, string.Format("TP-blue{0:000}_{0:00}", i), 8, 8, (byte)i);
+        for (int i = 1; i <= 2; i++) MapSceneData.AddSprite(doors, string.Format("TP-blue{0:000}_{0:00}", i), 8, 8, (byte)i);
         return new Dictionary<string, Dictionary<string, byte[]>>
         {
             { "map/map_data", data },
@@ -64,20 +64,20 @@ public class MapTests : IDisposable
             { "map/door", doors },
             { "map/map_navmesh", new Dictionary<string, byte[]> { { "Map_Block_1001_NavmeshData.asset", Encoding.UTF8.GetBytes("%YAML 1.1\n--- !u!238 &23800000\nNavMeshData:\n") } } },
             { "common", new Dictionary<string, byte[]> { { "TargetPositionFlag.prefab", new byte[0] } } },
-            { "data/event", Part5Assets.EventTables(new[] { Part5Assets.Teleport(76, cRoom, 1, 1, 0, 1001), Part5Assets.Teleport(77, cMap, 2, 3, 0, 2002) }, new Action<BinaryWriter>[0]) },
+            { "data/event", MapSceneData.EventTables(new[] { MapSceneData.Teleport(76, cRoom, 1, 1, 0, 1001), MapSceneData.Teleport(77, cMap, 2, 3, 0, 2002) }, new Action<BinaryWriter>[0]) },
         };
     }
 
     /// <summary>The map scene started as the game starts it (event tables, roles, map), then map 1001 loaded if L is given.</summary>
     internal static void StartMap(LuaState L = null)
     {
-        Part5Assets.NewScene();
+        MapSceneData.NewScene();
         TestResources.Install(Bundles());
         Event_Data.Initialize();
         Role_Manager.Initialize();
         Role_Manager.AddRole3dBase();
         MapManager.Initialize();
-        Part5Assets.Wait(() => Event_Data.initialized && MapManager.instance.TargetPositionFlag != null);
+        TestSetup.Wait(() => Event_Data.initialized && MapManager.instance.TargetPositionFlag != null);
         if (L != null) LoadMap(L, cMap);
     }
 
@@ -86,7 +86,7 @@ public class MapTests : IDisposable
     {
         L.DoString("loaded = 0 function done() loaded = loaded + 1 end function Loaded() return loaded end");
         MapManager.LuaLoadMap(map, map, L.GetFunction("done"), false);
-        Part5Assets.Wait(() => Loaded(L) == 1);
+        TestSetup.Wait(() => Loaded(L) == 1);
         Assert.Equal(1, Loaded(L));
     }
 
@@ -96,7 +96,7 @@ public class MapTests : IDisposable
     public void LoadMapLoadsItsPartsAndCallsBackOnce()
     {
         StartMap(L);
-        Part5Assets.Wait(() => false, 400);
+        TestSetup.Wait(() => false, 400);
         Assert.Equal(1, Loaded(L));
         Assert.Equal(new object[] { "1001", 256 }, new object[] { MapManager.instance.MapID, MapManager.instance.NowMap.Height });
         Assert.True(MapManager.instance.IsBlock(8, 0) && !MapManager.instance.IsBlock(8, 15) && !MapManager.instance.IsBlock(7, 0));
@@ -125,7 +125,7 @@ public class MapTests : IDisposable
 
         // At the right end it shows columns 3 to 9: 2 to 9 are shown, the others hidden.
         MapManager.SetRolePos(cRoom, 1200, 100);
-        Part5Assets.Wait(() => pool.Find("100000000_9_0")?.GetComponent<SpriteRenderer>().sprite != null);
+        TestSetup.Wait(() => pool.Find("100000000_9_0")?.GetComponent<SpriteRenderer>().sprite != null);
         Assert.Equal(new[] { false, true, true }, new[] { "100000000_1_0", "100000000_2_0", "100000000_9_1" }.Select(n => pool.Find(n).gameObject.activeSelf));
         Assert.Equal(1, Loaded(L));
     }
@@ -136,7 +136,7 @@ public class MapTests : IDisposable
     static List<string> Watch(SpriteRenderer renderer, int milliseconds)
     {
         List<string> seen = new List<string>();
-        Part5Assets.Wait(() => { string now = renderer.sprite?.name; if (seen.Count == 0 || seen[seen.Count - 1] != now) seen.Add(now); return false; }, milliseconds);
+        TestSetup.Wait(() => { string now = renderer.sprite?.name; if (seen.Count == 0 || seen[seen.Count - 1] != now) seen.Add(now); return false; }, milliseconds);
         return seen;
     }
 

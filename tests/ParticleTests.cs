@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 34: CGParticle shows effects loaded through CGResource.</summary>
+/// <summary>CGParticle shows effects loaded through CGResource.</summary>
 public class ParticleTests : IDisposable
 {
     public ParticleTests()

@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-// Jobs 16 to 22: the start's first step, first-run copy, updates, the bundle index, assets, data, files.
+// The start's first step, first-run copy, updates, the bundle index, assets, data, files.
 public class ResourceTests
 {
     static readonly string Shipped = Path.Combine(AppContext.BaseDirectory, "www");

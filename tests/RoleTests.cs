@@ -31,7 +31,7 @@ public class RoleTests : IDisposable
         MapTests.LoadMap(L, 1001);
         new GameObject("net").AddComponent<VelmeNix>();
         VelmeNix.Connect("127.0.0.1", server.Port);
-        Part5Assets.Wait(() => server.Connections == 1 && VelmeNix.instance.SocketConnected);
+        TestSetup.Wait(() => server.Connections == 1 && VelmeNix.instance.SocketConnected);
 
         Role_3d_base role = Role_Manager.instance.GetRole(0);
         role.SetMainID(1);
@@ -48,9 +48,9 @@ public class RoleTests : IDisposable
         Assert.True(MapManager.instance.TargetPositionFlagActive);
         Assert.Equal(new object[] { eDirection.top, eNpc_Action.Action_Walk }, new object[] { role.NowDir, role.NowAct });
         float startY = role.RolePos.y;
-        Part5Assets.Wait(() => role.RolePos.y > startY);
+        TestSetup.Wait(() => role.RolePos.y > startY);
         Assert.True(role.IsMoving() && role.RolePos.y < target.y);
-        Part5Assets.Wait(() => !role.IsMoving());
+        TestSetup.Wait(() => !role.IsMoving());
         MapTests.Near(new Vector3(target.x, target.y, 1.1f * (256 + (target.y - 0.32f) * 100) / 256), role.RolePos);
         Assert.Equal(eNpc_Action.Action_Rest, role.NowAct);
         Assert.Equal((int)eDirection.top, Role_Manager.GetRoleDirection(1, 0));
@@ -59,7 +59,7 @@ public class RoleTests : IDisposable
         Assert.False(MapManager.instance.TargetPositionFlagActive);
 
         // The server heard where the main role set out for (4/1) and where it stopped (4/2), in map pixels.
-        Part5Assets.Wait(() => server.Received.Length == 2);
+        TestSetup.Wait(() => server.Received.Length == 2);
         Assert.Equal(new[] { "4/1", "4/2" }, server.Received.Select(f => f.mainKind + "/" + f.subKind));
         Assert.True(server.Received.All(f => Math.Abs(Place(f)[0] - 72) <= 1 && Math.Abs(Place(f)[1] - 24) <= 1));
 
@@ -71,7 +71,7 @@ public class RoleTests : IDisposable
         Role_Manager.AddMovePos(1, 1, 40, 40);
         Role_Manager.StartMove(1, 1);
         Assert.True(other.IsMoving());
-        Part5Assets.Wait(() => !other.IsMoving());
+        TestSetup.Wait(() => !other.IsMoving());
         MapTests.Near(new Vector3(0.4f, -0.4f, other.RolePos.z), other.RolePos);
         Role_Manager.Red3dSetDir(1, (int)eDirection.left);
         Assert.Equal((int)eDirection.left, Role_Manager.GetRoleDirection(1, 1));

@@ -4,7 +4,7 @@ using Facebook.Unity;
 using LuaInterface;
 using Xunit;
 
-// Jobs 49 and 50: CGFacebook and InAppPurchase through their stand-ins, with Lua callbacks.
+// CGFacebook and InAppPurchase through their stand-ins, with Lua callbacks.
 public class SdkTests
 {
     const string Recorder = @"

@@ -55,4 +55,15 @@ static class TestSetup
         }
         Assert.True(done(), "did not finish within " + max + " frames");
     }
+
+    /// <summary>
+    /// Runs frames with real time passing (which sockets, servers and the map's timers follow) until
+    /// done() is true, for at most the given milliseconds; tells whether done() came true.
+    /// </summary>
+    internal static bool Wait(Func<bool> done, int milliseconds = 5000)
+    {
+        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        RunFrames(() => done() || clock.ElapsedMilliseconds > milliseconds, int.MaxValue);
+        return done();
+    }
 }

@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 23: UIEvent's listeners, press feedback, click sound and click passing.
+// UIEvent's listeners, press feedback, click sound and click passing.
 public class UIEventTests
 {
     static UIEvent Button(string name, Transform parent)

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -33,19 +31,10 @@ public class VelmeNixTests : IDisposable
     }
 
     /// <summary>Runs frames until done, for at most five seconds.</summary>
-    static void Wait(Func<bool> done)
-    {
-        Stopwatch clock = Stopwatch.StartNew();
-        TestSetup.RunFrames(() => { Thread.Sleep(1); return done() || clock.ElapsedMilliseconds > 5000; }, int.MaxValue);
-        Assert.True(done(), "timed out");
-    }
+    static void Wait(Func<bool> done) { Assert.True(TestSetup.Wait(done), "timed out"); }
 
     /// <summary>Runs frames for a while, so that anything on its way arrives.</summary>
-    static void RunFor(int milliseconds)
-    {
-        Stopwatch clock = Stopwatch.StartNew();
-        Wait(() => clock.ElapsedMilliseconds >= milliseconds);
-    }
+    static void RunFor(int milliseconds) { TestSetup.Wait(() => false, milliseconds); }
 
     void Connect(int connections)
     {

@@ -6,10 +6,10 @@ using System.Text;
 using UnityEngine;
 
 /// <summary>
-/// Part 5's test data: sprite pictures, the event tables, and the map scene (camera, MapManager,
+/// The map tests' data: sprite pictures, the event tables, and the map scene (camera, MapManager,
 /// Role_Manager) rebuilt from scratch.
 /// </summary>
-static class Part5Assets
+static class MapSceneData
 {
     /// <summary>Adds a one-colour picture imported as a sprite (its .meta says so), width by height pixels.</summary>
     internal static void AddSprite(Dictionary<string, byte[]> bundle, string name, int width, int height, byte red)
@@ -86,12 +86,5 @@ static class Part5Assets
         camera.orthographicSize = 2.25f;
         new GameObject("MapManager").AddComponent<MapManager>();
         new GameObject("Role_Manager").AddComponent<Role_Manager>().m_Role_2d_base = new GameObject("Role_2d_base").AddComponent<Role_2d_base>();
-    }
-
-    /// <summary>Runs frames (with real time passing, which the map's timers follow) until done, for at most five seconds.</summary>
-    internal static void Wait(Func<bool> done, int milliseconds = 5000)
-    {
-        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
-        TestSetup.RunFrames(() => { System.Threading.Thread.Sleep(2); return done() || clock.ElapsedMilliseconds > milliseconds; }, int.MaxValue);
     }
 }
