@@ -8,7 +8,6 @@ using UnityEngine;
 /// </summary>
 public class AssetRequestInfo
 {
-    public string assetName;
     public string lockName;
     public ELoadState state = ELoadState.Free;
     public List<AssetRequestHandler> handlers = new List<AssetRequestHandler>();
@@ -18,7 +17,6 @@ public class AssetRequestInfo
 
     public AssetRequestInfo(string assetName, string lockName)
     {
-        this.assetName = assetName;
         ResetLockName(lockName);
     }
 

@@ -31,7 +31,7 @@ public class HelperTests
         Assert.Equal("abcdefgh", "abcdefghij".Get8Char());
         Assert.Equal("ij", "abcdefghij".GetLengthCharFromEnd(2));
         Assert.Equal("名字", "名字".ToBytes().ToText());
-        Assert.Equal("[ff7f00]hi[-]", "hi".WithColor(new Color(1f, 0.5f, 0f)));
+        Assert.Equal("[ff7f00]hi[-]", "hi".WithColor(new Color(1f, 0.5f, 0f, 1f)));
     }
 
     [Fact]

@@ -123,8 +123,8 @@ public class ManPicTests : IDisposable
         // A renderer per layer: dress slot 1 shows the file's own sprite, placed by the role offset.
         show.SetUpdateAction(show.ManPic_Show_Mode_MultiRenderer_Initialize, show.ManPic_Show_Mode_MultiRenderer_Update, show.ManPic_Show_Mode_MultiRenderer_Clear);
         show.ManPic_Show_Update();
-        SpriteRenderer dress = show.transform.Find("r_dressPic_1").GetComponent<SpriteRenderer>();
-        Assert.True(dress.enabled && !show.MapRender.enabled && !show.transform.Find("r_dressPic_0").GetComponent<SpriteRenderer>().enabled);
+        SpriteRenderer dress = MapTests.Child(show.transform, "r_dressPic_1").GetComponent<SpriteRenderer>();
+        Assert.True(dress.enabled && !show.MapRender.enabled && !MapTests.Child(show.transform, "r_dressPic_0").GetComponent<SpriteRenderer>().enabled);
         Assert.Equal("a_0_0", dress.sprite.name);
         MapTests.Near(new Vector3(0.64f, -0.63f, dress.transform.localPosition.z), dress.transform.localPosition);
 

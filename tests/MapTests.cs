@@ -118,19 +118,22 @@ public class MapTests : IDisposable
         MapManager.SetRolePos(cRoom, 100, 100);
         LoadMap(L, cRoom);
         // The view, 8 by 4.5 units at the map's left end, shows columns 0 to 6: 0 to 7 are in.
-        Transform pool = GameObject.Find("MapWallPaper_Pool").transform;
+        Transform pool = GameObject.FindObjectsOfType<GameObject>().First(g => g.name == "MapWallPaper_Pool").transform;
         Assert.Equal(16, pool.childCount);
-        Assert.NotNull(pool.Find("100000000_6_1").GetComponent<SpriteRenderer>().sprite);
-        Near(new Vector3(8.32f, -1.92f, 1.1f), pool.Find("100000000_6_1").position);
+        Assert.NotNull(Child(pool, "100000000_6_1").GetComponent<SpriteRenderer>().sprite);
+        Near(new Vector3(8.32f, -1.92f, 1.1f), Child(pool, "100000000_6_1").position);
 
         // At the right end it shows columns 3 to 9: 2 to 9 are shown, the others hidden.
         MapManager.SetRolePos(cRoom, 1200, 100);
-        Part5Assets.Wait(() => pool.Find("100000000_9_0")?.GetComponent<SpriteRenderer>().sprite != null);
-        Assert.Equal(new[] { false, true, true }, new[] { "100000000_1_0", "100000000_2_0", "100000000_9_1" }.Select(n => pool.Find(n).gameObject.activeSelf));
+        Part5Assets.Wait(() => Child(pool, "100000000_9_0")?.GetComponent<SpriteRenderer>().sprite != null);
+        Assert.Equal(new[] { false, true, true }, new[] { "100000000_1_0", "100000000_2_0", "100000000_9_1" }.Select(n => Child(pool, n).gameObject.activeSelf));
         Assert.Equal(1, Loaded(L));
     }
 
-    static SpriteRenderer Find(string name) { return GameObject.Find(name).GetComponent<SpriteRenderer>(); }
+    static SpriteRenderer Find(string name) { return GameObject.FindObjectsOfType<GameObject>().First(g => g.name == name).GetComponent<SpriteRenderer>(); }
+
+    /// <summary>The child of that name, or null.</summary>
+    internal static Transform Child(Transform parent, string name) { return Enumerable.Range(0, parent.childCount).Select(parent.GetChild).FirstOrDefault(c => c.name == name); }
 
     /// <summary>The sprite names an element (or door) shows over a while.</summary>
     static List<string> Watch(SpriteRenderer renderer, int milliseconds)

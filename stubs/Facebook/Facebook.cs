@@ -1,7 +1,7 @@
 // Stand-in for the Facebook SDK (Facebook.Unity): a sign-in and social service is not rebuilt. It is
 // not logged in until its login call; once logged in, the Graph API answers "me", "me/friends" and
-// "me/apprequests" from what the stand-in holds (friends and requests a run adds), app requests and
-// shares are recorded, and each call answers through its callback at once.
+// "me/apprequests" from what the stand-in holds (friends and requests a run adds), app requests are
+// recorded, and each call answers through its callback at once.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,9 +12,9 @@ namespace Facebook.Unity
     public delegate void InitDelegate();
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
-    public enum ShareDialogMode { AUTOMATIC, NATIVE, WEB, FEED }
+    public enum ShareDialogMode { NATIVE = 1 }
 
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { GET }
 
     public interface IResult
     {
@@ -63,9 +63,8 @@ namespace Facebook.Unity
         public static readonly List<string> Friends = new List<string>();
         public static readonly List<string> RequestsFrom = new List<string>();
 
-        /// <summary>What the app sent: requests (message and recipients) and shared links.</summary>
+        /// <summary>What the app sent: requests (message and recipients).</summary>
         public static readonly List<KeyValuePair<string, string[]>> SentRequests = new List<KeyValuePair<string, string[]>>();
-        public static readonly List<Uri> SharedLinks = new List<Uri>();
 
         public static class Mobile
         {
@@ -117,7 +116,6 @@ namespace Facebook.Unity
             Result result = NotLoggedIn();
             if (result == null)
             {
-                SharedLinks.Add(contentURL);
                 result = Result.Of(new Dictionary<string, object> { { "postId", UserId + "_" + ++sequence } });
             }
             callback?.Invoke(result);

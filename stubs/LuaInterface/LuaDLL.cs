@@ -30,12 +30,7 @@ namespace LuaInterface
     /// <summary>The options of lua_gc, with Lua 5.4's values.</summary>
     public enum LuaGCOptions
     {
-        LUA_GCSTOP = 0,
-        LUA_GCRESTART = 1,
         LUA_GCCOLLECT = 2,
-        LUA_GCCOUNT = 3,
-        LUA_GCCOUNTB = 4,
-        LUA_GCSTEP = 5,
     }
 
     public static class LuaDLL

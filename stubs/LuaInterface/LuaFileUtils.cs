@@ -24,14 +24,13 @@ namespace LuaInterface
 
         protected List<string> searchPaths = new List<string>();
 
-        /// <summary>Adds a folder (or a "folder/?.lua" pattern); later paths are searched after earlier ones unless front.</summary>
-        public void AddSearchPath(string path, bool front = false)
+        /// <summary>Adds a folder (or a "folder/?.lua" pattern); later paths are searched after earlier ones.</summary>
+        public void AddSearchPath(string path)
         {
             path = path.Replace('\\', '/');
             if (!path.EndsWith("?.lua")) path = path.TrimEnd('/') + "/?.lua";
             if (searchPaths.Contains(path)) return;
-            if (front) searchPaths.Insert(0, path);
-            else searchPaths.Add(path);
+            searchPaths.Add(path);
         }
 
         /// <summary>The full path of a script ("Logic/Main" or "Logic/Main.lua") found in the search paths, or null.</summary>
@@ -86,16 +85,11 @@ namespace LuaInterface
     }
 
     /// <summary>
-    /// Keeps the behaviour on whose frame loop C# coroutines started for Lua would run; no Lua
-    /// function is registered with the state here (nothing in the project calls one).
+    /// Registers nothing: no Lua function is registered with the state here (nothing in the
+    /// project calls one).
     /// </summary>
     public static class LuaCoroutine
     {
-        static MonoBehaviour host;
-
-        public static void Register(LuaState state, MonoBehaviour behaviour)
-        {
-            host = behaviour;
-        }
+        public static void Register(LuaState state, MonoBehaviour behaviour) { }
     }
 }

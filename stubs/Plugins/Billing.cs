@@ -9,7 +9,6 @@ public static class StoreBilling
     public class Purchase
     {
         public string productId;
-        public string purchaseToken;
         public string originalJson;
         public string signature;
     }
@@ -35,7 +34,6 @@ public static class StoreBilling
         Purchase purchase = new Purchase
         {
             productId = productId,
-            purchaseToken = token,
             originalJson = "{\"productId\":\"" + productId + "\",\"purchaseToken\":\"" + token + "\"}",
             signature = "",
         };

@@ -35,18 +35,16 @@ public static class NativeGallery
 
 public class NativeShare
 {
-    /// <summary>Each share the sheet was opened with: its files, subject and text.</summary>
+    /// <summary>Each share the sheet was opened with: its files.</summary>
     public static readonly List<NativeShare> Shared = new List<NativeShare>();
 
     public readonly List<string> Files = new List<string>();
-    public string Subject { get; private set; }
-    public string Text { get; private set; }
 
     public NativeShare AddFile(string filePath) { Files.Add(filePath); return this; }
 
-    public NativeShare SetSubject(string subject) { Subject = subject; return this; }
+    public NativeShare SetSubject(string subject) { return this; }
 
-    public NativeShare SetText(string text) { Text = text; return this; }
+    public NativeShare SetText(string text) { return this; }
 
     public void Share() { Shared.Add(this); }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.AI
 {
-    public enum NavMeshBuildSourceShape { Mesh, Terrain, Box, Sphere, Capsule, ModifierBox }
+    public enum NavMeshBuildSourceShape { Box = 2 }
 
     public struct NavMeshBuildSource
     {

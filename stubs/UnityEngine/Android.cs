@@ -1,16 +1,12 @@
 // Unity engine stand-in: AndroidJavaClass and AndroidJavaObject. There is no Java runtime here (a
 // device is not rebuilt): every object answers a method or field of an object type with a new blank
-// object, and of another type with its default, and keeps the calls it was made (name and arguments).
+// object, and of another type with its default.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        /// <summary>Every call made on any object: the class name, the method and its arguments.</summary>
-        public static readonly List<KeyValuePair<string, object[]>> Calls = new List<KeyValuePair<string, object[]>>();
-
         readonly string className;
 
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
@@ -20,7 +16,7 @@ namespace UnityEngine
             return typeof(T) == typeof(AndroidJavaObject) || typeof(T) == typeof(AndroidJavaClass) ? (T)(object)new AndroidJavaObject(className) : default(T);
         }
 
-        public void Call(string methodName, params object[] args) { Calls.Add(new KeyValuePair<string, object[]>(className + "." + methodName, args)); }
+        public void Call(string methodName, params object[] args) { }
 
         public T Call<T>(string methodName, params object[] args)
         {

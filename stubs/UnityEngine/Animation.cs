@@ -17,17 +17,13 @@ namespace UnityEngine
 
     public struct Keyframe
     {
-        public float time, value;
-
-        public Keyframe(float time, float value) { this.time = time; this.value = value; }
+        public float time;
     }
 
     /// <summary>A curve by its keys; the stand-in keeps them in the order given.</summary>
     public class AnimationCurve
     {
         public Keyframe[] keys;
-
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
         public int length { get { return keys.Length; } }
 

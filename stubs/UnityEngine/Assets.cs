@@ -19,8 +19,6 @@ namespace UnityEngine
     {
         readonly byte[] data;
 
-        public TextAsset() : this("") { }
-        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text)) { }
         internal TextAsset(byte[] bytes) { data = bytes; }
 
         public byte[] bytes { get { return data; } }
@@ -32,15 +30,12 @@ namespace UnityEngine
     {
         public delegate void PCMReaderCallback(float[] data);
         public delegate void PCMSetPositionCallback(int position);
-
-        public float length { get; internal set; }
     }
 
     public class AssetBundleRequest : AsyncOperation
     {
         public AssetBundleRequest() { isDone = true; }
         public Object asset { get; internal set; }
-        public Object[] allAssets { get; internal set; }
     }
 
     public class AssetBundle : Object
@@ -82,12 +77,7 @@ namespace UnityEngine
                 ?? entries.Keys.FirstOrDefault(k => string.Equals(Path.GetFileNameWithoutExtension(k), Path.GetFileNameWithoutExtension(assetName), StringComparison.OrdinalIgnoreCase));
         }
 
-        public bool Contains(string name) { return Find(name) != null; }
-
-
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
-
-        public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
 
         public Object LoadAsset(string name, Type type)
         {
@@ -101,7 +91,7 @@ namespace UnityEngine
 
         public Object[] LoadAllAssets() { return entries.Keys.Where(k => !k.EndsWith(".meta")).Select(k => Assets.Make(k, entries[k], typeof(Object))).ToArray(); }
 
-        public AssetBundleRequest LoadAllAssetsAsync() { Object[] all = LoadAllAssets(); return new AssetBundleRequest { allAssets = all, asset = all.FirstOrDefault() }; }
+        public AssetBundleRequest LoadAllAssetsAsync() { Object[] all = LoadAllAssets(); return new AssetBundleRequest { asset = all.FirstOrDefault() }; }
 
         public void Unload(bool unloadAllLoadedObjects) { entries.Clear(); destroyed = true; }
     }

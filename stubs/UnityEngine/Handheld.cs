@@ -2,9 +2,9 @@
 // path it was last asked to play.
 namespace UnityEngine
 {
-    public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+    public enum FullScreenMovieControlMode { CancelOnInput = 2, Hidden = 3 }
 
-    public enum FullScreenMovieScalingMode { None, AspectFit, AspectFill, Fill }
+    public enum FullScreenMovieScalingMode { AspectFit = 1 }
 
     public static class Handheld
     {

@@ -23,7 +23,6 @@ namespace UnityEngine.Networking
         public UnityWebRequest(string url) { this.url = url; }
 
         public string url { get; set; }
-        public string method { get; set; } = "GET";
         public DownloadHandler downloadHandler { get; set; }
         public bool isDone { get { return task != null && task.IsCompleted; } }
         public bool isNetworkError { get; private set; }

@@ -49,7 +49,7 @@ namespace UnityEngine
         }
     }
 
-    public enum SpriteDrawMode { Simple, Sliced, Tiled }
+    public enum SpriteDrawMode { Simple }
 
     public class SpriteRenderer : Renderer
     {
@@ -57,7 +57,6 @@ namespace UnityEngine
 
         public Sprite sprite { get; set; }
         public SpriteDrawMode drawMode { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 }
 

@@ -9,7 +9,7 @@ using StbImageWriteSharp;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGBA4444 = 13 }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4, RGBA4444 = 13 }
 
     public class Texture : Object
     {

@@ -9,7 +9,6 @@ namespace UnityEngine.UI
         public virtual Color color { get; set; } = Color.white;
         public bool raycastTarget { get; set; } = true;
         public Material material { get; set; }
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
     public abstract class MaskableGraphic : Graphic
@@ -18,7 +17,7 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
+        public enum Type { Simple, Sliced }
 
         Sprite overrideSpriteValue;
 
@@ -80,11 +79,9 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>A dropdown, keeping the texts of its options.</summary>
+    /// <summary>A dropdown; a property holder.</summary>
     public class Dropdown : UIBehaviour
     {
-        public readonly System.Collections.Generic.List<string> optionTexts = new System.Collections.Generic.List<string>();
-
-        public void AddOptions(System.Collections.Generic.List<string> options) { optionTexts.AddRange(options); }
+        public void AddOptions(System.Collections.Generic.List<string> options) { }
     }
 }

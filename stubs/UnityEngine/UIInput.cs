@@ -13,13 +13,11 @@ namespace UnityEngine
         TouchScreenKeyboard(string text)
         {
             this.text = text;
-            active = true;
         }
 
         public static TouchScreenKeyboard Open(string text) { return new TouchScreenKeyboard(text); }
 
         public string text { get; set; }
-        public bool active { get; set; }
         public bool done { get; set; }
         public bool wasCanceled { get; set; }
     }
@@ -70,11 +68,7 @@ namespace UnityEngine.UI
             m_AllowInput = false;
             if (m_WasCanceled) text = m_OriginalText;
             onEndEdit.Invoke(m_Text);
-            if (m_Keyboard != null)
-            {
-                m_Keyboard.active = false;
-                m_Keyboard = null;
-            }
+            m_Keyboard = null;
         }
 
         protected void UpdateLabel()
