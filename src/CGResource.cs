@@ -296,6 +296,7 @@ public class CGResource : MonoBehaviour
         if (!string.IsNullOrEmpty(www.error))
         {
             UnityEngine.Debug.LogError(www.error);
+            www.Dispose();
             yield break;
         }
 
@@ -904,11 +905,12 @@ public class CGResource : MonoBehaviour
                 loadCount++;
                 luaProgress = loadCount / (float)loadList.Count;
 
-                aFileInfo = aCom.Key + "|" + keyValue[1] + "|" + keyValue[2] + '\n';
+                aFileInfo = aCom.Key + "|" + keyValue[1] + (keyValue.Length >= 3 ? "|" + keyValue[2] : "") + '\n';
                 if (www.isNetworkError || www.isHttpError)
                 {
                     Debug.LogError(www.url + " : " + www.error);
                     state = EState.LoadDataError;
+                    www.Dispose();
                 }
                 else
                 {
@@ -1811,11 +1813,13 @@ public class CGResource : MonoBehaviour
 
         if (listRequest.isNetworkError || listRequest.isHttpError)
         {
+            listRequest.Dispose();
             initialized = true;
             yield break;
         }
 
         string[] filePathList = listRequest.downloadHandler.text.Split('\n');
+        listRequest.Dispose();
         float counter = 0;
         decompressStreamAssetProgress = 0;
         foreach (var filePath in filePathList)
@@ -1831,9 +1835,13 @@ public class CGResource : MonoBehaviour
             yield return dataRequest.SendWebRequest();
 
             if (dataRequest.isNetworkError)
+            {
+                dataRequest.Dispose();
                 continue;
+            }
 
             byte[] data = dataRequest.downloadHandler.data;
+            dataRequest.Dispose();
             if (!Directory.Exists(targetDir))
             {
 
@@ -2113,13 +2121,14 @@ public class CGResource : MonoBehaviour
             Debug.LogError(string.Format("DownloadTextUWR \"{0}\" Fail. ", url));
             if (callback != null)
             {
-                callback(www.downloadHandler.text);
+                callback(null);
             }
         }
         else if (callback != null)
         {
             callback(www.downloadHandler.text);
         }
+        www.Dispose();
     }
 
     public static string GetStreamingAssetsPath(string assetName)

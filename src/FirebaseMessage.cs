@@ -20,21 +20,21 @@ public static class FirebaseMessage
     public static string Token { get; private set; }
 
     /// <summary>
-    /// Data-only messages without a Notification part are dropped.
+    /// Data-only messages without a Notification part are dropped. May run on a Firebase background
+    /// thread, so OnMessageReceived runs on the main thread.
     /// </summary>
     static void MessageReceived(object sender, MessageReceivedEventArgs e)
     {
         FirebaseNotification notify = e.Message.Notification;
 
         if (notify != null && OnMessageReceived != null)
-            OnMessageReceived(notify);
+            ToMainThread(() => OnMessageReceived(notify));
     }
 
     public static Action OnInitialized = null;
     public static Action<string> OnTokenReceived;
     /// <summary>
-    /// May run on a Firebase background thread, so OnTokenReceived handlers must not touch Unity
-    /// objects directly.
+    /// May run on a Firebase background thread, so OnTokenReceived runs on the main thread.
     /// </summary>
     static void TokenReceived(object sender, TokenReceivedEventArgs token)
     {
@@ -43,7 +43,27 @@ public static class FirebaseMessage
 
         if (OnTokenReceived != null)
         {
-            OnTokenReceived.Invoke(token.Token);
+            ToMainThread(() => OnTokenReceived.Invoke(token.Token));
+        }
+    }
+
+    static readonly Queue<Action> mainThreadActions = new Queue<Action>();
+
+    static void ToMainThread(Action action)
+    {
+        lock (mainThreadActions) mainThreadActions.Enqueue(action);
+    }
+
+    /// <summary>
+    /// Runs once a frame on the main thread what the event handlers queued.
+    /// </summary>
+    static IEnumerator MainThreadActions()
+    {
+        while (true)
+        {
+            lock (mainThreadActions)
+                while (mainThreadActions.Count > 0) mainThreadActions.Dequeue()();
+            yield return null;
         }
     }
     static void ToMainThread<T>(Task<T> task, Action<T> action)
@@ -98,6 +118,7 @@ public static class FirebaseMessage
         FirebaseMessaging.TokenRegistrationOnInitEnabled = true;
         FirebaseMessaging.MessageReceived += MessageReceived;
         FirebaseMessaging.TokenReceived += TokenReceived;
+        Coroutines.Start(MainThreadActions());
         var task = FirebaseApp.CheckAndFixDependenciesAsync();
         ToMainThread(task, (DependencyStatus status) => {
             DependencyStatus = status;

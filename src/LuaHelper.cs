@@ -458,9 +458,9 @@ public static class LuaHelper
             using (var rect = new AndroidJavaObject("android.graphics.Rect"))
             {
                 view.Call("getWindowVisibleDisplayFrame", rect);
-                // Compares the visible frame height with the screen height to get the fraction of
-                // the screen hidden by the keyboard.
-                return (float)(Screen.height - rect.Call<int>("height") + realheight) / (float)Screen.height; 
+                // Compares the visible frame height with the decor view's height to get the fraction
+                // of the window hidden by the keyboard.
+                return (float)(realheight - rect.Call<int>("height")) / (float)realheight; 
             }
         }
     }

@@ -32,8 +32,8 @@ public class LuaLocalizer : MonoBehaviour
 
     private static IEnumerator CopyProcess(System.Action iCallback)
     {
-        // If the list cannot be read, LuaFilePathList keeps its previous value (null on first
-        // use), and the loop below would then fail.
+        // If the list cannot be read, LuaFilePathList is empty: nothing is copied and the
+        // callback still runs.
         yield return LuaLocalizer.GetFileListTXT(LuaFileListPath);
 
         #region Copy lua scripts
@@ -68,9 +68,10 @@ public class LuaLocalizer : MonoBehaviour
         // file-system path.
         WWW www = new WWW(iPath);
         yield return www;
-        if (!string.IsNullOrEmpty(www.error)) { Debug.LogError("※ 取 LuaScriptPathList.txt 錯誤, www.Error : " + www.error); yield break; }
+        if (!string.IsNullOrEmpty(www.error)) { Debug.LogError("※ 取 LuaScriptPathList.txt 錯誤, www.Error : " + www.error); www.Dispose(); LuaFilePathList = new string[0]; yield break; }
 
         string _wwwText = www.text;
+        www.Dispose();
         // Dropping every '\r' first lets CRLF and LF list files split the same way on '\n'.
         if (_wwwText.Contains("\r")) { _wwwText = _wwwText.Replace("\r", string.Empty); }
         LuaFilePathList = _wwwText.Split('\n');
@@ -91,10 +92,12 @@ public class LuaLocalizer : MonoBehaviour
         {
             Debug.LogError("※ 取 LuaFile 錯誤, www.Error : " + www.error);
             Debug.LogError(" ※ 取 LuaFile 錯誤, www.url : " + www.url);
+            www.Dispose();
             yield break;
         }
 
         byte[] _LuaCode = www.bytes;
+        www.Dispose();
 
         // Strips "<streamingAssetsPath>/" so the relative path is rebuilt under
         // persistentDataPath, e.g. SA/Lua/a/b.lua becomes PD/Lua/a/b.lua. This assumes

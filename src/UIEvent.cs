@@ -407,7 +407,7 @@ public class UIEvent:MonoBehaviour, IBeginDragHandler, ICancelHandler, IDeselect
 
     /// <summary>
     /// Raycasts everything under the pointer and sends the event to the first hit that is not the
-    /// current raycast target, then stops.
+    /// current raycast target nor this element or one of its children, then stops.
     /// </summary>
     private void PassEvent<T>(PointerEventData data, ExecuteEvents.EventFunction<T> function)
         where T : IEventSystemHandler
@@ -417,7 +417,7 @@ public class UIEvent:MonoBehaviour, IBeginDragHandler, ICancelHandler, IDeselect
         GameObject current = data.pointerCurrentRaycast.gameObject;
         for (int i = 0; i < results.Count; i++)
         {
-            if (current != results[i].gameObject)
+            if (current != results[i].gameObject && !results[i].gameObject.transform.IsChildOf(transform))
             {
                 ExecuteEvents.Execute(results[i].gameObject, data, function);
                 //RaycastAll后ugui会自己排序，如果你只想响应透下去的最近的一个响应，这里ExecuteEvents.Execute后直接break就行。

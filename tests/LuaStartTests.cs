@@ -56,12 +56,17 @@ public class LuaStartTests
         PlayerLoop.Reset();
         string streaming = Application.streamingAssetsPath;
         Application.persistentDataPath = TestSetup.NewFolder();
-        Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "Lua", "Old"));
+        // With no list to read, nothing is copied and the callback still comes.
+        bool done = false;
+        LuaLocalizer.CopyLuaFilesToPersistent(() => done = true);
+        TestSetup.RunFrames(() => done, 3000);
+
         WriteScript(streaming, "Lua/Logic/A", "a = 1");
         WriteScript(streaming, "Lua/UI/B", "b = 2");
         File.WriteAllText(Path.Combine(streaming, "LuaScriptPathList.txt"), "Lua/Logic/A.lua\r\nLua/UI/B.lua\r\nLua/Missing.lua\r\n");
 
-        bool done = false;
+        done = false;
+        Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "Lua", "Old"));
         LuaLocalizer.CopyLuaFilesToPersistent(() => done = true);
         TestSetup.RunFrames(() => done, 3000);
         Assert.Equal(File.ReadAllBytes(Path.Combine(streaming, "Lua/UI/B.lua")), File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Lua/UI/B.lua")));

@@ -91,7 +91,8 @@ public class LuaTests
         string token = null;
         FirebaseMessage.OnInitialized = () => initialized = true;
         FirebaseMessage.OnMessageReceived = n => received = n;
-        FirebaseMessage.OnTokenReceived = t => token = t;
+        int mainThread = Environment.CurrentManagedThreadId, tokenThread = 0;
+        FirebaseMessage.OnTokenReceived = t => { token = t; tokenThread = Environment.CurrentManagedThreadId; };
         using (LuaState L = NewState())
         {
             L.DoString("FirebaseMessage.InitializeFirebase() FirebaseMessage.SubscribueAsync('lua-news')");
@@ -102,10 +103,18 @@ public class LuaTests
             Assert.Equal(new[] { "news" }, FirebaseMessaging.Topics);
 
             FirebaseNotification notification = new FirebaseNotification { Title = "Gift", Body = "A gift waits", Badge = "1" };
-            FirebaseMessaging.ReceiveMessage(new Firebase.Messaging.FirebaseMessage { Notification = notification });
-            FirebaseMessaging.ReceiveToken("token-1");
+            // The service raises its events on a thread of its own; the handlers run on the main thread.
+            System.Threading.Thread service = new System.Threading.Thread(() =>
+            {
+                FirebaseMessaging.ReceiveMessage(new Firebase.Messaging.FirebaseMessage { Notification = notification });
+                FirebaseMessaging.ReceiveToken("token-1");
+            });
+            service.Start();
+            service.Join();
+            TestSetup.RunFrames(() => token != null);
             Assert.Same(notification, received);
             Assert.Equal("token-1", token);
+            Assert.Equal(mainThread, tokenThread);
 
             L.DoString(@"function read(n)
                 return FirebaseMessage.Token, FirebaseMessage.Initialized, FirebaseMessage.DependencyStatus == Firebase.DependencyStatus.UnavailableUpdating,

@@ -80,6 +80,15 @@ public class UIEventTests
             seen.Clear();
             ExecuteEvents.Execute(top.gameObject, data, ExecuteEvents.pointerClickHandler);
             Assert.Equal(new[] { "below click" }, seen);
+
+            // A label on top is the topmost target: the click passes below it, not back to top.
+            GameObject label = new GameObject("label", typeof(RectTransform));
+            label.transform.SetParent(top.transform, false);
+            label.AddComponent<Image>();
+            data.pointerCurrentRaycast = new RaycastResult { gameObject = label };
+            seen.Clear();
+            ExecuteEvents.Execute(top.gameObject, data, ExecuteEvents.pointerClickHandler);
+            Assert.Equal(new[] { "below click" }, seen);
         }
     }
 

@@ -57,6 +57,8 @@ namespace UnityEngine
 
         public Transform GetChild(int index) { return children[index]; }
 
+        public bool IsChildOf(Transform p) { return this == p || (parentValue != null && parentValue.IsChildOf(p)); }
+
         public void SetSiblingIndex(int index)
         {
             if (parentValue == null) return;
