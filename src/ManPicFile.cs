@@ -26,6 +26,7 @@ public class ManPicFile
 	private bool m_initialized;                    //是否已初始化
     private static byte[] textureBuffer;
     private string m_filepath = string.Empty;
+    private UnityWebRequest m_request;              //DownLoadManPic's request for a path that is no local file
 
 	public ManPicFile()
 	{
@@ -283,9 +284,7 @@ public class ManPicFile
 		else
 		{
 			Debug.LogWarning("LoadManPicFile "+ aFile);
-            UnityWebRequest uwr = UnityWebRequest.Get(aFile);
-            uwr.SendWebRequest();
-            while (!uwr.isDone) ;
+            UnityWebRequest uwr = m_request;
             if (!uwr.isHttpError && !uwr.isNetworkError)
 			{
                 m_picStream= new MemoryStream(uwr.downloadHandler.data);
@@ -294,6 +293,7 @@ public class ManPicFile
 			{
 				Debug.LogError(uwr.error);
 			}
+            uwr.Dispose();
 		}
 		
 		if(m_picStream == null)
@@ -319,6 +319,9 @@ public class ManPicFile
 	
 	IEnumerator DownLoadManPic()
 	{
+		// A path that is no local file is downloaded first, while the frames go on.
+		if (m_filepath.Contains("file://") || !File.Exists(m_filepath))
+			yield return (m_request = UnityWebRequest.Get(m_filepath)).SendWebRequest();
 		if (!LoadManPicFile(m_filepath))
 		{
 			NotLoadPicFile();
@@ -352,7 +355,8 @@ public class ManPicFile
             {
                 ManPicSingle mps = new ManPicSingle();
 
-                mps.LoadManPicSingleHead(br);
+                if (!mps.LoadManPicSingleHead(br))
+                    throw new EndOfStreamException();
 
                 m_manpiclist.Add(mps);
 
@@ -442,6 +446,7 @@ public class ManPicFile
                         header.picdata = new byte[header.PicRunLenSize];
                         RMSGlobal.DecompressArray(zipData, header.picdata);
                         zipData = null;
+                        mps.PicFileHeaders[j].picdata = header.picdata;
                     }
                    
                     Rect require = new Rect(0, 0, header.NewWidth + 2, header.NewHeight + 2);
@@ -483,7 +488,7 @@ public class ManPicFile
                     spriteAry[j].name = Path.GetFileNameWithoutExtension(this.m_FileName) + "_" + i + "_" + j;
                     if (freeBinaryData)
                     {
-                        header.picdata = null;
+                        mps.PicFileHeaders[j].picdata = null;
                     }
 
                 }

@@ -102,6 +102,7 @@ public partial class ManPic_Role_Show : MonoBehaviour
             {
                 m_RawData_Player = new byte[m_picSize * 4];	//pic資料
             }
+            m_RawDataLen = m_picSize * 4;
         }
         else
         {
@@ -391,6 +392,7 @@ public partial class ManPic_Role_Show : MonoBehaviour
             if (!String.IsNullOrEmpty(afilename))
             {
                 ManPicFileManager.LoadManPic(afilename, LoadManPicCallBack, aidx);
+                return;
             }
         }
 
@@ -505,6 +507,9 @@ public partial class ManPic_Role_Show : MonoBehaviour
                             {
                                 m_RawDataLen = m_picSize * 4;
                                 Array.Resize<byte>(ref m_RawData, m_RawDataLen);
+                                // A role kind draws into the shared player buffer, which grows with it.
+                                if (m_Role_Kind == eRole_Kind.eRole_Kind_Role && m_RawData_Player.Length < m_RawDataLen)
+                                    Array.Resize<byte>(ref m_RawData_Player, m_RawDataLen);
                             }
                         }
                     }
@@ -979,6 +984,8 @@ public partial class ManPic_Role_Show : MonoBehaviour
                 r_dress2Pic[i].sharedMaterial = material;
             }
             r_MoveTool.sharedMaterial = material;
+            r_NpcShow.sharedMaterial = material;
+            r_PetShow.sharedMaterial = material;
             r_PetDress.sharedMaterial = material;
         }
 

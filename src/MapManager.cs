@@ -241,7 +241,7 @@ public class MapManager : MonoBehaviour
         }
         else
         {
-            m_Camera_Height = Mathf.Tan(m_MainCamera.fieldOfView*0.5f)*Vector3.Magnitude(m_MainCamera.transform.position);
+            m_Camera_Height = Mathf.Tan(m_MainCamera.fieldOfView*0.5f*Mathf.Deg2Rad)*Vector3.Magnitude(m_MainCamera.transform.position);
         }
         m_Camera_Width = m_Camera_Height*m_MainCamera.aspect;
     }
@@ -442,6 +442,9 @@ public class MapManager : MonoBehaviour
 
     private void ShowTargetPostionFlag(Vector3 aGol)
     {
+        // Until the marker has loaded (or when its load failed) there is none to show.
+        if (TargetPositionFlag == null)
+            return;
         // The marker is offset by the role's target fix and placed at z 0.9, in front of map
         // elements at z 1.
         TargetPositionFlag.transform.SetPositionAndRotation(new Vector3(aGol.x + m_Role_3d_base.TargetFixPox().x, aGol.y + m_Role_3d_base.TargetFixPox().y, 0.9f), TargetPositionFlag.transform.rotation);
@@ -450,7 +453,7 @@ public class MapManager : MonoBehaviour
 
     public void CloseTargetPostionFlag()
     {
-        if (TargetPositionFlag.activeInHierarchy)
+        if (TargetPositionFlagActive)
             TargetPositionFlag.SetActive(false);
     }
 

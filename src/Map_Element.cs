@@ -151,10 +151,12 @@ public class Map_Element : MonoBehaviour
     /// <summary> 檢查一次 Map_Elememt_MapItem.Map 是否存在, 存在就讀入資訊 </summary>
     void SetElementList(string assetName, UnityEngine.Object asset, params object[] args)
     {
-        // On a load failure the step stays at Start, so bloading never becomes false for this map.
+        // On a load failure the map has no elements, and its load goes on.
         if (asset == null)
         {
             Debug.LogError("SetElementList asset is null !");
+            ClearEleCount();
+            m_LoadStep = eEleLoadStep.EleLoadStep_Done;
             return;
         }
 

@@ -13,6 +13,8 @@ public class Map_Element_Base : MonoBehaviour
     //  Image
     SpriteRenderer m_ElementRenderer;
     const string cShaderBassadd = "ShaderBaseAdd";
+    // One default sprite material for every element, made on first use.
+    static Material m_DefaultMaterial;
 
     //---	素材	---
     const string cRes_Base_Map = "BaseMap";
@@ -113,7 +115,7 @@ public class Map_Element_Base : MonoBehaviour
                 }
                 else
                 {
-                    m_ElementRenderer.material = new Material(Shader.Find("Sprites/Default"));
+                    m_ElementRenderer.material = m_DefaultMaterial ? m_DefaultMaterial : (m_DefaultMaterial = new Material(Shader.Find("Sprites/Default")));
                 }
             }
         }
@@ -277,9 +279,10 @@ public class Map_Element_Base : MonoBehaviour
 
         if (m_LoadCount == 0)
         {
-            // A failed load leaves a null slot, and a StartFrame past the part count would throw
-            // here.
-            m_ElementRenderer.sprite = m_Element_sprites[m_MapElement.FrameCount];
+            // A failed load leaves a null slot; a StartFrame past the part count shows nothing until
+            // the frame moves.
+            if (m_MapElement.FrameCount < m_Element_sprites.Count)
+                m_ElementRenderer.sprite = m_Element_sprites[m_MapElement.FrameCount];
             m_LoadState = eEleLoadState.LoadOver;
         }
     }

@@ -56,9 +56,9 @@ public class Map_Event_Door : MonoBehaviour
     public SpriteRenderer[] AniPic { get { return m_AniPic; } }
 
     /// <summary>
-    /// Finalizers run on the GC thread, where Unity Object calls are not allowed.
+    /// The door pictures go with the component, on the main thread.
     /// </summary>
-    ~Map_Event_Door()
+    void OnDestroy()
     {
         if (m_AniPic == null) { return; }
         for (int i = 0; i < cAniPicCount; i++)

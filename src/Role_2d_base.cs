@@ -40,6 +40,13 @@ public class Role_2d_base : MonoBehaviour
     {
         Initialized();
     }
+    void OnDestroy()
+    {
+        Destroy(m_Role2D);
+        Destroy(m_Role2D_back);
+        Destroy(m_BigHeadRole2D);
+        Destroy(m_BigHeadBackRole2D);
+    }
     #region 初始化
     /// <summary>
     /// Runs once per instance. Awake calls it, and later calls return straight away.

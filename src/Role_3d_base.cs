@@ -305,7 +305,7 @@ public class Role_3d_base : MonoBehaviour
         m_FixPos = aPos;
         if (m_FixPosCallback != null)
         {
-            m_FixPosCallback.Call();
+            m_FixPosCallback.Call<object[]>(m_FixPosArgs);
         }
         BoxCollider aBoxCollider = this.gameObject.GetComponent<BoxCollider>();
         if (aBoxCollider != null)

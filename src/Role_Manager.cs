@@ -28,7 +28,7 @@ public class Role_Manager : MonoBehaviour
     /// resumes where the last one stopped. It never goes back to 0, because slot 0 is updated on
     /// every frame anyway.
     /// </summary>
-    private int roleUpdateIndex;
+    private int roleUpdateIndex = 1;
 
     ManPic_Role_Show m_TempRoleShow;
     public static Vector3 cRoleShowMoveToolPos_Fix = new Vector3(-125, 158, 0);
@@ -929,10 +929,12 @@ public class Role_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Creates a new temporary picture holder each time initialization runs.
+    /// Creates the temporary picture holder if missing, so a reload reuses it.
     /// </summary>
     private void InitPlayerRole()
     {
+        if (m_TempRoleShow != null)
+            return;
         m_TempRoleShow = (new GameObject("m_TempRoleShow")).AddComponent<ManPic_Role_Show>();
         m_TempRoleShow.transform.SetParent(this.transform);
         m_TempRoleShow.Initialize(eRole_Kind.eRole_Kind_Role, null);

@@ -27,9 +27,10 @@ public class ManPicTests : IDisposable
 
     /// <summary>
     /// A picture file as ManPicFile reads it, with one animation (resting, facing under): two 10 by
-    /// 10 frames, red 11 and 22, shown at (0, 0), their pixels zlib-packed.
+    /// 10 frames, red 11 and 22, shown at (0, 0) in a show size of 10 (or the given size) square,
+    /// their pixels zlib-packed.
     /// </summary>
-    static string PictureFile(string name)
+    static string PictureFile(string name, ushort show = 10)
     {
         byte[] file = MapSceneData.Bytes(w =>
         {
@@ -41,7 +42,7 @@ public class ManPicTests : IDisposable
             {
                 MemoryStream packed = new MemoryStream();
                 using (ZLibStream z = new ZLibStream(packed, CompressionLevel.Optimal)) z.Write(Pixels(10, 10, (byte)(11 * frame)));
-                w.Write((byte)1); w.Write(new byte[40]); w.Write(0); w.Write(0); w.Write((ushort)10); w.Write((ushort)10);
+                w.Write((byte)1); w.Write(new byte[40]); w.Write(0); w.Write(0); w.Write(show); w.Write(show);
                 w.Write(0); w.Write(0u); w.Write(0); w.Write((ushort)10); w.Write((ushort)10);
                 w.Write((uint)packed.ToArray().Length); w.Write(400u); w.Write(packed.ToArray());
             }
@@ -59,6 +60,8 @@ public class ManPicTests : IDisposable
         ManPicRequestLoadCallback answer = (name, file, args) => { answers.Add(file); answers.Add(args[0]); };
         ManPicFileManager.LoadManPic(PictureFile("man/a.mpf"), answer, 7);
         ManPicFileManager.LoadManPic("man/none.mpf", answer, 8);
+        // A file not on disk is asked for over the web: the call returns at once, the answer comes in a later frame.
+        Assert.Equal(2, answers.Count);
         TestSetup.RunFrames(() => answers.Count == 4);
         ManPicFile pic = (ManPicFile)answers[0];
         Assert.Equal(new object[] { 7, null, 8 }, answers.Skip(1));
@@ -128,14 +131,39 @@ public class ManPicTests : IDisposable
         Assert.Equal("a_0_0", dress.sprite.name);
         MapTests.Near(new Vector3(0.64f, -0.63f, dress.transform.localPosition.z), dress.transform.localPosition);
 
+        // Another file in slot 1 is taken once: when the slot goes back to the first file, it is freed.
+        PictureFile("man/b.mpf");
+        show.SetManPicDataFile((int)eManPicFile.mpf_dress, 1, "man/b.mpf");
+        ManPicFile other = null;
+        ManPicFileManager.LoadManPic("man/b.mpf", (name, file, args) => other = file);
+        ManPicFileManager.UnUseManPic("man/b.mpf");
+        show.SetManPicDataFile((int)eManPicFile.mpf_dress, 1, "man/a.mpf");
+        ManPicFileManager.ClearUnusedManPic();
+        Assert.False(other.m_bLoad);
+
         // A pooled NPC shows its NPC file, placed by it, and its role learns the place.
         Role_3d_base npc = Role_Manager.instance.GetNpc(0);
         npc.Red3dSetDir(eDirection.under);
         npc.SetNpcId(5);
-        Role_Manager.Get_ManPic_Role_Show(2, 0).SetManPicDataFile((int)eManPicFile.mpf_Npc, 0, "man/a.mpf");
+        using (LuaState L = new LuaState())
+        {
+            L.DoString("function placed(args) got = args end function Got() return got end");
+            npc.SetFixPosCallback(L.GetFunction("placed"), "npc");
+            Role_Manager.Get_ManPic_Role_Show(2, 0).SetManPicDataFile((int)eManPicFile.mpf_Npc, 0, "man/a.mpf");
+            Assert.Equal(new object[] { "npc" }, L.GetFunction("Got").LazyCall()[0]);
+        }
         npc.Role_3d_Update();
         MapTests.Near(new Vector3(-0.49f, 0.49f, 0), npc.m_FixPos);
         Assert.Equal(22, Pixel(npc.GetManPicShow().MapRender.sprite.texture, 64, 182).r);
+
+        // A role's figure showing an NPC of show size 300 draws it into a texture of that size.
+        ManPic_Role_Show big = Role_Manager.CreateManPicShow();
+        big.Red3dSetDir(eDirection.under);
+        big.SetShowNpcId(7);
+        big.SetManPicDataFile((int)eManPicFile.mpf_Npc, 0, PictureFile("man/big.mpf", 300));
+        big.SetUpdateAction(big.ManPic_Show_Mode_SingleSprite_Initialize, big.ManPic_Show_Mode_SingleSprite_Update, null);
+        big.ManPic_Show_Update();
+        Assert.Equal(new[] { 300, 22 }, new int[] { big.MapRender.sprite.texture.width, Pixel(big.MapRender.sprite.texture, 180, 235).r });
     }
 
     static Color32 Pixel(Texture2D texture, int x, int y) { return texture.GetPixel(x, y); }
@@ -173,6 +201,12 @@ public class ManPicTests : IDisposable
         Assert.Equal(new[] { 384, 620, 184 }, new[] { front.width, front.height, images[2].texture.width });
         Assert.Equal(new[] { "RGBA(0, 0, 0, 255)", "RGBA(0, 0, 0, 0)", "RGBA(199, 48, 0, 255)", "RGBA(10, 75, 0, 255)", "RGBA(193, 80, 0, 255)" },
             new[] { Pixel(front, 90, 320), Pixel(front, 89, 320), Pixel(back, 289, 619), Pixel((Texture2D)images[2].texture, 0, 0), Pixel((Texture2D)images[3].texture, 183, 0) }.Select(c => c.ToString()));
+
+        // Destroyed, the portrait destroys its four textures (they go a frame later).
+        UnityEngine.Object.Destroy(portrait.gameObject);
+        PlayerLoop.RunFrame();
+        PlayerLoop.RunFrame();
+        Assert.Equal(new[] { true, true, true, true }, new[] { front == null, back == null, images[2].texture == null, images[3].texture == null });
     }
 
     [Fact]

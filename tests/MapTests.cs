@@ -130,6 +130,19 @@ public class MapTests : IDisposable
         Assert.Equal(1, Loaded(L));
     }
 
+    [Fact]
+    public void ADragBeforeTheTargetFlagHasLoadedGoesThrough()
+    {
+        MapSceneData.NewScene();
+        TestResources.Install(Bundles());
+        Role_Manager.Initialize();
+        Role_Manager.AddRole3dBase();
+        MapManager.Initialize();
+        Assert.Null(MapManager.instance.TargetPositionFlag);
+        MapManager.instance.DoMouseDrag();
+        Assert.False(MapManager.instance.TargetPositionFlagActive);
+    }
+
     static SpriteRenderer Find(string name) { return GameObject.FindObjectsOfType<GameObject>().First(g => g.name == name).GetComponent<SpriteRenderer>(); }
 
     /// <summary>The child of that name, or null.</summary>
