@@ -42,6 +42,7 @@ public abstract class CompressBase : System.IDisposable
         mfrcvsz = 0;
         mDecompressCount = 0;
         mDecompressFailed = false;
+        mDataWirte = null;
     }
 
 
@@ -53,8 +54,14 @@ public abstract class CompressBase : System.IDisposable
     public virtual void DataReadAndDeCompressTest(byte[] downloadData, string savePath)
     {
         SavePath = savePath;
-        ReadInfoTest(downloadData,0, downloadData.Length);
-        Clear();
+        try
+        {
+            ReadInfoTest(downloadData,0, downloadData.Length);
+        }
+        finally
+        {
+            Clear();
+        }
     }
 
     //return data buff, buff len

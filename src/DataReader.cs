@@ -333,14 +333,13 @@ public class DataReader
     }
 
     /// <summary>
-    /// When decode is true this goes through ReadString(int), which also reads the prefix byte
-    /// first, so the stream moves forward length + 1 bytes, not length.
+    /// Either way the stream moves forward length bytes; decode reads them byte-reversed.
     /// </summary>
     public string ReadCharString(int length, bool decode)
     {
         if (decode)
         {
-            return ReadString(length);
+            return ReadCharString(length);
         }
         else
         {

@@ -222,8 +222,8 @@ public class FTP
             ftpWebRequest.Credentials = new NetworkCredential(FTP_USERNAME, FTP_PASSWORD);
 
             ftpWebRequest.UsePassive = true;
-            // Transfers run in ASCII mode, so the server may alter line endings in what is saved.
-            ftpWebRequest.UseBinary = false;
+            // Binary mode, so the file is saved byte for byte.
+            ftpWebRequest.UseBinary = true;
             ftpWebRequest.KeepAlive = false;
 
             FtpWebResponse ftpWebResponse = (FtpWebResponse)ftpWebRequest.GetResponse() as FtpWebResponse;
@@ -273,6 +273,9 @@ public class FTP
             FtpWebResponse ftpWebResponse = (FtpWebResponse)ftpWebRequest.GetResponse() as FtpWebResponse;
             Stream ftpResponseStream = ftpWebResponse.GetResponseStream();
             byte[] buffer = new byte[10240];
+            // The uploaded text is UTF-8; the decoder keeps a character split between two reads.
+            System.Text.Decoder decoder = System.Text.Encoding.UTF8.GetDecoder();
+            char[] chars = new char[buffer.Length];
 
             while (true)
             {
@@ -283,9 +286,7 @@ public class FTP
                 }
                 else
                 {
-                    // ASCII decoding turns any byte over 127 into '?', so non-ASCII text does not
-                    // survive.
-                    text += System.Text.Encoding.ASCII.GetString(buffer, 0, readCount);
+                    text += new string(chars, 0, decoder.GetChars(buffer, 0, readCount, chars, 0));
                 }
             }
             ftpWebResponse.Close();

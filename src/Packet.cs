@@ -490,20 +490,25 @@ public class Packet {
 				Array array = (Array)fields[i].GetValue(value);
 				if (array != null) {
 					for (int j = 0; j < array.Length; j++) {
-						Write(array.GetValue(j));
+						Write(Blank(array.GetValue(j), fields[i].FieldType.GetElementType()));
 					}
 				}
 			} else if (!fields[i].IsLiteral)	// 略過常數欄位
             {
-				Write(fields[i].GetValue(value));
+				Write(Blank(fields[i].GetValue(value), fields[i].FieldType));
 			}
 		}
 	}
 
+	// A string or record left null has no type of its own: its field's type gives a blank one.
+	private static object Blank(object value, Type type) {
+		return value ?? (type == typeof(string) ? string.Empty : Activator.CreateInstance(type));
+	}
+
 	//通用資料
 	private void Read(ref object value) {
-		// Mirror of Write: the incoming value's runtime type picks what to read. A null value, or
-		// a string left as null, therefore has no type to go by.
+		// Mirror of Write: the incoming value's runtime type picks what to read, so a record's
+		// fields left null are first given a blank value of their field's type.
 		IConvertible con = value as IConvertible;
 		if (con != null) {
 			switch (con.GetTypeCode()) {
@@ -576,14 +581,14 @@ public class Packet {
 				}
 				if (array != null) {
 					for (int j = 0; j < array.Length; j++) {
-						object obj = array.GetValue(j);
+						object obj = Blank(array.GetValue(j), fields[i].FieldType.GetElementType());
 						Read(ref obj);
 						array.SetValue(obj, j);
 					}
 				}
 			} else if (!fields[i].IsLiteral) 
             {
-				object obj = fields[i].GetValue(value);
+				object obj = Blank(fields[i].GetValue(value), fields[i].FieldType);
 				Read(ref obj);
 				fields[i].SetValue(value, obj);
 			}

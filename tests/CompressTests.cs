@@ -70,6 +70,13 @@ public class CompressTests
         ZlibFilesPack.GeneratePack(pack, new[] { Source("../escape.txt", new byte[] { 1 }) });
         Assert.ThrowsAny<Exception>(() => CompressManager.DataReadAndDeCompressTest(File.ReadAllBytes(pack), testDir));
         Assert.False(File.Exists(Path.Combine(dir, "escape.txt")));
+        // A pack that fails, by its name or by a damaged entry, leaves the shared unpacker ready for the next.
+        byte[] damaged = (byte[])packed.Clone();
+        for (int i = 200; i < 260; i++) damaged[i] ^= 0x5A;
+        Assert.ThrowsAny<Exception>(() => CompressManager.DataReadAndDeCompressTest(damaged, testDir));
+        string again = Path.Combine(dir, "again") + "/";
+        CompressManager.DataReadAndDeCompressTest(packed, again);
+        foreach (var f in files) Assert.Equal(f.Value, File.ReadAllBytes(again + f.Key));
         CompressManager.Dispose();
     }
 

@@ -43,6 +43,7 @@ public class DataTests
         w.Write((byte)big5.Length); w.Write(big5);
         byte[] uni = Encoding.Unicode.GetBytes("é名");
         w.Write((ushort)uni.Length); w.Write(uni);
+        w.Write(reversed); w.Write((byte)7);
         ms.Position = 0;
 
         var r = new DataReader(new BinaryReader(ms), xor1, xor2, xor4, offset);
@@ -57,6 +58,8 @@ public class DataTests
         Assert.Equal("abc", r.ReadString(3));
         Assert.Equal("中文", r.ReadBig5String());
         Assert.Equal("é名", r.ReadUString());
+        Assert.Equal("abc", r.ReadCharString(3, true));
+        Assert.Equal(7, r.ReadByte(false));
         Assert.Equal(r.Length, r.Position);
 
         // The one-argument form has no keys: it reads values as stored.
@@ -85,6 +88,36 @@ public class DataTests
         public string name = "";
         [Array(3)]
         public ushort[] list;
+    }
+
+    public class Part { public int id; public string text = ""; }
+    public class Holder
+    {
+        public string name;
+        public Part part;
+        [Array(2)]
+        public string[] names;
+        [Array(2)]
+        public Part[] parts;
+    }
+
+    [Fact]
+    public void Packet_RecordFieldsLeftNull_WriteAsBlankAndReadBackByTheFieldType()
+    {
+        var p = new Packet();
+        p.Write(new Holder { names = new[] { "a", null }, parts = new[] { new Part { id = 5, text = "t" }, null } });
+        p.Write(new Holder { name = "n", part = new Part { id = 1 }, names = new[] { "b", "c" }, parts = new[] { new Part(), new Part { id = 6 } } });
+
+        Holder first = p.Read(new Holder());
+        Assert.Equal("", first.name);
+        Assert.Equal(0, first.part.id);
+        Assert.Equal(new[] { "a", "" }, first.names);
+        Assert.Equal("t", first.parts[0].text);
+        Assert.Equal(0, first.parts[1].id);
+        Holder second = p.Read(new Holder());
+        Assert.Equal(new[] { "b", "c" }, second.names);
+        Assert.Equal(6, second.parts[1].id);
+        Assert.Equal(0, p.Length);
     }
 
     [Fact]

@@ -88,6 +88,15 @@ public class FtpTests : IClassFixture<FtpServer>
         FTP.DownloadFile("data", "renamed.txt", back);
         Assert.Equal("hello ftp", File.ReadAllText(back + "/renamed.txt"));
         Assert.Equal("hello ftp", FTP.DownloadFileToText("data", "renamed.txt"));
+        // Binary bytes come back as sent, and text keeps its UTF-8 characters past one read.
+        File.WriteAllBytes(local + "data.bin", new byte[] { 1, 0x0A, 2, 0xFF });
+        string chinese = "中文 " + new string('字', 5000);
+        File.WriteAllText(local + "chinese.txt", chinese);
+        FTP.Upload(local, "data.bin", "data/");
+        FTP.Upload(local, "chinese.txt", "data/");
+        FTP.DownloadFile("data", "data.bin", back);
+        Assert.Equal(new byte[] { 1, 0x0A, 2, 0xFF }, File.ReadAllBytes(back + "/data.bin"));
+        Assert.Equal(chinese, FTP.DownloadFileToText("data", "chinese.txt"));
         Settings settings = FTP.DownloadFile<Settings>("data/set.json");
         Assert.Equal("cfg", settings.name);
         Assert.Equal(3, settings.level);
