@@ -152,6 +152,7 @@ public static class CommonUtils
     {
         MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
         byte[] bytearr = md5.ComputeHash(value);
+        md5.Clear();
         string val = string.Empty;
         // Uppercase hex, two digits per byte, 32 characters in all.
         for (int i = 0; i < bytearr.Length; i++)

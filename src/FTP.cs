@@ -18,7 +18,7 @@ public class FTP
     public const string FTP_PASSWORD = "<FTP_PASSWORD>";
 
     //上传文本
-    public static void Upload(string localDirectoryPath, string fileName, string ftpDirectoryPath, bool encrypt = false)
+    public static bool Upload(string localDirectoryPath, string fileName, string ftpDirectoryPath, bool encrypt = false)
     {
         Debug.Log("FTP UploadFile " + FTP_PATH + ftpDirectoryPath + fileName);
         try
@@ -36,10 +36,12 @@ public class FTP
             stream.Close();
             FtpWebResponse ftpWebResponse = (FtpWebResponse)ftpWebRequest.GetResponse();
             ftpWebResponse.Close();
+            return true;
         }
         catch (WebException error)
         {
             Debug.LogException(error);
+            return false;
         }
     }
 
@@ -231,6 +233,7 @@ public class FTP
             Stream ftpResponseStream = ftpWebResponse.GetResponseStream();
             byte[] buffer = new byte[10240];
             // File.Create overwrites any existing local file of the same name.
+            using (ftpWebResponse)
             using (Stream saveStream = File.Create(localDirectoryPath + "/" + fileName))
             {
                 while (true)

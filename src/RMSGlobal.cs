@@ -330,7 +330,7 @@ public class RMSGlobal
 
         while ((len = input.Read(buffer, 0, 2048)) > 0)
         {
-            if (output.Position + len <= output.Length)
+            if (output.Position + len > output.Length)
             {
                 output.SetLength(output.Position + len + 0x00FF); 
             }//if
@@ -347,14 +347,14 @@ public class RMSGlobal
     /// <param name="outFile">Output File 輸出檔</param>
     public static void CompressFile(string inFile, string outFile)
     {
+        FileStream inFileStream = new FileStream(inFile, FileMode.Open);   //輸入流
+
         FileStream outFileStream = new FileStream(outFile, FileMode.Create);  //輸出流
 
 
         // Level 9 is zlib's strongest and slowest compression.
         ZOutputStream outZStream = new ZOutputStream(outFileStream, 9);    //給定壓縮串流
 
-
-        FileStream inFileStream = new FileStream(inFile, FileMode.Open);   //輸入流
 
         try
         {
@@ -378,14 +378,14 @@ public class RMSGlobal
 
     public static void DecompressFile(string inFile, string outFile)
     {
+        FileStream inFileStream = new FileStream(inFile, FileMode.Open);   //輸入流
+
         FileStream outFileStream = new FileStream(outFile, FileMode.Create);  //輸出流
 
 
         // Without a compression level, ZOutputStream inflates the bytes written to it, so this
         // call decompresses inFile into outFile.
         ZOutputStream outZStream = new ZOutputStream(outFileStream);   //給定解壓串流
-
-        FileStream inFileStream = new FileStream(inFile, FileMode.Open);   //輸入流
 
         try
         {

@@ -74,22 +74,30 @@ public class ZlibFilesPack
         }
 
         FileStream sm = new FileStream(savepath, FileMode.Create);
-        writeint(sm, zpk.infosSize);
-        writeint(sm, zpk.fileNum);
-        for (int i = 0; i < zinfos.Length; i++)
-            zinfos[i].Save(sm);
-
-        if (sm.Position != zpk.infosSize)
+        try
         {
-            throw new Exception("ZlibFilesPack infos size not match");
-        }
-        if (zpk.infosSize > MAX_INFO_SIZE)
-        {
-            throw new Exception("ZlibFilesPack infos size too big, len:"+temp);
-        }
+            writeint(sm, zpk.infosSize);
+            writeint(sm, zpk.fileNum);
+            for (int i = 0; i < zinfos.Length; i++)
+                zinfos[i].Save(sm);
 
-        for (int i = 0; i < zsrc.Length; i++)
-            sm.Write(zsrc[i].cmpdata, 0, zsrc[i].cmpdata.Length);
+            if (sm.Position != zpk.infosSize)
+            {
+                throw new Exception("ZlibFilesPack infos size not match");
+            }
+            if (zpk.infosSize > MAX_INFO_SIZE)
+            {
+                throw new Exception("ZlibFilesPack infos size too big, len:"+temp);
+            }
+
+            for (int i = 0; i < zsrc.Length; i++)
+                sm.Write(zsrc[i].cmpdata, 0, zsrc[i].cmpdata.Length);
+        }
+        catch
+        {
+            sm.Close();
+            throw;
+        }
 
         long fileLength = sm.Length;
         sm.Flush();
