@@ -22,6 +22,7 @@ public class UIGifImage : MonoBehaviour
     float nextUpdateTime;
     int nowPlayCount;
     int m_LoadCount;
+    int m_LoadSerial;
     private LuaFunction m_OverCallback;
     private Action m_callback;
     private object[] LuaArgs;
@@ -51,6 +52,8 @@ public class UIGifImage : MonoBehaviour
     public void SetSprite(string atlasName, string spriteName, int spriteCount)
     {
         sprites.Clear();
+        m_LoadCount = 0;
+        m_LoadSerial++;
 
         if (spriteCount > 1)
         {
@@ -85,6 +88,8 @@ public class UIGifImage : MonoBehaviour
     public void SetSpriteFromAtlas(string atlasName, string spritePrefix, int startidx, int spriteCount, int len)
     {
         sprites.Clear();
+        m_LoadCount = 0;
+        m_LoadSerial++;
         if (spriteCount > 1)
         {
             int end = startidx + spriteCount;
@@ -120,8 +125,9 @@ public class UIGifImage : MonoBehaviour
 
     /// <summary>
     /// Loads are asynchronous. Each slot starts as a null placeholder, and its index is passed as
-    /// the callback argument so the right slot gets filled. m_LoadCount counts pending loads, and
-    /// Update does nothing until it is 0. A len outside 1 to 5 reuses the previous name.
+    /// the callback argument so the right slot gets filled, with the call's serial so loads of an
+    /// earlier call are dropped. m_LoadCount counts pending loads, and Update does nothing until it
+    /// is 0. In the loop, a len outside 1 to 5 reuses the previous name.
     /// </summary>
     public void SetSprite(string abName, string spriteName, int startidx, int spriteCount, int len, bool bShaderAdd)
     {
@@ -130,6 +136,7 @@ public class UIGifImage : MonoBehaviour
         int end = startidx + spriteCount;
         string str = string.Empty;
         m_LoadCount = 0;
+        m_LoadSerial++;
         if (spriteCount > 1)
         {
             for (int i = startidx; i < end; i++)
@@ -155,7 +162,7 @@ public class UIGifImage : MonoBehaviour
 
                 Sprite sprite = null;
                 sprites.Add(sprite);
-                CGResource.LoadResByAB(str, string.Empty, abName, LoadGifImageCallBack, m_LoadCount);
+                CGResource.LoadResByAB(str, string.Empty, abName, LoadGifImageCallBack, m_LoadCount, m_LoadSerial);
                 m_LoadCount++;
             }
             if (sprites.Count > 0)
@@ -169,9 +176,10 @@ public class UIGifImage : MonoBehaviour
         }
         else
         {
+            str = spriteName + startidx.ToString().PadLeft(len, '0');
             Sprite sprite = null;
             sprites.Add(sprite);
-            CGResource.LoadResByAB(str, string.Empty, abName, LoadGifImageCallBack, m_LoadCount);
+            CGResource.LoadResByAB(str, string.Empty, abName, LoadGifImageCallBack, m_LoadCount, m_LoadSerial);
             m_LoadCount++;
         }
         if (bShaderAdd) image.material = Map_Element.ShaderBaseAdd;
@@ -180,10 +188,13 @@ public class UIGifImage : MonoBehaviour
 
     /// <summary>
     /// A missing asset leaves its slot null, and Update stalls when it reaches a null frame.
-    /// Indices beyond the current list are ignored without counting down.
+    /// Loads of an earlier call, and indices beyond the current list, are ignored without counting
+    /// down.
     /// </summary>
     void LoadGifImageCallBack(string assetName, UnityEngine.Object asset, params object[] args)
     {
+        if ((int)args[1] != m_LoadSerial)
+            return;
         if (asset==null)
         {
             //没有找到相应的资源（可能是可选的，目前就是可选的）
@@ -242,6 +253,8 @@ public class UIGifImage : MonoBehaviour
     public void SetByAtlas(SpriteAtlas atlas)
     {
         sprites.Clear();
+        m_LoadCount = 0;
+        m_LoadSerial++;
         if (atlas == null)
         {
             return;
@@ -310,7 +323,7 @@ public class UIGifImage : MonoBehaviour
             RectTransform tr = gameObject.GetComponent<RectTransform>();
             if ((tr != null) && (sprites[currentIndex].texture != null))
             {
-                Vector2 sT = new Vector2(sprites[currentIndex].texture.width, sprites[currentIndex].texture.height);
+                Vector2 sT = new Vector2(sprites[currentIndex].rect.width, sprites[currentIndex].rect.height);
                 if (tr.sizeDelta != sT)
                 {
                     tr.sizeDelta = sT;

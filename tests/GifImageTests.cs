@@ -23,7 +23,7 @@ public class GifImageTests : IDisposable
         TestResources.Install(new Dictionary<string, Dictionary<string, byte[]>>
         {
             { "atlas/fx", new Dictionary<string, byte[]> { { "fx.spriteatlas", atlas.ToArray() } } },
-            { "gif/coin", new Dictionary<string, byte[]> { { "coin01.png", png }, { "coin02.png", png } } },
+            { "gif/coin", new Dictionary<string, byte[]> { { "coin01.png", png }, { "coin02.png", png }, { "coin03.png", png } } },
         });
     }
 
@@ -86,6 +86,14 @@ public class GifImageTests : IDisposable
             Assert.Equal(new[] { "f0", "f1", "f2" }, Play(gif).Select(p => p.Key));
             Assert.Equal(1, Convert.ToInt32(L.GetFunction("count").LazyCall()[0]));
         }
+
+        // Fitted to size, the rectangle takes the frame's own size, not its atlas texture's.
+        GameObject go = new GameObject("fit", typeof(RectTransform));
+        UIGifImage fit = go.AddComponent<UIGifImage>();
+        fit.autofitsize = true;
+        fit.sprites.Add(Sprite.Create(new Texture2D(64, 32), new Rect(8, 0, 24, 16), new Vector2(0.5f, 0.5f)));
+        PlayerLoop.RunFrame();
+        Assert.Equal(new Vector2(24, 16), ((RectTransform)go.transform).sizeDelta);
     }
 
     [Fact]
@@ -96,5 +104,18 @@ public class GifImageTests : IDisposable
         TestSetup.RunFrames(() => gif.gameObject.activeSelf, 3000);
         Assert.Equal(new[] { "coin01", "coin02" }, gif.sprites.Select(s => s.name));
         Assert.Equal("coin01", gif.image.sprite.name);
+
+        // A single sprite is loaded by its numbered name.
+        UIGifImage one = NewGif();
+        one.SetSprite("gif/coin", "coin", 2, 1, 2, false);
+        TestSetup.RunFrames(() => one.gameObject.activeSelf, 3000);
+        Assert.Equal("coin02", one.image.sprite.name);
+
+        // Set again while loads are pending, only the new frames come in and play.
+        UIGifImage again = NewGif();
+        again.SetSprite("gif/coin", "coin", 1, 2, 2, false);
+        again.SetSprite("gif/coin", "coin", 2, 2, 2, false);
+        TestSetup.RunFrames(() => again.gameObject.activeSelf, 3000);
+        Assert.Equal(new[] { "coin02", "coin03", "coin02", "coin03" }, Play(again).Select(p => p.Key));
     }
 }
