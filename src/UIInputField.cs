@@ -77,7 +77,7 @@ public class UIInputField : InputField
 
             UpdateLabel();
         }
-        else if (wasCanceled)
+        else if (!edit && wasCanceled)
         {
             m_Text = original;
             UpdateLabel();
@@ -86,5 +86,5 @@ public class UIInputField : InputField
         { m_Text = originText; }
     }
 
-    static readonly Regex Revert = new Regex(@"<Ⓔ=(\d*\.?\d+%?)>", RegexOptions.Singleline);
+    static readonly Regex Revert = new Regex(@"<Ⓔ=(\d+)>", RegexOptions.Singleline);
 }

@@ -57,6 +57,16 @@ public class UITests : IDisposable
         field.Keyboard.done = true;
         PlayerLoop.RunFrame();
         Assert.Equal(edited, field.text);
+
+        // Text set after the cancel stays; a code edited into a decimal is no id and stays as typed.
+        field.text = "hi";
+        PlayerLoop.RunFrame();
+        Assert.Equal("hi", field.text);
+        field.ActivateInputField();
+        PlayerLoop.RunFrame();
+        field.Keyboard.text = "<Ⓔ=1.5>x<Ⓔ=3>";
+        PlayerLoop.RunFrame();
+        Assert.Equal("<Ⓔ=1.5>x<quad name=3 size=30 width=1 />", field.text);
     }
 
     /// <summary>A 250-high list view of 100-high items, as a window holds one.</summary>
