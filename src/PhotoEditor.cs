@@ -37,10 +37,6 @@ public class PhotoEditor : MonoBehaviour
 	static string aRes;
 	#endregion
 	
-	#region 下載用
-	static DownloadTextureCallBack m_downloadcallback;
-	#endregion
-	
 	#region 暫存用
 	private static Dictionary<string,WeakReference> tempTexture = new Dictionary<string,WeakReference>();
 	private static Dictionary<string, Texture2D> tempNoPhoto = new Dictionary<string, Texture2D>();
@@ -202,11 +198,15 @@ public class PhotoEditor : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This overload does not store the ids, so the later HeadImage upload uses whatever the string
-	/// overload saved last.
+	/// This overload stores the ids for the later HeadImage upload; it has no kind, so the kind is
+	/// whatever the string overload saved last.
 	/// </summary>
 	public static void TakePhotoPick(int serverID, int ManID, int ver)
 	{	
+		mySID = serverID.ToString();
+		myID = ManID.ToString();
+		myVer = ver.ToString();
+
 		if(!HeadShotControler)
 			return;
 		
@@ -311,8 +311,15 @@ public class PhotoEditor : MonoBehaviour
 			if (tex.LoadImage(data))
 				m_Update = tex.EncodeToJPG();
 			else
-				yield return false;
+			{
+				// A picture that does not decode is not uploaded; the UI is told the upload failed.
+				UnityEngine.Object.Destroy(tex);
+				aRes = "7";
+				Lua.DoFunction("UI", "UpdateUIPhoto", new object[] {CommonUtils.ToInt(aRes)});
+				yield break;
+			}
 		}
+		UnityEngine.Object.Destroy(tex);
 		
 		Debug.Log("UploadJPG");
 		aRes = "7";
@@ -456,13 +463,11 @@ public class PhotoEditor : MonoBehaviour
 				}
 			}
 		}
-		// Only one callback slot exists, so a second loadTexture call before the first download
-		// finishes replaces it and the earlier caller is never answered.
-		m_downloadcallback = aCallBack;
-		Coroutines.Start(PhotoEditor.instance.DownloadHeadshot(aKind, serverID, ManId, ver, aforceDownload));
+		// Each download answers the caller that started it.
+		Coroutines.Start(PhotoEditor.instance.DownloadHeadshot(aKind, serverID, ManId, ver, aforceDownload, aCallBack));
 	}
 	
-	IEnumerator DownloadHeadshot(string aKind, string sid, string mid, string ver, bool forceDownload)
+	IEnumerator DownloadHeadshot(string aKind, string sid, string mid, string ver, bool forceDownload, DownloadTextureCallBack aCallBack)
 	{
 		string timemark = string.Format(SendTimestamp, DateTime.Now.ToOADate().ToString());
 		
@@ -479,11 +484,11 @@ public class PhotoEditor : MonoBehaviour
 			{
 				yield return new WaitForFixedUpdate();
 			}
-			if(m_downloadcallback != null)
+			if(aCallBack != null)
 			{
 				if(www.error != null)
 				{
-					m_downloadcallback(null);
+					aCallBack(null);
 				}
 				else
 				{
@@ -492,12 +497,12 @@ public class PhotoEditor : MonoBehaviour
 					Texture2D tex = null;
 					if (tempTexture.TryGetValue(key, out wr))
 						tex = wr.Target as Texture2D;
-					m_downloadcallback(tex);
+					aCallBack(tex);
 					if(aKind == "2")
 						UpdateAssPicInfo(aKind, sid, mid, ver, tex);
 				}
-				m_downloadcallback = null;
 			}
+			www.Dispose();
 		}
 		else
 		{
@@ -521,11 +526,11 @@ public class PhotoEditor : MonoBehaviour
 				www.Dispose();
 			else
 				yield return www;
-			if(m_downloadcallback != null)
+			if(aCallBack != null)
 			{
 				if(failed || www.error != null)
 				{
-					m_downloadcallback(null);
+					aCallBack(null);
 				}
 				else
 				{
@@ -535,7 +540,7 @@ public class PhotoEditor : MonoBehaviour
 					Texture2D tex = null;
 					if (tempTexture.TryGetValue(key, out wr))
 						tex = wr.Target as Texture2D;
-					m_downloadcallback(tex);
+					aCallBack(tex);
 					if(aKind == "2")
 						UpdateAssPicInfo(aKind, sid, mid, ver, tex);
 					
@@ -544,11 +549,9 @@ public class PhotoEditor : MonoBehaviour
 					if(!Directory.Exists(localDir))
 						Directory.CreateDirectory(localDir);
 					File.WriteAllBytes(localPath, www.bytes);
-					
-					www.Dispose();
 				}
-				m_downloadcallback = null;
 			}
+			www.Dispose();
 		}
 	}
 	
@@ -629,15 +632,14 @@ public class PhotoEditor : MonoBehaviour
 		{
 			UnityEngine.Random.seed = Guid.NewGuid().GetHashCode();
 			int musicDelayPlayTime = UnityEngine.Random.Range(0, 50);
-			// This delay coroutine runs independently and does not hold back the download started
-			// on the next line.
-			Coroutines.Start(PhotoEditor.instance.SleepBeforeDownload(musicDelayPlayTime));
-			Coroutines.Start(PhotoEditor.instance.DownloadGameObjectHeadshot(aKind, serverID, ManId, aSex, ver, item, confirm, aforceDownload));
+			// The download waits out this delay before it starts.
+			Coroutines.Start(PhotoEditor.instance.DownloadGameObjectHeadshot(aKind, serverID, ManId, aSex, ver, item, confirm, aforceDownload, musicDelayPlayTime));
 		}
 	}
 	
-	IEnumerator DownloadGameObjectHeadshot(string aKind, string sid, string mid, int aSex, string ver, GameObject item, string confirm, bool forceDownload)
+	IEnumerator DownloadGameObjectHeadshot(string aKind, string sid, string mid, int aSex, string ver, GameObject item, string confirm, bool forceDownload, int delay)
 	{
+		yield return SleepBeforeDownload(delay);
 		Debug.LogWarning("DownloadGameObjectHeadshot start");
 		string timemark = string.Format(SendTimestamp, DateTime.Now.ToOADate().ToString());
 		
@@ -666,6 +668,7 @@ public class PhotoEditor : MonoBehaviour
 					ReturnAllGameobjectTexturet(aKind, sid, mid, ver, sourceTexture, confirm);
 				}
 			}
+			www.Dispose();
 		}
 		else
 		{
@@ -707,6 +710,7 @@ public class PhotoEditor : MonoBehaviour
 					File.WriteAllBytes(localPath, www.bytes);
 				}
 			}
+			www.Dispose();
 		}
 	}
 	
@@ -1021,6 +1025,7 @@ public class PhotoEditor : MonoBehaviour
 					ReturnAllGameobjectTexturet("2", sid, mid, ver, sourceTexture, confirm);
 				}
 			}
+			www.Dispose();
 		}
 		else
 		{
@@ -1063,6 +1068,7 @@ public class PhotoEditor : MonoBehaviour
 					File.WriteAllBytes(localPath, www.bytes);
 				}
 			}
+			www.Dispose();
 		}
 	}
 

@@ -96,6 +96,28 @@ public class HeadshotTests : IDisposable
     }
 
     [Fact]
+    public void OverlappingLoadsAndAPickByNumbersKeepTheirOwnPhotos()
+    {
+        // Two photos loaded at once: each caller gets its own.
+        server.Photos["1__4__1__1"] = Jpg(16, 16);
+        server.Photos["1__4__2__1"] = Jpg(16, 16);
+        Texture2D one = null, two = null;
+        PhotoEditor.loadTexture("1", "4", "1", "1", t => one = t);
+        PhotoEditor.loadTexture("1", "4", "2", "1", t => two = t);
+        Wait(() => one != null && two != null);
+        Assert.Equal("1__4__1__1", one.name);
+        Assert.Equal("1__4__2__1", two.name);
+
+        // A pick started with numbers uploads the picked photo under those ids.
+        Directory.CreateDirectory(Path.Combine(Folder, "headshot"));
+        File.WriteAllBytes(Path.Combine(Folder, "headshot", "MyHeadShot.jpg"), Jpg(64, 64));
+        PhotoEditor.TakePhotoPick(4, 3, 1);
+        PhotoEditor.instance.SendMessage("HeadImage", "picked");
+        Assert.Equal("upload 9", Result());
+        Assert.Contains(server.Photos.Keys, k => k.EndsWith("__4__3__1"));
+    }
+
+    [Fact]
     public void CacheUpkeepShrinksReplacesDropsAndDestroysTextures()
     {
         // A texture wider than 512 is kept as a 512 square, its source destroyed.
@@ -126,6 +148,7 @@ public class HeadshotTests : IDisposable
 
         // The temp folder goes as a whole once it holds more files than asked.
         string temp = Path.Combine(Folder, "temp");
+        if (Directory.Exists(temp)) Directory.Delete(temp, true);
         Directory.CreateDirectory(temp);
         for (int i = 0; i < 3; i++) File.WriteAllBytes(Path.Combine(temp, "x" + i), new byte[1]);
         PhotoEditor.DeleteTemp(3);
