@@ -17,72 +17,66 @@ public class UnityEngine_ScreenCaptureWrap
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
-	private static int CaptureScreenshot(IntPtr IL)
+	private static int CaptureScreenshot(IntPtr L)
 	{
 		int result;
 		try
 		{
 			// Overloads are picked by argument count alone; any other count raises a Lua error.
-			int num = LuaDLL.lua_gettop(IL);
-			if (num == 1)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 1)
 			{
-				string filename = ToLua.CheckString(IL, 1);
+				string filename = ToLua.CheckString(L, 1);
 				ScreenCapture.CaptureScreenshot(filename);
-				result = 0;
-				return result;
+				return 0;
 			}
-			if (num == 2)
+			if (count == 2)
 			{
-				string filename2 = ToLua.CheckString(IL, 1);
+				string filename = ToLua.CheckString(L, 1);
 				// The cast truncates a fractional Lua number toward zero, so 2.7 becomes a factor
 				// of 2.
-				int superSize = (int)LuaDLL.luaL_checknumber(IL, 2);
-				ScreenCapture.CaptureScreenshot(filename2, superSize);
-				result = 0;
-				return result;
+				int superSize = (int)LuaDLL.luaL_checknumber(L, 2);
+				ScreenCapture.CaptureScreenshot(filename, superSize);
+				return 0;
 			}
-			int result2 = LuaDLL.luaL_throw(IL, "invalid arguments to method: UnityEngine.ScreenCapture.CaptureScreenshot");
-			return result2;
+			return LuaDLL.luaL_throw(L, "invalid arguments to method: UnityEngine.ScreenCapture.CaptureScreenshot");
 		}
 		catch (Exception e)
 		{
 			// Managed exceptions become Lua errors here instead of crossing into the native
 			// caller.
-			result = LuaDLL.toluaL_exception(IL, e);
+			result = LuaDLL.toluaL_exception(L, e);
 		}
 		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
-	private static int CaptureScreenshotAsTexture(IntPtr IL)
+	private static int CaptureScreenshotAsTexture(IntPtr L)
 	{
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(IL);
-			if (num == 0)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 0)
 			{
 				// With no argument the capture uses a factor of 1.
 				Texture2D o = ScreenCapture.CaptureScreenshotAsTexture(1);
-				ToLua.PushSealed<Texture2D>(IL, o);
+				ToLua.PushSealed<Texture2D>(L, o);
 				// The return value is the number of results pushed.
-				result = 1;
-				return result;
+				return 1;
 			}
-			if (num == 1)
+			if (count == 1)
 			{
-				int superSize = (int)LuaDLL.luaL_checknumber(IL, 1);
-				Texture2D o2 = ScreenCapture.CaptureScreenshotAsTexture(superSize);
-				ToLua.PushSealed<Texture2D>(IL, o2);
-				result = 1;
-				return result;
+				int superSize = (int)LuaDLL.luaL_checknumber(L, 1);
+				Texture2D o = ScreenCapture.CaptureScreenshotAsTexture(superSize);
+				ToLua.PushSealed<Texture2D>(L, o);
+				return 1;
 			}
-			int result2 = LuaDLL.luaL_throw(IL, "invalid arguments to method: UnityEngine.ScreenCapture.CaptureScreenshotAsTexture");
-			return result2;
+			return LuaDLL.luaL_throw(L, "invalid arguments to method: UnityEngine.ScreenCapture.CaptureScreenshotAsTexture");
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(IL, e);
+			result = LuaDLL.toluaL_exception(L, e);
 		}
 		return result;
 	}
