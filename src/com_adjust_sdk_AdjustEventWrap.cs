@@ -44,7 +44,7 @@ public class com_adjust_sdk_AdjustEventWrap {
 		try {
 			ToLua.CheckArgsCount(L, 3);
 			com.adjust.sdk.AdjustEvent obj = (com.adjust.sdk.AdjustEvent)ToLua.CheckObject<com.adjust.sdk.AdjustEvent>(L, 1);
-			System.Double arg0 = (double)LuaDLL.luaL_checknumber(L, 2);
+			System.Double arg0 = LuaDLL.luaL_checknumber(L, 2);
 			System.String arg1 = ToLua.CheckString(L, 3);
 			obj.setRevenue(arg0, arg1);
 			return 0;

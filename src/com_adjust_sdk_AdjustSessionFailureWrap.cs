@@ -11,17 +11,17 @@ public class com_adjust_sdk_AdjustSessionFailureWrap
 	public static void Register(LuaInterface.LuaState L)
 	{
 		L.BeginClass(typeof(com.adjust.sdk.AdjustSessionFailure), typeof(object), null);
-		L.RegFunction("BuildJsonResponseFromString", (LuaInterface.LuaCSFunction)BuildJsonResponseFromString);
-		L.RegFunction("GetJsonResponse", (LuaInterface.LuaCSFunction)GetJsonResponse);
-		L.RegFunction("New", (LuaInterface.LuaCSFunction)_Createcom_adjust_sdk_AdjustSessionFailure);
+		L.RegFunction("BuildJsonResponseFromString", BuildJsonResponseFromString);
+		L.RegFunction("GetJsonResponse", GetJsonResponse);
+		L.RegFunction("New", _Createcom_adjust_sdk_AdjustSessionFailure);
 		// __tostring goes through the shared ToLua helper, so printing an instance in Lua gives
 		// the C# ToString result.
-		L.RegFunction("__tostring", (LuaInterface.LuaCSFunction)LuaInterface.ToLua.op_ToString);
-		L.RegVar("Adid", (LuaInterface.LuaCSFunction)get_Adid, (LuaInterface.LuaCSFunction)set_Adid);
-		L.RegVar("Message", (LuaInterface.LuaCSFunction)get_Message, (LuaInterface.LuaCSFunction)set_Message);
-		L.RegVar("Timestamp", (LuaInterface.LuaCSFunction)get_Timestamp, (LuaInterface.LuaCSFunction)set_Timestamp);
-		L.RegVar("WillRetry", (LuaInterface.LuaCSFunction)get_WillRetry, (LuaInterface.LuaCSFunction)set_WillRetry);
-		L.RegVar("JsonResponse", (LuaInterface.LuaCSFunction)get_JsonResponse, (LuaInterface.LuaCSFunction)set_JsonResponse);
+		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
+		L.RegVar("Adid", get_Adid, set_Adid);
+		L.RegVar("Message", get_Message, set_Message);
+		L.RegVar("Timestamp", get_Timestamp, set_Timestamp);
+		L.RegVar("WillRetry", get_WillRetry, set_WillRetry);
+		L.RegVar("JsonResponse", get_JsonResponse, set_JsonResponse);
 
 		L.EndClass();
 	}

@@ -7,16 +7,16 @@ public class com_adjust_sdk_AdjustSessionSuccessWrap
 	public static void Register(LuaInterface.LuaState L)
 	{
 		L.BeginClass(typeof(com.adjust.sdk.AdjustSessionSuccess), typeof(object), null);
-		L.RegFunction("BuildJsonResponseFromString", (LuaInterface.LuaCSFunction)BuildJsonResponseFromString);
-		L.RegFunction("GetJsonResponse", (LuaInterface.LuaCSFunction)GetJsonResponse);
-		L.RegFunction("New", (LuaInterface.LuaCSFunction)_Createcom_adjust_sdk_AdjustSessionSuccess);
-		L.RegFunction("__tostring", (LuaInterface.LuaCSFunction)LuaInterface.ToLua.op_ToString);
-		L.RegVar("Adid", (LuaInterface.LuaCSFunction)get_Adid, (LuaInterface.LuaCSFunction)set_Adid);
-		L.RegVar("Message", (LuaInterface.LuaCSFunction)get_Message, (LuaInterface.LuaCSFunction)set_Message);
-		L.RegVar("Timestamp", (LuaInterface.LuaCSFunction)get_Timestamp, (LuaInterface.LuaCSFunction)set_Timestamp);
+		L.RegFunction("BuildJsonResponseFromString", BuildJsonResponseFromString);
+		L.RegFunction("GetJsonResponse", GetJsonResponse);
+		L.RegFunction("New", _Createcom_adjust_sdk_AdjustSessionSuccess);
+		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
+		L.RegVar("Adid", get_Adid, set_Adid);
+		L.RegVar("Message", get_Message, set_Message);
+		L.RegVar("Timestamp", get_Timestamp, set_Timestamp);
 		// The success report exposes no retry flag, so scripts reading WillRetry on a success
 		// object get no value from this binding.
-		L.RegVar("JsonResponse", (LuaInterface.LuaCSFunction)get_JsonResponse, (LuaInterface.LuaCSFunction)set_JsonResponse);
+		L.RegVar("JsonResponse", get_JsonResponse, set_JsonResponse);
 
 		L.EndClass();
 	}
