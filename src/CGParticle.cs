@@ -193,10 +193,10 @@ public class CGParticle : MonoBehaviour
         else
         {
             string assetName = "Particle_" + particleId.ToString("00000");
-            string path2 = "Particle/" + assetName;
+            string bundlePath = "Particle/" + assetName;
             // The bundle path is lowercased, while the asset name keeps its case. For example, id
             // 42 becomes "Particle_00042" and "particle/particle_00042".
-            CGResource.LoadResByAB(assetName, string.Empty, path2.ToLower(), ParticleLoadCallback,
+            CGResource.LoadResByAB(assetName, string.Empty, bundlePath.ToLower(), ParticleLoadCallback,
                                     new object[] { particleId, loop, parent, position, scale, rotation, layer, path });
         }
     }
@@ -277,7 +277,7 @@ public class CGParticle : MonoBehaviour
             {
                 // The path tween runs for the same duration as the effect and is tied to the
                 // effect's GameObject.
-                LuaHelper.TweenVector3s((Action<Vector3>)delegate(Vector3 value) { particle.transform.localPosition = value; },
+                LuaHelper.TweenVector3s(delegate(Vector3 value) { particle.transform.localPosition = value; },
                                     particle.transform.localPosition,
                                         path,
                                         duration,
@@ -364,12 +364,12 @@ public class CGParticle : MonoBehaviour
 
     public static void ReleaseAllCache()
     {
-        var a = particleCache.Values.ToArray();
+        var prefabs = particleCache.Values.ToArray();
         particleCache = new Dictionary<ushort, GameObject>();
         particleCacheTime.Clear();
 
-        for (int i = 0; i < a.Length; ++i)
-            UnityEngine.Object.Destroy(a[i]);
+        for (int i = 0; i < prefabs.Length; ++i)
+            UnityEngine.Object.Destroy(prefabs[i]);
 
         // Run garbage collector.
         GC.Collect();
