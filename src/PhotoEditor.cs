@@ -15,7 +15,7 @@ public class PhotoEditor : MonoBehaviour
 	private static string HeashotFile = "file://" + Application.persistentDataPath + "/headshot/";
 	private const string HeadshotPic = "MyHeadShot.jpg";
 	private static float MAXWAITINGTIME = 5.0f;
-	private byte[] m_Update;
+	private byte[] m_UploadData;
 
 	private const string OtherHSFile = "Other/";
 
@@ -169,8 +169,7 @@ public class PhotoEditor : MonoBehaviour
 	{
 		// Example: kind "1", server "3", player "42", ver "5" gives "1__3__42__5", which is also
 		// the memory cache key, the temp file name and the server file name.
-		string aKey = akind + "__" + serverID + "__" + ManID + "__" + ver;
-		return aKey;
+		return akind + "__" + serverID + "__" + ManID + "__" + ver;
 	}
 
 	/// <summary>
@@ -299,7 +298,7 @@ public class PhotoEditor : MonoBehaviour
 				}
 				UnityEngine.Object.Destroy(source);
 			}
-			m_Update = tex.EncodeToJPG();
+			m_UploadData = tex.EncodeToJPG();
 		}
 		else
 		{
@@ -309,7 +308,7 @@ public class PhotoEditor : MonoBehaviour
 			tex = new Texture2D(128, 128, TextureFormat.RGBA32, false);
 			tex.name = "Temp Upload Texture";
 			if (tex.LoadImage(data))
-				m_Update = tex.EncodeToJPG();
+				m_UploadData = tex.EncodeToJPG();
 			else
 			{
 				// A picture that does not decode is not uploaded; the UI is told the upload failed.
@@ -330,7 +329,7 @@ public class PhotoEditor : MonoBehaviour
 		form.AddField("serverID", sid);
 		form.AddField("playerID", mid);
 		form.AddField("ver", ver);
-		form.AddBinaryData("fileUpload", m_Update, filename, "image/jpg"); 
+		form.AddBinaryData("fileUpload", m_UploadData, filename, "image/jpg"); 
 		// The timestamp query string makes each URL unique, so intermediate caches do not serve a
 		// stale result.
 		string timemark = string.Format(SendTimestamp, DateTime.Now.ToOADate().ToString());
@@ -370,7 +369,7 @@ public class PhotoEditor : MonoBehaviour
 		Debug.Log("aRes = " + aRes);
 		w.Dispose();
 		w = null;
-		m_Update = null;
+		m_UploadData = null;
 		Debug.Log("finish UploadJPG");
 		if (!string.IsNullOrEmpty(aRes))
 			aRes = aRes.Substring(0,1);
@@ -631,9 +630,9 @@ public class PhotoEditor : MonoBehaviour
 		if(CheckNeedDownload(aKind, serverID, ManId, aSex, ver, item, aCallBack))
 		{
 			UnityEngine.Random.seed = Guid.NewGuid().GetHashCode();
-			int musicDelayPlayTime = UnityEngine.Random.Range(0, 50);
+			int delay = UnityEngine.Random.Range(0, 50);
 			// The download waits out this delay before it starts.
-			Coroutines.Start(PhotoEditor.instance.DownloadGameObjectHeadshot(aKind, serverID, ManId, aSex, ver, item, confirm, aforceDownload, musicDelayPlayTime));
+			Coroutines.Start(PhotoEditor.instance.DownloadGameObjectHeadshot(aKind, serverID, ManId, aSex, ver, item, confirm, aforceDownload, delay));
 		}
 	}
 	
@@ -664,8 +663,7 @@ public class PhotoEditor : MonoBehaviour
 				}
 				else
 				{
-					Texture2D sourceTexture = www.texture;
-					ReturnAllGameobjectTexturet(aKind, sid, mid, ver, sourceTexture, confirm);
+					ReturnAllGameobjectTexturet(aKind, sid, mid, ver, www.texture, confirm);
 				}
 			}
 			www.Dispose();
@@ -700,8 +698,7 @@ public class PhotoEditor : MonoBehaviour
 				}
 				else
 				{
-					Texture2D sourceTexture = www.texture;
-					ReturnAllGameobjectTexturet(aKind, sid, mid, ver, sourceTexture, confirm);
+					ReturnAllGameobjectTexturet(aKind, sid, mid, ver, www.texture, confirm);
 					
 					localPath = RMSGlobal.GetLocalFilePath(tempFolderName + key).Trim();
 					string localDir = Path.GetDirectoryName(localPath);
@@ -751,9 +748,9 @@ public class PhotoEditor : MonoBehaviour
 		}
 		else
 		{
-			List<GameObject> bs = new List<GameObject>();
-			bs.Add(item);
-			tempGameObject.Add(key, bs);
+			List<GameObject> items = new List<GameObject>();
+			items.Add(item);
+			tempGameObject.Add(key, items);
 			
 		}
 		// Only the first callback per key is kept, so every GameObject in the group is answered
@@ -926,7 +923,7 @@ public class PhotoEditor : MonoBehaviour
 			if(!object.Equals(wr.Target, atexture))
 			{
 				if(wr.Target is Texture2D)
-					UnityEngine.Object.Destroy((wr.Target as Texture2D) as UnityEngine.Object);
+					UnityEngine.Object.Destroy(wr.Target as Texture2D);
 				wr.Target = atexture;
 			}
 		}
@@ -985,8 +982,8 @@ public class PhotoEditor : MonoBehaviour
 		if(CheckNeedDownload("2", serverID, ManId, 0, ver, item, aCallBack))
 		{
 			UnityEngine.Random.seed = Guid.NewGuid().GetHashCode();
-			int musicDelayPlayTime = UnityEngine.Random.Range(0, 150);
-			Coroutines.Start(PhotoEditor.instance.SleepBeforeDownload(musicDelayPlayTime));
+			int delay = UnityEngine.Random.Range(0, 150);
+			Coroutines.Start(PhotoEditor.instance.SleepBeforeDownload(delay));
 			Coroutines.Start(PhotoEditor.instance.DownloadGameObjectAssHeadshot(serverID, ManId, ver, item, confirm, aforceDownload));
 		}
 	}
@@ -995,8 +992,8 @@ public class PhotoEditor : MonoBehaviour
 	{
 		// The random wait of 0 to 800 ms spreads out asset picture requests that start in the same
 		// frame.
-		int musicDelayPlayTime = UnityEngine.Random.Range(0, 800);
-		yield return new WaitForSeconds(musicDelayPlayTime / 1000.0f);
+		int delay = UnityEngine.Random.Range(0, 800);
+		yield return new WaitForSeconds(delay / 1000.0f);
 		Debug.LogWarning("DownloadGameObjectAssHeadshot start");
 		string timemark = string.Format(SendTimestamp, DateTime.Now.ToOADate().ToString());
 		
@@ -1021,8 +1018,7 @@ public class PhotoEditor : MonoBehaviour
 				}
 				else
 				{
-					Texture2D sourceTexture = www.texture;
-					ReturnAllGameobjectTexturet("2", sid, mid, ver, sourceTexture, confirm);
+					ReturnAllGameobjectTexturet("2", sid, mid, ver, www.texture, confirm);
 				}
 			}
 			www.Dispose();
@@ -1058,8 +1054,7 @@ public class PhotoEditor : MonoBehaviour
 				}
 				else
 				{
-					Texture2D sourceTexture = www.texture;
-					ReturnAllGameobjectTexturet("2", sid, mid, ver, sourceTexture, confirm);
+					ReturnAllGameobjectTexturet("2", sid, mid, ver, www.texture, confirm);
 					
 					localPath = RMSGlobal.GetLocalFilePath(tempFolderName + key).Trim();
 					string localDir = Path.GetDirectoryName(localPath);
@@ -1171,12 +1166,12 @@ public class PhotoEditor : MonoBehaviour
 	{
 		// Every live cached texture is destroyed, not just released, so any UI still showing one
 		// loses it.
-		foreach (var pair in tempTexture.Values)
+		foreach (var reference in tempTexture.Values)
 		{
-			if (pair.IsAlive)
+			if (reference.IsAlive)
 			{
-				if(!pair.Target.Equals(null))
-					Destroy(pair.Target as Texture2D);
+				if(!reference.Target.Equals(null))
+					Destroy(reference.Target as Texture2D);
 			}
 		}
 		tempTexture.Clear();
