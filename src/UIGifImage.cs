@@ -160,8 +160,7 @@ public class UIGifImage : MonoBehaviour
                         break;
                 }
 
-                Sprite sprite = null;
-                sprites.Add(sprite);
+                sprites.Add(null);
                 CGResource.LoadResByAB(str, string.Empty, abName, LoadGifImageCallBack, m_LoadCount, m_LoadSerial);
                 m_LoadCount++;
             }
@@ -177,8 +176,7 @@ public class UIGifImage : MonoBehaviour
         else
         {
             str = spriteName + startidx.ToString().PadLeft(len, '0');
-            Sprite sprite = null;
-            sprites.Add(sprite);
+            sprites.Add(null);
             CGResource.LoadResByAB(str, string.Empty, abName, LoadGifImageCallBack, m_LoadCount, m_LoadSerial);
             m_LoadCount++;
         }
@@ -323,10 +321,10 @@ public class UIGifImage : MonoBehaviour
             RectTransform tr = gameObject.GetComponent<RectTransform>();
             if ((tr != null) && (sprites[currentIndex].texture != null))
             {
-                Vector2 sT = new Vector2(sprites[currentIndex].rect.width, sprites[currentIndex].rect.height);
-                if (tr.sizeDelta != sT)
+                Vector2 size = new Vector2(sprites[currentIndex].rect.width, sprites[currentIndex].rect.height);
+                if (tr.sizeDelta != size)
                 {
-                    tr.sizeDelta = sT;
+                    tr.sizeDelta = size;
                 }
             }
         }
