@@ -27,17 +27,17 @@ public class UIInputField : InputField
         var edit = m_Keyboard == null;
         var originText = m_Text;
 
-        var temp = originText;
+        var codedText = originText;
         // Each pass replaces only the leftmost remaining tag, so the nth match maps to the nth
         // tag. Group 1 must parse as an int.
         for (var oldMatch = UIText.REGEX_IMAGE.Match(originText); oldMatch.Success; oldMatch = oldMatch.NextMatch())
         {
             var id = int.Parse(oldMatch.Groups[1].Value);
-            var newMatch = "<Ⓔ=" + id + ">";
-            temp = UIText.REGEX_IMAGE.Replace(temp, newMatch, 1);
+            var code = "<Ⓔ=" + id + ">";
+            codedText = UIText.REGEX_IMAGE.Replace(codedText, code, 1);
         }
 
-        m_Text = temp;
+        m_Text = codedText;
         base.LateUpdate();
 
         if (m_Keyboard != null)
@@ -47,7 +47,7 @@ public class UIInputField : InputField
 
             if (string.IsNullOrEmpty(m_Keyboard.text))
             { m_Text = string.Empty; }
-            else if (temp == m_Keyboard.text)
+            else if (codedText == m_Keyboard.text)
             { m_Text = originText; }
             else
             {
