@@ -68,10 +68,10 @@ public class UILoopScrollRect : MonoBehaviour
         refresh = true;
     }
 
-    internal void OnItemChange(int dateIndex, RectTransform item)
+    internal void OnItemChange(int dataIndex, RectTransform item)
     {
         if (onItemChange != null)
-        { onItemChange.Call(dateIndex, item); }
+        { onItemChange.Call(dataIndex, item); }
     }
 
     /// <summary>
