@@ -42,7 +42,7 @@ public class Map_Event_Door : MonoBehaviour
     private List<List<Sprite>> m_DoorSprite;
 
     /// <summary> 出口種類圖片PATH </summary>
-    private string[] m_ManDataPath = new string[3]
+    private string[] m_DoorPicPath = new string[cEventDoorKind]
                                     {
                                         "TP-blue{0:000}_{0:00}",
                                         "TP-yallow{0:000}_{0:00}",
@@ -86,10 +86,10 @@ public class Map_Event_Door : MonoBehaviour
         for (int iKind = 0; iKind < cEventDoorKind; iKind++)   //圖片
         {
             m_DoorSprite.Add(new List<Sprite>());
-            for (int iDoorFrame = 1; iDoorFrame <= 6; iDoorFrame++) //回合數
+            for (int iDoorFrame = 1; iDoorFrame <= cDoorFrame; iDoorFrame++) //回合數
             {
-                _FinalPath = string.Format(m_ManDataPath[iKind], iDoorFrame);
-                CGResource.instance.LoadResImmediately(_FinalPath, _ab, LoadDoorSpiteTexture, iKind);
+                _FinalPath = string.Format(m_DoorPicPath[iKind], iDoorFrame);
+                CGResource.instance.LoadResImmediately(_FinalPath, _ab, LoadDoorSpriteTexture, iKind);
             }
         }
 
@@ -108,7 +108,7 @@ public class Map_Event_Door : MonoBehaviour
         initialized = true;
     }
 
-    public void LoadDoorSpiteTexture(string assetName, UnityEngine.Object asset, params object[] args)
+    public void LoadDoorSpriteTexture(string assetName, UnityEngine.Object asset, params object[] args)
     {
         if (asset == null)
         {
@@ -118,8 +118,7 @@ public class Map_Event_Door : MonoBehaviour
         // args[0] holds the kind index passed in Initialize and picks the sprite list.
         if (args == null || args[0] == null) { return; }
 
-        Sprite texture = asset as Sprite;
-        m_DoorSprite[(int)args[0]].Add(texture);
+        m_DoorSprite[(int)args[0]].Add(asset as Sprite);
     }
 
     #region --- Load Map Door From Scene Ijson 切換點
@@ -155,12 +154,12 @@ public class Map_Event_Door : MonoBehaviour
                     nPicKind = 0;
                 }
                 //--- Door Position
-                nPosX = Event_Data.instance.ChangePoint_array[1, i] * 32 + cAniPicCount;
+                nPosX = Event_Data.instance.ChangePoint_array[1, i] * 32 + 30;
                 nPosY = Event_Data.instance.ChangePoint_array[2, i] * 32 - 40;
                 // Depth uses the same height ratio as map elements, with a nominal picture height
                 // of 200.
-                float _RoleLocalZ = MapManager.cFlt_MaP_Base_Z * ((nMapHeight - nPosY - nPicHeight*0.5f) / nMapHeight);
-                Vector3 _DoorPosition = new Vector3(nPosX * MapManager.cMapRatio, -nPosY * MapManager.cMapRatio, _RoleLocalZ);
+                float _DoorLocalZ = MapManager.cFlt_MaP_Base_Z * ((nMapHeight - nPosY - nPicHeight*0.5f) / nMapHeight);
+                Vector3 _DoorPosition = new Vector3(nPosX * MapManager.cMapRatio, -nPosY * MapManager.cMapRatio, _DoorLocalZ);
                 m_AniPic[m_DoorCount].transform.SetPositionAndRotation(_DoorPosition, m_AniPic[m_DoorCount].transform.rotation);
 
                 //--- Door Info
@@ -267,14 +266,14 @@ public class Map_Event_Door : MonoBehaviour
         for (int i = 0; i < m_DoorCount; i++)
         {
             // The touch box is 0.8 wide around the door's x and runs from 0.45 to 1.1 below its y.
-            // "Right" and "Left" here are just the low and high x bounds.
-            float nRightX = m_AniPic[i].transform.position.x - 0.4f;
-            float nLeftX = m_AniPic[i].transform.position.x + 0.4f;
+            // nMinX and nMaxX are its low and high x bounds.
+            float nMinX = m_AniPic[i].transform.position.x - 0.4f;
+            float nMaxX = m_AniPic[i].transform.position.x + 0.4f;
             float nTopY = m_AniPic[i].transform.position.y - 0.45f;
             float nBottomY = m_AniPic[i].transform.position.y -1.1f;
-            if (aPos.x >= nRightX)
+            if (aPos.x >= nMinX)
             {
-                if (aPos.x <= nLeftX)
+                if (aPos.x <= nMaxX)
                 {
                     if (aPos.y >= nBottomY)
                     {
