@@ -89,20 +89,20 @@ public class Map_Element_Base : MonoBehaviour
     {
         // Record layout: count byte, then for each part a name length byte, the name, X/Y offset,
         // SortAdd, DrawFlag and ARGB.
-        bool bTmp = false;
-        byte _byEle_cnt = aReader.ReadByte(bTmp);
+        bool bDecode = false;
+        byte _byEle_cnt = aReader.ReadByte(bDecode);
 
         string _EleName = string.Empty;
         for (int i = 0; i < _byEle_cnt; i++)
         {
             sElementInfo _EleInfo = new sElementInfo();
-            byte _NameLength = aReader.ReadByte(bTmp);
-            _EleInfo.EleName = aReader.ReadCharString(_NameLength, bTmp);
-            _EleInfo.XOffSet = aReader.ReadInt32(bTmp);
-            _EleInfo.YOffSet = aReader.ReadInt32(bTmp);
-            _EleInfo.SortAdd = aReader.ReadInt32(bTmp);
-            _EleInfo.DrawFlag = aReader.ReadUInt32(bTmp);
-            _EleInfo.ARGB = aReader.ReadInt32(bTmp);
+            byte _NameLength = aReader.ReadByte(bDecode);
+            _EleInfo.EleName = aReader.ReadCharString(_NameLength, bDecode);
+            _EleInfo.XOffSet = aReader.ReadInt32(bDecode);
+            _EleInfo.YOffSet = aReader.ReadInt32(bDecode);
+            _EleInfo.SortAdd = aReader.ReadInt32(bDecode);
+            _EleInfo.DrawFlag = aReader.ReadUInt32(bDecode);
+            _EleInfo.ARGB = aReader.ReadInt32(bDecode);
             _EleName = _EleInfo.EleName;
             m_EleInfo.Add(_EleInfo);
             // Only the first part decides the material; DrawFlag 2 uses the shared ShaderBaseAdd,
@@ -202,7 +202,6 @@ public class Map_Element_Base : MonoBehaviour
         // here.
         for (int i = 0, iEnd = m_Element_sprites.Count; i < iEnd; i++)
         {
-            Sprite _TmpSprite = m_Element_sprites[i];
             m_Element_sprites[i] = null;
         }
         m_Element_sprites.Clear();
@@ -236,10 +235,9 @@ public class Map_Element_Base : MonoBehaviour
             var _ab = RMSGlobal.GetMapABDir(string.Format(MapManager.cMapEleAssetName, m_MapId));
             CGResource.LoadResByAB(_Pic, MapManager.GetMapLoackName, _ab, LoadEleTextureCallBack, i);
 
-            Sprite _Sprite = null;
             // Placeholder slots keep each sprite at its part index, whatever order the callbacks
             // arrive in.
-            m_Element_sprites.Add(_Sprite);
+            m_Element_sprites.Add(null);
         }
     }
 
@@ -263,14 +261,14 @@ public class Map_Element_Base : MonoBehaviour
                 return;
             }
 
-            Sprite texture = asset as Sprite;
+            Sprite sprite = asset as Sprite;
 
             // The size of the last sprite to load is used for centring, which assumes all frames
             // share one size.
-            m_Ele_Width = texture.rect.width;
-            m_Ele_Height = texture.rect.height;
+            m_Ele_Width = sprite.rect.width;
+            m_Ele_Height = sprite.rect.height;
 
-            m_Element_sprites[(int)args[0]] = texture as Sprite;
+            m_Element_sprites[(int)args[0]] = sprite;
             SetElementPos(MapManager.instance.NowMap, MapManager.cMapRatio, MapManager.cFlt_MaP_Base_Z);
         }
 
