@@ -160,8 +160,8 @@ public class Map_Element : MonoBehaviour
             return;
         }
 
-        TextAsset _MapElement = asset as TextAsset;
-        if (_MapElement == null)
+        TextAsset _EleListAsset = asset as TextAsset;
+        if (_EleListAsset == null)
         {
             Debug.LogError("SetElementList text Error !! file:" + assetName);
             return;
@@ -174,7 +174,7 @@ public class Map_Element : MonoBehaviour
 
         // An empty data file still moves to Wait; with zero elements the UpdateMapEle call marks
         // it Done straight away.
-        if (_MapElement.text == string.Empty)
+        if (_EleListAsset.text == string.Empty)
         {
             m_LoadStep = eEleLoadStep.EleLoadStep_Wait;
             UpdateMapEle();
@@ -185,7 +185,7 @@ public class Map_Element : MonoBehaviour
 
         // Each line is "AniName,x,y,Level,StartFrame,Flag". A malformed number throws and stops
         // the rest of the load.
-        string[] _SubElement = _MapElement.text.Trim().Split('\n');
+        string[] _SubElement = _EleListAsset.text.Trim().Split('\n');
         for (int i = 0; i < _SubElement.Length; i++)
         {
             string[] _NowEleItem = _SubElement[i].Split(',');
@@ -237,8 +237,7 @@ public class Map_Element : MonoBehaviour
             string _EleName = string.Format(cMap_Ele_Name, (m_EleCount + 1));
             _NowEleBase = new GameObject(_EleName).AddComponent<Map_Element_Base>();
             _NowEleBase.gameObject.layer = this.gameObject.layer;
-            var _NewGo = _NowEleBase.transform;
-            _NewGo.SetParent(m_ElePool.transform);
+            _NowEleBase.transform.SetParent(m_ElePool.transform);
 
             m_Map_Element.Add(_NowEleBase);
         }
