@@ -119,8 +119,7 @@ public class MapManager : MonoBehaviour
             {
                 return string.Empty;
             }
-            string aStrLockName = cRes_LockName + instance.MapID;
-            return aStrLockName;
+            return cRes_LockName + instance.MapID;
         }
     }
 
@@ -131,12 +130,12 @@ public class MapManager : MonoBehaviour
         // Capacity matches the block array size of 76800 cells, so a map of that many cells fills
         // the list without growing it.
         navMeshBuildSourceList.Capacity = 76800;
-        nmbs.overrideTileSize = true;
-        nmbs.tileSize = 512;
+        navMeshBuildSettings.overrideTileSize = true;
+        navMeshBuildSettings.tileSize = 512;
         // The minimum region area equals one block size, 0.16, so small walkable patches are not
         // discarded. The zero agent radius lets paths touch blocked cells.
-        nmbs.minRegionArea = cFlt_Block_Size;
-        nmbs.agentRadius = 0f;
+        navMeshBuildSettings.minRegionArea = cFlt_Block_Size;
+        navMeshBuildSettings.agentRadius = 0f;
     }
 
     public void DoMouseDown()
@@ -566,7 +565,7 @@ public class MapManager : MonoBehaviour
         CGResource.LoadResByAB(aRlt, cRes_LockName_always, file, SetBlockRes);
         // The room base map always builds its navmesh from block data, so it never requests a
         // navmesh asset.
-        if(Test_LoadNavmeshFromFile(int.Parse(MapID)))
+        if(ShouldLoadNavmeshFromFile(int.Parse(MapID)))
         CGResource.LoadResByAB(aRlt+navMeshAssetSuffix, cRes_LockName_always, RMSGlobal.GetMapABDir(cRes_NavMeshAb), SetNavMesh);
     }
     private const string cRes_NavMeshAb = "map_navmesh";
@@ -619,7 +618,7 @@ public class MapManager : MonoBehaviour
         CGResource.Unload(assetName);
         // The build has to wait for the block bytes, which is why it starts from this callback and
         // not from LoadBlockRes.
-        if (!Test_LoadNavmeshFromFile(int.Parse(MapID)) || bBuildOnBlock)
+        if (!ShouldLoadNavmeshFromFile(int.Parse(MapID)) || bBuildOnBlock)
             BuildNavMesh();
     }
     bool bIsBlockReady = false;
@@ -771,18 +770,16 @@ public class MapManager : MonoBehaviour
     {
         // This returns the world centre of a cell, with rows going down into negative y. For
         // example, cell (2,3) maps to (0.4, -0.56).
-        Vector3 aRltPos = new Vector3((x)*cFlt_Block_Size + cFlt_Block_Size*0.5f, -(y)*cFlt_Block_Size - cFlt_Block_Size*0.5f, 0);
-        return aRltPos;
+        return new Vector3((x)*cFlt_Block_Size + cFlt_Block_Size*0.5f, -(y)*cFlt_Block_Size - cFlt_Block_Size*0.5f, 0);
     }
 
     public static Vector3 MapToWorld(uint x, uint y)
     {
-        float fPosX = (float) x;
+        float fPosX = x;
         // The cast to long before negating avoids unsigned wraparound. Then 100 map pixels become
         // 1 world unit.
         float fPosY = -(long) y;
-        Vector3 aRltPos = new Vector3(fPosX*cMapRatio, fPosY*cMapRatio, 0);
-        return aRltPos;
+        return new Vector3(fPosX*cMapRatio, fPosY*cMapRatio, 0);
     }
 
     public static sMapPos WorldToMap(Vector3 aPos)
@@ -965,7 +962,7 @@ public class MapManager : MonoBehaviour
             }
         }
         NavMeshData navMeshData = NavMeshBuilder.BuildNavMeshData(
-                    nmbs,
+                    navMeshBuildSettings,
                     navMeshBuildSourceList,
                     new Bounds(Vector3.zero, new Vector3(10000, 10000, 10000)),
                     default(Vector3),
@@ -975,13 +972,13 @@ public class MapManager : MonoBehaviour
     }
     bool bGetNavmeshFromFile = true;
     bool bAllowLoadNavmeshFailAutoBuild = true;
-    private bool Test_LoadNavmeshFromFile(int mapId)
+    private bool ShouldLoadNavmeshFromFile(int mapId)
     {
         if (mapId == MapManager.ROOMBASENUM)
             return false;
         return bGetNavmeshFromFile;
     }
-    NavMeshBuildSettings nmbs = new NavMeshBuildSettings();
+    NavMeshBuildSettings navMeshBuildSettings = new NavMeshBuildSettings();
     List<NavMeshBuildSource> navMeshBuildSourceList = new List<NavMeshBuildSource>();
     public NavMeshBuildSource MakeNavMeshBuildSource(Vector3 position, Vector3 size)
     {
