@@ -145,7 +145,7 @@ using System.Collections.Generic;
 			{
 				if (null == m_Instance)
 				{
-					m_Instance = GameObject.FindObjectOfType<Event_Data>() as Event_Data;
+					m_Instance = GameObject.FindObjectOfType<Event_Data>();
 					if (null == m_Instance)
 					{
 						m_Instance = new GameObject(typeof(Event_Data).ToString()).AddComponent<Event_Data>();
@@ -502,7 +502,7 @@ using System.Collections.Generic;
 		{
 			this.ChangePoint_array_count = 0;
 			this.ChangeP_index_array_count = 0;
-			int changepoint_count=0;  //換頁計號.
+			int prev_screen_id=0;  //換頁計號.
 			int Count = 0;
 			// Counts kind 1 events, and counts how often screen_id changes between consecutive
 			// ones. For screens 5, 5, 7, 5 the change count is 3. A leading screen_id of 0 is not
@@ -512,9 +512,9 @@ using System.Collections.Generic;
 				//觸發為傳送區 && 為傳送區檢查數量
 				if (evt_out_array[Count].evt_kind!=1) continue;
 				this.ChangePoint_array_count = this.ChangePoint_array_count +1;
-				if (changepoint_count != evt_out_array[Count].screen_id)
+				if (prev_screen_id != evt_out_array[Count].screen_id)
 				{
-					changepoint_count = evt_out_array[Count].screen_id;
+					prev_screen_id = evt_out_array[Count].screen_id;
 					this.ChangeP_index_array_count=this.ChangeP_index_array_count+1;
 				}
 			}
@@ -787,7 +787,7 @@ using System.Collections.Generic;
 		public static int GetNpcAutoTalkLineMax(int ok_talk_input)
 		{ 
 			int begin = Event_Data.instance.talk1_array[ok_talk_input].talk_master_no_begin;
-			int end =  begin + (int)Event_Data.instance.talk1_array[ok_talk_input].talk_master_no_end;
+			int end =  begin + Event_Data.instance.talk1_array[ok_talk_input].talk_master_no_end;
 			return end - begin;
 		}
 		public static string GetNpcAutoTalkStr(int ok_talk_input, int lineCount)
