@@ -216,17 +216,17 @@ using System.Collections.Generic;
 		/// </summary>
 		private void LoadClient_k1Complete(string assetName,DataReader aReader)
 		{
-			bool Result = false;
+			bool decode = false;
 			//result_table (封包資料).
-			result_file_record_Num = aReader.ReadInt32(Result);
+			result_file_record_Num = aReader.ReadInt32(decode);
 			// Arrays are sized record count + 1 so that 1-based indices up to the count fit.
 			this.result_array = new sResult_Attrib[this.result_file_record_Num + 1];
 			for(int m=1; m <= result_file_record_Num; m++)
 			{
-				result_array[m].result_kindx_um         = aReader.ReadInt32(Result);
-				result_array[m].result_master_no        = aReader.ReadUInt16(Result);
-				result_array[m].result_input_position   = aReader.ReadByte(Result);
-				result_array[m].result_out_int          = aReader.ReadInt32(Result);
+				result_array[m].result_kindx_um         = aReader.ReadInt32(decode);
+				result_array[m].result_master_no        = aReader.ReadUInt16(decode);
+				result_array[m].result_input_position   = aReader.ReadByte(decode);
+				result_array[m].result_out_int          = aReader.ReadInt32(decode);
 			}
 
 			this.bDataLoad[0] = true;
@@ -235,26 +235,26 @@ using System.Collections.Generic;
 		
 		private void LoadClient_k2Complete(string assetName,DataReader aReader)
 		{
-			bool Result = false;
+			bool decode = false;
 			//evt_out_table (EVENT載入資訊).
-			this.evt_out_file_record_Num = aReader.ReadInt32(Result);
+			this.evt_out_file_record_Num = aReader.ReadInt32(decode);
 			this.evt_out_array = new sEvt_out_Attrib[this.evt_out_file_record_Num + 1];
 			for(int m=0; m < this.evt_out_file_record_Num; m++)
 			{
 				evt_out_array[m] = new sEvt_out_Attrib();
-				evt_out_array[m].evt_id         = aReader.ReadInt32(Result);
-				evt_out_array[m].evt_kind_base  = aReader.ReadByte(Result);
-				evt_out_array[m].evt_kind       = aReader.ReadByte(Result);
-				evt_out_array[m].screen_id      = aReader.ReadInt32(Result);
-				evt_out_array[m].screen_x1      = aReader.ReadUInt16(Result);
-				evt_out_array[m].screen_y1      = aReader.ReadUInt16(Result);
-				evt_out_array[m].screen_x2      = aReader.ReadUInt16(Result);
-				evt_out_array[m].screen_y2      = aReader.ReadUInt16(Result);
-				evt_out_array[m].npc_id         = aReader.ReadInt32(Result);
-				evt_out_array[m].varw1          = aReader.ReadUInt16(Result);
-				evt_out_array[m].varb1          = aReader.ReadByte(Result);
-				evt_out_array[m].index_touch_begin = aReader.ReadInt32(Result);
-				evt_out_array[m].index_touch_end   = aReader.ReadByte(Result);
+				evt_out_array[m].evt_id         = aReader.ReadInt32(decode);
+				evt_out_array[m].evt_kind_base  = aReader.ReadByte(decode);
+				evt_out_array[m].evt_kind       = aReader.ReadByte(decode);
+				evt_out_array[m].screen_id      = aReader.ReadInt32(decode);
+				evt_out_array[m].screen_x1      = aReader.ReadUInt16(decode);
+				evt_out_array[m].screen_y1      = aReader.ReadUInt16(decode);
+				evt_out_array[m].screen_x2      = aReader.ReadUInt16(decode);
+				evt_out_array[m].screen_y2      = aReader.ReadUInt16(decode);
+				evt_out_array[m].npc_id         = aReader.ReadInt32(decode);
+				evt_out_array[m].varw1          = aReader.ReadUInt16(decode);
+				evt_out_array[m].varb1          = aReader.ReadByte(decode);
+				evt_out_array[m].index_touch_begin = aReader.ReadInt32(decode);
+				evt_out_array[m].index_touch_end   = aReader.ReadByte(decode);
 				
 				// Dictionary.Add throws on a repeated key, so evt_id must be unique in this table.
 				// If it throws, bDataLoad[1] is never set.
@@ -267,22 +267,22 @@ using System.Collections.Generic;
 		
 		private void LoadClient_k3Complete(string assetName,DataReader aReader)
 		{
-			bool Result = false;
+			bool decode = false;
 			//touch_out_table ( touch_array_record[array_max] ).
-			this.touch_out_file_record_Num = aReader.ReadInt32(Result);
+			this.touch_out_file_record_Num = aReader.ReadInt32(decode);
 			this.touch_out_array = new sTouch_out_Attrib[this.touch_out_file_record_Num + 1];
 			for(int m=0; m <= this.touch_out_file_record_Num; m++)
 			{
 				this.touch_out_array[m] = new sTouch_out_Attrib();
-				this.touch_out_array[m].touch_order	        = aReader.ReadByte(Result);
-				this.touch_out_array[m].touch_even_no       = aReader.ReadUInt16(Result);
-				this.touch_out_array[m].index_kind1_begin   = aReader.ReadInt32(Result);
-				this.touch_out_array[m].index_kind1_end		= aReader.ReadByte(Result);
-				this.touch_out_array[m].index_kind2_begin	= aReader.ReadInt32(Result);
-				this.touch_out_array[m].index_kind2_end		= aReader.ReadByte(Result);
-				this.touch_out_array[m].index_kind3_begin	= aReader.ReadInt32(Result);
-				this.touch_out_array[m].index_kind3_end		= aReader.ReadByte(Result);
-				this.touch_out_array[m].server_touch_index  = aReader.ReadInt32(Result);
+				this.touch_out_array[m].touch_order	        = aReader.ReadByte(decode);
+				this.touch_out_array[m].touch_even_no       = aReader.ReadUInt16(decode);
+				this.touch_out_array[m].index_kind1_begin   = aReader.ReadInt32(decode);
+				this.touch_out_array[m].index_kind1_end		= aReader.ReadByte(decode);
+				this.touch_out_array[m].index_kind2_begin	= aReader.ReadInt32(decode);
+				this.touch_out_array[m].index_kind2_end		= aReader.ReadByte(decode);
+				this.touch_out_array[m].index_kind3_begin	= aReader.ReadInt32(decode);
+				this.touch_out_array[m].index_kind3_end		= aReader.ReadByte(decode);
+				this.touch_out_array[m].server_touch_index  = aReader.ReadInt32(decode);
 			}
 
 			this.bDataLoad[2] = true;
@@ -291,15 +291,15 @@ using System.Collections.Generic;
 		
 		private void LoadClient_k4Complete(string assetName,DataReader aReader)
 		{
-			bool Result = false;
+			bool decode = false;
 			//talk1_table.
-			this.talk1_record_Num = aReader.ReadInt32(Result);
+			this.talk1_record_Num = aReader.ReadInt32(decode);
 			this.talk1_array = new sTalk1_Attrib[this.talk1_record_Num + 1];
 			for (int m=0; m <= this.talk1_record_Num; m++)
 			{
 				this.talk1_array[m] = new sTalk1_Attrib();
-				this.talk1_array[m].talk_master_no_begin = aReader.ReadInt32(Result);
-				this.talk1_array[m].talk_master_no_end   = aReader.ReadByte(Result);
+				this.talk1_array[m].talk_master_no_begin = aReader.ReadInt32(decode);
+				this.talk1_array[m].talk_master_no_end   = aReader.ReadByte(decode);
 			}
 
 			this.bDataLoad[3] = true;
@@ -308,19 +308,19 @@ using System.Collections.Generic;
 		
 		private void LoadClient_k5Complete(string assetName,DataReader aReader)
 		{
-			bool Result = false;
+			bool decode = false;
 			//talk2_table.
-			this.talk2_record_Num = aReader.ReadInt32(Result);
+			this.talk2_record_Num = aReader.ReadInt32(decode);
 			this.talk2_array = new sTalk2_Attrib[this.talk2_record_Num + 1];
 			for(int m = 1; m <= this.talk2_record_Num; m++)
 			{
 				talk2_array[m] = new sTalk2_Attrib();
-				talk2_array[m].ok_talk_evtid = aReader.ReadInt32(Result);
-				talk2_array[m].npc_player_ask = aReader.ReadByte(Result);
+				talk2_array[m].ok_talk_evtid = aReader.ReadInt32(decode);
+				talk2_array[m].npc_player_ask = aReader.ReadByte(decode);
 				// Text fields here carry a UInt16 length prefix. In the k7 and Npc tables the
 				// prefix is one byte, so those strings hold at most 255 characters.
 				int Length = aReader.ReadUInt16();
-				talk2_array[m].talk_memo = aReader.ReadCharString(Length, Result);
+				talk2_array[m].talk_memo = aReader.ReadCharString(Length, decode);
 			}
 
 			this.bDataLoad[4] = true;
@@ -329,17 +329,17 @@ using System.Collections.Generic;
 		
 		private void LoadClient_k6Complete(string assetName,DataReader aReader)
 		{
-			bool Result = false;
+			bool decode = false;
 			//string_index_table
-			this.str_index_record_Num = aReader.ReadInt32(Result);
+			this.str_index_record_Num = aReader.ReadInt32(decode);
 			this.str_index_array = new sStr_index_Attrib[this.str_index_record_Num + 1];
 			this.str_index_array[0] = new sStr_index_Attrib();
 			for(int m=1; m <= this.str_index_record_Num; m++)
 			{
 				this.str_index_array[m] = new sStr_index_Attrib();
-				this.str_index_array[m].ok_talk_evtid = aReader.ReadInt32(Result);
+				this.str_index_array[m].ok_talk_evtid = aReader.ReadInt32(decode);
 				int Length = aReader.ReadUInt16();
-				this.str_index_array[m].str_master = aReader.ReadCharString(Length, Result);
+				this.str_index_array[m].str_master = aReader.ReadCharString(Length, decode);
 			}
 
 			this.bDataLoad[5] = true;
@@ -348,14 +348,14 @@ using System.Collections.Generic;
 		
 		private void LoadClient_k7Complete(string assetName,DataReader aReader)
 		{
-			bool Result = false;
+			bool decode = false;
 			//string
-			this.str_record_Num = aReader.ReadInt32(Result);
+			this.str_record_Num = aReader.ReadInt32(decode);
 			this.str_array = new sStr6byte_Attrib[this.str_record_Num + 1];
 			for(int m=1; m <= this.str_record_Num; m++)
 			{
 				int Length = aReader.ReadByte();
-				this.str_array[m].str_memo = aReader.ReadCharString(Length, Result);
+				this.str_array[m].str_memo = aReader.ReadCharString(Length, decode);
 			}
 
 			this.bDataLoad[6] = true;
@@ -364,20 +364,20 @@ using System.Collections.Generic;
 
 		private void LoadClient_EvtExplainComplete(string assetName, DataReader aReader)
 		{
-			bool Result = false;
-			for(int Count = aReader.ReadInt32(Result);Count>0;Count--)
+			bool decode = false;
+			for(int Count = aReader.ReadInt32(decode);Count>0;Count--)
 			{
 				sStoryData Temp = new sStoryData(0);
-				Temp.ID = aReader.ReadUInt16(Result);
+				Temp.ID = aReader.ReadUInt16(decode);
 				// Name and explain are fixed-width fields of 40 and 80. Changing these widths
 				// shifts every later read in the record.
-				Temp.Name = aReader.ReadString(40, Result);
-				Temp.Num = aReader.ReadByte(Result);
-				Temp.Mode = aReader.ReadByte(Result);
+				Temp.Name = aReader.ReadString(40, decode);
+				Temp.Num = aReader.ReadByte(decode);
+				Temp.Mode = aReader.ReadByte(decode);
 				for(int Count1 = 0; Count1 < cOneStoryEvtIDMax;Count1++)
 				{
-					Temp.EvtyExplain[Count1].EvtID = aReader.ReadInt32(Result);
-					Temp.EvtyExplain[Count1].explain = aReader.ReadString(80, Result);
+					Temp.EvtyExplain[Count1].EvtID = aReader.ReadInt32(decode);
+					Temp.EvtyExplain[Count1].explain = aReader.ReadString(80, decode);
 				}
 				// A repeated story ID is logged and skipped, so the first record with that ID is
 				// kept. Its bytes have already been read, so the stream stays aligned.
@@ -395,56 +395,56 @@ using System.Collections.Generic;
 
 		private void LoadClient_npcComplete(string assetName,DataReader aReader)
 		{
-			bool Result = false;
+			bool decode = false;
 			//npc_table.
-			this.npc_record_Num = aReader.ReadInt32(Result);
+			this.npc_record_Num = aReader.ReadInt32(decode);
 			this.npc_array = new sNpcAttrib[this.npc_record_Num + 1];
 			for(int m = 1; m<=this.npc_record_Num;m++)
 			{
 				this.npc_array[m]= new sNpcAttrib();
-				this.npc_array[m].NpcID               = aReader.ReadInt32(Result);
-				this.npc_array[m].npc_event_index_id  = aReader.ReadUInt16(Result);
-				this.npc_array[m].npc_event_id        = aReader.ReadInt32(Result);
+				this.npc_array[m].NpcID               = aReader.ReadInt32(decode);
+				this.npc_array[m].npc_event_index_id  = aReader.ReadUInt16(decode);
+				this.npc_array[m].npc_event_id        = aReader.ReadInt32(decode);
 				int Length = aReader.ReadByte();
-				this.npc_array[m].Name = aReader.ReadCharString(Length, Result);
-				this.npc_array[m].Evt_True                = aReader.ReadUInt16(Result);
-				this.npc_array[m].Evt_False               = aReader.ReadUInt16(Result);
-				this.npc_array[m].PIC3DID                 = aReader.ReadInt32(Result);
-				this.npc_array[m].Kind                    = aReader.ReadByte(Result);
-				this.npc_array[m].Sex                     = aReader.ReadByte(Result);
-				this.npc_array[m].Age                     = aReader.ReadByte(Result);
-				this.npc_array[m].AssEvt_True             = aReader.ReadByte(Result);   //skill 屬性.
-				this.npc_array[m].AssEvt_False            = aReader.ReadByte(Result);   //skill 屬性.
-				this.npc_array[m].NpcSceneID              = aReader.ReadUInt16(Result); //SceneID.
-				this.npc_array[m].NpcSceneX               = aReader.ReadUInt16(Result); //目的X.
-				this.npc_array[m].NpcSceneY               = aReader.ReadUInt16(Result); //目的Y.	
-				this.npc_array[m].npc_to_fase             = aReader.ReadByte(Result);   //haveto fase.
-				this.npc_array[m].NpcWalk                 = aReader.ReadByte(Result);   //NPC走法.
-				this.npc_array[m].NpcSpeed                = aReader.ReadByte(Result);   //速度.
-				this.npc_array[m].NpcDistance             = aReader.ReadByte(Result);   //簡易居家,總之兩格.
-				this.npc_array[m].NpcEvtID                = aReader.ReadUInt16(Result); //trigger an event.
-				this.npc_array[m].NpcMode                 = aReader.ReadByte(Result);   //模式,library, building,area,penal,item
-				this.npc_array[m].NpcSize                 = aReader.ReadByte(Result);   //NPC的大小,一般為1
-				this.npc_array[m].time_kind               = aReader.ReadByte(Result);   //時間種類.
-				this.npc_array[m].begin_m                 = aReader.ReadByte(Result);
-				this.npc_array[m].begin_d                 = aReader.ReadByte(Result);
-				this.npc_array[m].begin_h                 = aReader.ReadByte(Result);
-				this.npc_array[m].begin_q                 = aReader.ReadByte(Result);
-				this.npc_array[m].end_m                   = aReader.ReadByte(Result);
-				this.npc_array[m].end_d                   = aReader.ReadByte(Result);
-				this.npc_array[m].end_h                   = aReader.ReadByte(Result);
-				this.npc_array[m].end_q                   = aReader.ReadByte(Result);
-				this.npc_array[m].talk_sort_um            = aReader.ReadByte(Result);
-				this.npc_array[m].npc_free_talk           = aReader.ReadInt32(Result);   //npc_talk_master index.
-				this.npc_array[m].talk_sort               = aReader.ReadByte(Result);
-				this.npc_array[m].shine                   = aReader.ReadByte(Result);
-				this.npc_array[m].Vision                  = aReader.ReadByte(Result);
-				this.npc_array[m].NpcVarB2                = aReader.ReadByte(Result);
-				this.npc_array[m].NpcVarW1                = aReader.ReadUInt16(Result); //布林 0 或1
-				this.npc_array[m].NpcVarW2                = aReader.ReadUInt16(Result); //0 or 1
-				this.npc_array[m].NpcVarI1                = aReader.ReadInt32(Result);  //index.
-				this.npc_array[m].NpcName_Npcid           = aReader.ReadInt32(Result);
-				this.npc_array[m].NpcName_strid           = aReader.ReadInt32(Result);
+				this.npc_array[m].Name = aReader.ReadCharString(Length, decode);
+				this.npc_array[m].Evt_True                = aReader.ReadUInt16(decode);
+				this.npc_array[m].Evt_False               = aReader.ReadUInt16(decode);
+				this.npc_array[m].PIC3DID                 = aReader.ReadInt32(decode);
+				this.npc_array[m].Kind                    = aReader.ReadByte(decode);
+				this.npc_array[m].Sex                     = aReader.ReadByte(decode);
+				this.npc_array[m].Age                     = aReader.ReadByte(decode);
+				this.npc_array[m].AssEvt_True             = aReader.ReadByte(decode);   //skill 屬性.
+				this.npc_array[m].AssEvt_False            = aReader.ReadByte(decode);   //skill 屬性.
+				this.npc_array[m].NpcSceneID              = aReader.ReadUInt16(decode); //SceneID.
+				this.npc_array[m].NpcSceneX               = aReader.ReadUInt16(decode); //目的X.
+				this.npc_array[m].NpcSceneY               = aReader.ReadUInt16(decode); //目的Y.	
+				this.npc_array[m].npc_to_fase             = aReader.ReadByte(decode);   //haveto fase.
+				this.npc_array[m].NpcWalk                 = aReader.ReadByte(decode);   //NPC走法.
+				this.npc_array[m].NpcSpeed                = aReader.ReadByte(decode);   //速度.
+				this.npc_array[m].NpcDistance             = aReader.ReadByte(decode);   //簡易居家,總之兩格.
+				this.npc_array[m].NpcEvtID                = aReader.ReadUInt16(decode); //trigger an event.
+				this.npc_array[m].NpcMode                 = aReader.ReadByte(decode);   //模式,library, building,area,penal,item
+				this.npc_array[m].NpcSize                 = aReader.ReadByte(decode);   //NPC的大小,一般為1
+				this.npc_array[m].time_kind               = aReader.ReadByte(decode);   //時間種類.
+				this.npc_array[m].begin_m                 = aReader.ReadByte(decode);
+				this.npc_array[m].begin_d                 = aReader.ReadByte(decode);
+				this.npc_array[m].begin_h                 = aReader.ReadByte(decode);
+				this.npc_array[m].begin_q                 = aReader.ReadByte(decode);
+				this.npc_array[m].end_m                   = aReader.ReadByte(decode);
+				this.npc_array[m].end_d                   = aReader.ReadByte(decode);
+				this.npc_array[m].end_h                   = aReader.ReadByte(decode);
+				this.npc_array[m].end_q                   = aReader.ReadByte(decode);
+				this.npc_array[m].talk_sort_um            = aReader.ReadByte(decode);
+				this.npc_array[m].npc_free_talk           = aReader.ReadInt32(decode);   //npc_talk_master index.
+				this.npc_array[m].talk_sort               = aReader.ReadByte(decode);
+				this.npc_array[m].shine                   = aReader.ReadByte(decode);
+				this.npc_array[m].Vision                  = aReader.ReadByte(decode);
+				this.npc_array[m].NpcVarB2                = aReader.ReadByte(decode);
+				this.npc_array[m].NpcVarW1                = aReader.ReadUInt16(decode); //布林 0 或1
+				this.npc_array[m].NpcVarW2                = aReader.ReadUInt16(decode); //0 or 1
+				this.npc_array[m].NpcVarI1                = aReader.ReadInt32(decode);  //index.
+				this.npc_array[m].NpcName_Npcid           = aReader.ReadInt32(decode);
+				this.npc_array[m].NpcName_strid           = aReader.ReadInt32(decode);
 				// A repeated NpcID is logged, and m_NpcAttrib keeps the first NPC. The record
 				// still stays in npc_array.
 				if(m_NpcAttrib.ContainsKey(this.npc_array[m].NpcID))
