@@ -14,10 +14,8 @@ public partial class DelegateFactory {
 	/// when flag is true. The same shape repeats for every getter and setter factory below.
 	/// </summary>
 	public DG.Tweening.Core.DOSetter<System.UInt64> DG_Tweening_Core_DOSetter_ulong(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		// Both sides are cast to LuaBaseRef, so the equality operator is chosen from the
-		// LuaBaseRef static type rather than from LuaFunction. Keep the casts if this comparison
-		// is edited.
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		// This == is LuaBaseRef's equality operator, which LuaFunction inherits.
+		if (func == null) {
 			// A null func still yields a callable delegate, so the caller never receives null.
 			// Each written value is simply dropped.
 			DG.Tweening.Core.DOSetter<System.UInt64> d = new DG.Tweening.Core.DOSetter<System.UInt64>((System.UInt64 param0) => {
@@ -73,7 +71,7 @@ public partial class DelegateFactory {
 	/// Same three-way shape as the UInt64 setter, but it returns a DOGetter&lt;String&gt;.
 	/// </summary>
 	public DG.Tweening.Core.DOGetter<System.String> DG_Tweening_Core_DOGetter_string(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		if (func == null) {
 			// A getter without a function reports null, not an empty string. Any code reading this
 			// default must accept null.
 			DG.Tweening.Core.DOGetter<System.String> d = new DG.Tweening.Core.DOGetter<System.String>(() => {
@@ -114,7 +112,7 @@ public partial class DelegateFactory {
 	/// string it is given.
 	/// </summary>
 	public DG.Tweening.Core.DOSetter<System.String> DG_Tweening_Core_DOSetter_string(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		if (func == null) {
 			DG.Tweening.Core.DOSetter<System.String> d = new DG.Tweening.Core.DOSetter<System.String>((System.String param0) => {
 				return;
 			}
@@ -145,7 +143,7 @@ public partial class DelegateFactory {
 	}
 
 	public DG.Tweening.Core.DOGetter<UnityEngine.Vector2> DG_Tweening_Core_DOGetter_UnityEngine_Vector2(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		if (func == null) {
 			// The default getter returns a zeroed Vector2, which is (0, 0).
 			DG.Tweening.Core.DOGetter<UnityEngine.Vector2> d = new DG.Tweening.Core.DOGetter<UnityEngine.Vector2>(() => {
 				return new UnityEngine.Vector2();
@@ -181,7 +179,7 @@ public partial class DelegateFactory {
 	/// by type.
 	/// </summary>
 	public DG.Tweening.Core.DOSetter<UnityEngine.Vector2> DG_Tweening_Core_DOSetter_UnityEngine_Vector2(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		if (func == null) {
 			DG.Tweening.Core.DOSetter<UnityEngine.Vector2> d = new DG.Tweening.Core.DOSetter<UnityEngine.Vector2>((UnityEngine.Vector2 param0) => {
 				return;
 			}
@@ -212,7 +210,7 @@ public partial class DelegateFactory {
 	}
 
 	public DG.Tweening.Core.DOGetter<UnityEngine.Vector3> DG_Tweening_Core_DOGetter_UnityEngine_Vector3(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		if (func == null) {
 			// The default getter returns a zeroed Vector3, which is (0, 0, 0).
 			DG.Tweening.Core.DOGetter<UnityEngine.Vector3> d = new DG.Tweening.Core.DOGetter<UnityEngine.Vector3>(() => {
 				return new UnityEngine.Vector3();
@@ -247,7 +245,7 @@ public partial class DelegateFactory {
 	/// Setter counterpart for Vector3. Without a function, every value written is dropped.
 	/// </summary>
 	public DG.Tweening.Core.DOSetter<UnityEngine.Vector3> DG_Tweening_Core_DOSetter_UnityEngine_Vector3(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		if (func == null) {
 			DG.Tweening.Core.DOSetter<UnityEngine.Vector3> d = new DG.Tweening.Core.DOSetter<UnityEngine.Vector3>((UnityEngine.Vector3 param0) => {
 				return;
 			}
@@ -278,7 +276,7 @@ public partial class DelegateFactory {
 	}
 
 	public DG.Tweening.Core.DOGetter<UnityEngine.Vector4> DG_Tweening_Core_DOGetter_UnityEngine_Vector4(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		if (func == null) {
 			// The default getter returns a zeroed Vector4, with all four components at 0.
 			DG.Tweening.Core.DOGetter<UnityEngine.Vector4> d = new DG.Tweening.Core.DOGetter<UnityEngine.Vector4>(() => {
 				return new UnityEngine.Vector4();
@@ -313,7 +311,7 @@ public partial class DelegateFactory {
 	/// Setter counterpart for Vector4. The branches match the other setters one for one.
 	/// </summary>
 	public DG.Tweening.Core.DOSetter<UnityEngine.Vector4> DG_Tweening_Core_DOSetter_UnityEngine_Vector4(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		if (func == null) {
 			DG.Tweening.Core.DOSetter<UnityEngine.Vector4> d = new DG.Tweening.Core.DOSetter<UnityEngine.Vector4>((UnityEngine.Vector4 param0) => {
 				return;
 			}
@@ -344,7 +342,7 @@ public partial class DelegateFactory {
 	}
 
 	public DG.Tweening.Core.DOGetter<UnityEngine.Quaternion> DG_Tweening_Core_DOGetter_UnityEngine_Quaternion(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		if (func == null) {
 			// The parameterless Quaternion constructor yields (0, 0, 0, 0), not
 			// Quaternion.identity, which is (0, 0, 0, 1). A rotation tween that starts from this
 			// default therefore starts from a zero-length quaternion.
@@ -381,7 +379,7 @@ public partial class DelegateFactory {
 	/// Setter counterpart for Quaternion. A null func discards every rotation passed in.
 	/// </summary>
 	public DG.Tweening.Core.DOSetter<UnityEngine.Quaternion> DG_Tweening_Core_DOSetter_UnityEngine_Quaternion(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		if (func == null) {
 			DG.Tweening.Core.DOSetter<UnityEngine.Quaternion> d = new DG.Tweening.Core.DOSetter<UnityEngine.Quaternion>((UnityEngine.Quaternion param0) => {
 				return;
 			}
@@ -412,7 +410,7 @@ public partial class DelegateFactory {
 	}
 
 	public DG.Tweening.Core.DOGetter<UnityEngine.Color> DG_Tweening_Core_DOGetter_UnityEngine_Color(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		if (func == null) {
 			// The parameterless Color constructor yields (0, 0, 0, 0), so the default reads as
 			// black with zero alpha.
 			DG.Tweening.Core.DOGetter<UnityEngine.Color> d = new DG.Tweening.Core.DOGetter<UnityEngine.Color>(() => {
@@ -448,7 +446,7 @@ public partial class DelegateFactory {
 	/// Setter counterpart for Color. Without a function, nothing is written anywhere.
 	/// </summary>
 	public DG.Tweening.Core.DOSetter<UnityEngine.Color> DG_Tweening_Core_DOSetter_UnityEngine_Color(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		if (func == null) {
 			DG.Tweening.Core.DOSetter<UnityEngine.Color> d = new DG.Tweening.Core.DOSetter<UnityEngine.Color>((UnityEngine.Color param0) => {
 				return;
 			}
@@ -479,7 +477,7 @@ public partial class DelegateFactory {
 	}
 
 	public DG.Tweening.Core.DOGetter<UnityEngine.Rect> DG_Tweening_Core_DOGetter_UnityEngine_Rect(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		if (func == null) {
 			// The default getter returns a zeroed Rect, with x, y, width and height all 0.
 			DG.Tweening.Core.DOGetter<UnityEngine.Rect> d = new DG.Tweening.Core.DOGetter<UnityEngine.Rect>(() => {
 				return new UnityEngine.Rect();
@@ -514,7 +512,7 @@ public partial class DelegateFactory {
 	/// Setter counterpart for Rect. The structure is identical to the other setters.
 	/// </summary>
 	public DG.Tweening.Core.DOSetter<UnityEngine.Rect> DG_Tweening_Core_DOSetter_UnityEngine_Rect(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		if (func == null) {
 			DG.Tweening.Core.DOSetter<UnityEngine.Rect> d = new DG.Tweening.Core.DOSetter<UnityEngine.Rect>((UnityEngine.Rect param0) => {
 				return;
 			}
@@ -549,7 +547,7 @@ public partial class DelegateFactory {
 	/// than a zeroed instance.
 	/// </summary>
 	public DG.Tweening.Core.DOGetter<UnityEngine.RectOffset> DG_Tweening_Core_DOGetter_UnityEngine_RectOffset(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag) {
-		if ((LuaInterface.LuaBaseRef)func == (LuaInterface.LuaBaseRef)null) {
+		if (func == null) {
 			// The default returns null on every call. Code reading it must handle a missing
 			// RectOffset rather than one with zero borders.
 			DG.Tweening.Core.DOGetter<UnityEngine.RectOffset> d = new DG.Tweening.Core.DOGetter<UnityEngine.RectOffset>(() => {
