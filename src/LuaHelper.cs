@@ -21,8 +21,7 @@ public static class LuaHelper
     public const int ApkMethodForLuaVer = 20190411;
     public static System.Type GetType(string classname)
     {
-        Assembly assb = Assembly.GetExecutingAssembly();
-        return assb.GetType(classname);
+        return Assembly.GetExecutingAssembly().GetType(classname);
     }
 
     // 302 Lua Define設定
@@ -48,8 +47,7 @@ public static class LuaHelper
 
         // The date is compared as a yyyyMMdd integer. Scripts may call a method only if its
         // version date is on or before the one built into this APK.
-        bool result = date <= ApkMethodForLuaVer;
-        return result;
+        return date <= ApkMethodForLuaVer;
     }
 
     /// <summary>
@@ -460,7 +458,7 @@ public static class LuaHelper
                 view.Call("getWindowVisibleDisplayFrame", rect);
                 // Compares the visible frame height with the decor view's height to get the fraction
                 // of the window hidden by the keyboard.
-                return (float)(realheight - rect.Call<int>("height")) / (float)realheight; 
+                return (float)(realheight - rect.Call<int>("height")) / realheight; 
             }
         }
     }
