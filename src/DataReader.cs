@@ -193,7 +193,7 @@ public class DataReader
     {
         // The uint minus the byte offset is unsigned arithmetic, so a result below zero wraps to a
         // large value instead of going negative.
-        return (uint)((reader.ReadUInt32() ^ xor4) - offset);
+        return (reader.ReadUInt32() ^ xor4) - offset;
     }
     public uint ReadUInt32(bool decode)
     {
@@ -211,11 +211,11 @@ public class DataReader
         uint result = reader.ReadUInt32();
         if (computeXOR)
         {
-            result = (uint)(result ^ xor4);
+            result = result ^ xor4;
         }
         if (computeOffset)
         {
-            result = (uint)(result - offset);
+            result = result - offset;
         }
         return result;
     }
@@ -249,7 +249,7 @@ public class DataReader
         }
         if (computeOffset)
         {
-            result = (int)(result - offset);
+            result = result - offset;
         }
         return result;
     }
@@ -354,9 +354,7 @@ public class DataReader
     /// </summary>
     public byte[] ReadBytes(int length, bool decode)
     {
-        byte[] bytes = reader.ReadBytes(length);
-
-        return bytes;
+        return reader.ReadBytes(length);
     }
         
     //xor解码
