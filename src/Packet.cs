@@ -332,7 +332,7 @@ public class Packet {
 		if (readIndex + typeSize <= data.Length) {
 			// Byte shifts rebuild the value little-endian, and the top byte's shift carries the
 			// sign bit for negatives.
-			value = (Int32)(data[readIndex] + (data[readIndex + 1] << 8) + (data[readIndex + 2] << 16) + (data[readIndex + 3] << 24));
+			value = data[readIndex] + (data[readIndex + 1] << 8) + (data[readIndex + 2] << 16) + (data[readIndex + 3] << 24);
 			readIndex += typeSize;
 		}
 		return value;
