@@ -672,16 +672,16 @@ public class Packet {
         writeIndex += typeSize;
     }
     /// <summary>
-    /// Copies raw bytes from src's unread region and consumes them from src, despite the name; no
+    /// Copies raw bytes from src's unread region and consumes them from src; no
     /// length prefix is written.
     /// </summary>
-    public void WriteInt32(Packet src, int length)
+    public void WriteBytes(Packet src, int length)
     {
         if (length <= 0) return;
 
         if(src.Length < length)
         {
-            Debug.LogError("WriteInt32 src.length to small");
+            Debug.LogError("WriteBytes src.length to small");
             return;
         }
 

@@ -268,7 +268,7 @@ public class VelmeNix : MonoBehaviour
 
         // The body is whatever the length field leaves after the header, length field and both
         // kind bytes; for a length of 12 that is 5 bytes.
-        command.packet.WriteInt32(recPacket, length - COMMAND_HEADER_LENGTH - packetLength);
+        command.packet.WriteBytes(recPacket, length - COMMAND_HEADER_LENGTH - packetLength);
 
         return EDecodeResult.Success;
     }
@@ -324,7 +324,7 @@ public class VelmeNix : MonoBehaviour
         if (!isDefMainCode) { instance.sendPacket.Write(subKind); }
 
         // 寫入訊息內容
-        if (packetLength > 0) { instance.sendPacket.WriteInt32(packet, packetLength); }
+        if (packetLength > 0) { instance.sendPacket.WriteBytes(packet, packetLength); }
 
         // The whole frame, header included, is scrambled with the same byte the receive path uses
         // to unscramble before decoding.
