@@ -87,8 +87,8 @@ public class Coroutines : MonoBehaviour
             if (m_Instance == null)
             {
                 //Create a static GameObject CoroutineCore;
-                GameObject proroutineGO = new GameObject("Coroutines");
-                m_Instance = proroutineGO.AddComponent<Coroutines>();
+                GameObject coroutineGO = new GameObject("Coroutines");
+                m_Instance = coroutineGO.AddComponent<Coroutines>();
             }
 
             return m_Instance;
@@ -290,9 +290,9 @@ public class Coroutines : MonoBehaviour
         coroutineList.Remove(coroutineInfo);
     }
 
-    internal void ResumeCoroutine(CoroutineInfo coroutinInfo)
+    internal void ResumeCoroutine(CoroutineInfo coroutineInfo)
     {
-        coroutinInfo.coroutine = instance.StartCoroutine(instance.InternalEnumerator(coroutinInfo));
+        coroutineInfo.coroutine = instance.StartCoroutine(instance.InternalEnumerator(coroutineInfo));
     }
 
     /// <summary>
@@ -489,14 +489,14 @@ public class Coroutines : MonoBehaviour
             count++;
         }
 
-        internal void Remove(CoroutineInfo cex)
+        internal void Remove(CoroutineInfo coroutineInfo)
         {
-            int index = cex.index;
+            int index = coroutineInfo.index;
 
             // The identity check makes removing an entry twice, or one never added, a no-op.
-            if (index >= 0 && coroutineInfos[index] == cex)
+            if (index >= 0 && coroutineInfos[index] == coroutineInfo)
             {
-                cex.index = -1;
+                coroutineInfo.index = -1;
 
                 //交换结尾与被移除的值，并维护index
                 if (index != count - 1)
@@ -676,22 +676,22 @@ public class Coroutines : MonoBehaviour
     {
         // StartCoroutine runs the wrapper up to its first yield before returning, so the first
         // step happens inside this call.
-        CoroutineInfo proroutineInfo = new CoroutineInfo();
+        CoroutineInfo coroutineInfo = new CoroutineInfo();
 
-        proroutineInfo.currentEnumerator = enumerator;
-        proroutineInfo.sender = sender;
+        coroutineInfo.currentEnumerator = enumerator;
+        coroutineInfo.sender = sender;
 
-        proroutineInfo.notifyHandler = notifyHandler;
+        coroutineInfo.notifyHandler = notifyHandler;
 
-        proroutineInfo.startTime = Time.time;
+        coroutineInfo.startTime = Time.time;
         // Example: Time.time 10 and timeOut 5 give a deadline of 15. Zero or negative means no
         // timeout.
-        proroutineInfo.timeout = timeOut > 0 ? Time.time + timeOut : 0;
+        coroutineInfo.timeout = timeOut > 0 ? Time.time + timeOut : 0;
 
-        instance.coroutineList.Add(proroutineInfo);
-        proroutineInfo.coroutine = instance.StartCoroutine(instance.InternalEnumerator(proroutineInfo));
+        instance.coroutineList.Add(coroutineInfo);
+        coroutineInfo.coroutine = instance.StartCoroutine(instance.InternalEnumerator(coroutineInfo));
 
-        return proroutineInfo;
+        return coroutineInfo;
     }
 
     /// <summary>
