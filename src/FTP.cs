@@ -228,7 +228,7 @@ public class FTP
             ftpWebRequest.UseBinary = true;
             ftpWebRequest.KeepAlive = false;
 
-            FtpWebResponse ftpWebResponse = (FtpWebResponse)ftpWebRequest.GetResponse() as FtpWebResponse;
+            FtpWebResponse ftpWebResponse = (FtpWebResponse)ftpWebRequest.GetResponse();
 
             Stream ftpResponseStream = ftpWebResponse.GetResponseStream();
             byte[] buffer = new byte[10240];
@@ -239,14 +239,14 @@ public class FTP
                 while (true)
                 {
                     // A read of 0 marks the end of the response stream.
-                    int analysis = ftpResponseStream.Read(buffer, 0, buffer.Length);
-                    if (analysis == 0)
+                    int readCount = ftpResponseStream.Read(buffer, 0, buffer.Length);
+                    if (readCount == 0)
                     {
                         break;
                     }
                     else
                     {
-                        saveStream.Write(buffer, 0, analysis);
+                        saveStream.Write(buffer, 0, readCount);
                     }
                 }
             }
@@ -273,7 +273,7 @@ public class FTP
             ftpWebRequest.UseBinary = false;
             ftpWebRequest.KeepAlive = false;
 
-            FtpWebResponse ftpWebResponse = (FtpWebResponse)ftpWebRequest.GetResponse() as FtpWebResponse;
+            FtpWebResponse ftpWebResponse = (FtpWebResponse)ftpWebRequest.GetResponse();
             Stream ftpResponseStream = ftpWebResponse.GetResponseStream();
             byte[] buffer = new byte[10240];
             // The uploaded text is UTF-8; the decoder keeps a character split between two reads.
@@ -318,7 +318,7 @@ public class FTP
             ftpWebRequest.UseBinary = false;
             ftpWebRequest.KeepAlive = false;
 
-            FtpWebResponse ftpWebResponse = (FtpWebResponse)ftpWebRequest.GetResponse() as FtpWebResponse;
+            FtpWebResponse ftpWebResponse = (FtpWebResponse)ftpWebRequest.GetResponse();
             Stream ftpResponseStream = ftpWebResponse.GetResponseStream();
 
             using (StreamReader sr = new StreamReader(ftpResponseStream))
