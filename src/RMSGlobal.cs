@@ -171,44 +171,34 @@ public class RMSGlobal
     public static string GetAssetUrl(string assetName)
     {
         // Always a file URL under persistentDataPath.
-        string path = GetAssetPath(assetName);
-        return "file://" + path;
+        return "file://" + GetAssetPath(assetName);
     }
 
     public static string GetAssetPath(string assetName, bool bAddExt = true)
     {
-        string path = GetResourceLocalPath(assetName);
-        return path;
+        return GetResourceLocalPath(assetName);
     }
 
     static string GetResourceLocalPath(string assetName)
     {
-        string localPath = string.Empty;
-        localPath = GetLocalFilePath(assetName);
-        return localPath;
+        return GetLocalFilePath(assetName);
     }
 
     public static string GetUseAssetFilePath(string assetName)
     {
-        string path = string.Empty;
-        path = Application.dataPath.Replace("Assets", string.Empty) + "BundleOutPut/" + BUNDLE_NAME + "/" + "/" + assetName;
-        return FixPath(path);
+        return FixPath(Application.dataPath.Replace("Assets", string.Empty) + "BundleOutPut/" + BUNDLE_NAME + "/" + "/" + assetName);
     }
 
     public static string GetStreamingFilePath(string assetName)
     {
-        string path = string.Empty;
-        path = Path.Combine(Application.streamingAssetsPath, assetName);
-        return FixPath(path);
+        return FixPath(Path.Combine(Application.streamingAssetsPath, assetName));
     }
 
     public static string GetLocalFilePath(string assetName)
     {
-        string path = string.Empty;
         // If assetName is an absolute path, Path.Combine returns it as is instead of placing it
         // under persistentDataPath.
-        path = Path.Combine(Application.persistentDataPath, assetName);
-        return FixPath(path);
+        return FixPath(Path.Combine(Application.persistentDataPath, assetName));
     }
 
     /// <summary>
@@ -216,8 +206,7 @@ public class RMSGlobal
     /// </summary>
     static string FixPath(string assetName)
     {
-        string path = assetName;
-        return path;
+        return assetName;
     }
 
     public static string GetResourcePath(string assetName)
