@@ -143,9 +143,9 @@ public static class CommonUtils
 
     public static bool IsNumber(this string value)
     {
-        System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex(@"[^0-9]");
+        System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"[^0-9]");
         // An empty string counts as a number.
-        return !reg1.IsMatch(value);
+        return !regex.IsMatch(value);
     }
 
     public static string MD5(this byte[] value)
@@ -173,10 +173,10 @@ public static class CommonUtils
         return Encoding.Default.GetString(value);
     }
 
-    public static string WithColor(this string context, Color clr)
+    public static string WithColor(this string text, Color clr)
     {
         // Produces "[rrggbb]text[-]" color markup.
-        return string.Format("[{0}]{1}[-]", clr.ToHex(), context);
+        return string.Format("[{0}]{1}[-]", clr.ToHex(), text);
     }
 
     public static string ToHex(this Color clr)
