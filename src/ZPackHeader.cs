@@ -17,15 +17,15 @@ public class ZPackHeader
         if (infosSize > len)
             return null;//need long read
 
-        ZFileInfo[] gh = new ZFileInfo[fileNum];
+        ZFileInfo[] infos = new ZFileInfo[fileNum];
 
         for (int i = 0; i < fileNum; i++)
         {
-            gh[i] = new ZFileInfo();
-            int rd = gh[i].Load(data, off);
+            infos[i] = new ZFileInfo();
+            int rd = infos[i].Load(data, off);
             off += rd;
         }
 
-        return gh;
+        return infos;
     }
 }

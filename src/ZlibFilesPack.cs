@@ -64,7 +64,7 @@ public class ZlibFilesPack
         ZPackHeader zpk = new ZPackHeader();
         zpk.infosSize = 8;
         zpk.fileNum = zsrc.Length;
-        int temp = zsrc.Length;
+        int fileCount = zsrc.Length;
         ZFileInfo[] zinfos = new ZFileInfo[zsrc.Length];
         for (int i = 0; i < zsrc.Length; i++)
         {
@@ -87,7 +87,7 @@ public class ZlibFilesPack
             }
             if (zpk.infosSize > MAX_INFO_SIZE)
             {
-                throw new Exception("ZlibFilesPack infos size too big, len:"+temp);
+                throw new Exception("ZlibFilesPack infos size too big, len:"+fileCount);
             }
 
             for (int i = 0; i < zsrc.Length; i++)
