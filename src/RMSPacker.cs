@@ -125,12 +125,12 @@ public class RMSPacker : MonoBehaviour
         List<string> item = new List<string>();
         List<List<string>> source = new List<List<string>>();
 
-        string[] aPackageInfo = Directory.GetFiles(path, "*", aSerchOp);
+        string[] aFilePaths = Directory.GetFiles(path, "*", aSerchOp);
         FileInfo aFileInfo = null;
-        for (int i = 0, len = aPackageInfo.Length; i < len; ++i)
+        for (int i = 0, len = aFilePaths.Length; i < len; ++i)
         {
-            aFileName = aPackageInfo[i];
-            aFileInfo = new FileInfo(aPackageInfo[i]);
+            aFileName = aFilePaths[i];
+            aFileInfo = new FileInfo(aFilePaths[i]);
             if (!aFileInfo.Exists) continue;
             // .meta and .manifest files, and the file named BUNDLE_NAME, are never packed.
             if (aFileInfo.Extension.Equals(".meta") || aFileInfo.Extension.Equals(".manifest") || aFileInfo.Name.Equals(RMSGlobal.BUNDLE_NAME))
@@ -291,20 +291,20 @@ public class RMSPacker : MonoBehaviour
                     {
                         //讀取檔案資料
                         FileStream rFsStream = new FileStream(item, FileMode.Open);
-                        ZSourceData rBundleInfo = new ZSourceData();
+                        ZSourceData rSourceData = new ZSourceData();
                         byte[] aBytes = new byte[rFsStream.Length];
                         rFsStream.Read(aBytes, 0, aBytes.Length);
                         //捨棄Stream內之PByte資料
                         rFsStream.Seek(0, SeekOrigin.Begin);
-                        rBundleInfo.data = aBytes;
-                        rBundleInfo.name = name;
-                        infos.Add(rBundleInfo);
+                        rSourceData.data = aBytes;
+                        rSourceData.name = name;
+                        infos.Add(rSourceData);
 
                         filesize = rFsStream.Length;
                         rFsStream.Close();
                         aBytes = null;
                         rFsStream = null;
-                        rBundleInfo = null;
+                        rSourceData = null;
                     }//if
                 }
             }
