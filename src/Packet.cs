@@ -332,7 +332,7 @@ public class Packet {
 		if (readIndex + typeSize <= data.Length) {
 			// Byte shifts rebuild the value little-endian, and the top byte's shift carries the
 			// sign bit for negatives.
-			value = (Int32)(data[readIndex] + (data[readIndex + 1] << 8) + (data[readIndex + 2] << 16) + (data[readIndex + 3] << 24));
+			value = data[readIndex] + (data[readIndex + 1] << 8) + (data[readIndex + 2] << 16) + (data[readIndex + 3] << 24);
 			readIndex += typeSize;
 		}
 		return value;
@@ -672,16 +672,16 @@ public class Packet {
         writeIndex += typeSize;
     }
     /// <summary>
-    /// Copies raw bytes from src's unread region and consumes them from src, despite the name; no
+    /// Copies raw bytes from src's unread region and consumes them from src; no
     /// length prefix is written.
     /// </summary>
-    public void WriteInt32(Packet src, int length)
+    public void WriteBytes(Packet src, int length)
     {
         if (length <= 0) return;
 
         if(src.Length < length)
         {
-            Debug.LogError("WriteInt32 src.length to small");
+            Debug.LogError("WriteBytes src.length to small");
             return;
         }
 
