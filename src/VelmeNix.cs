@@ -82,7 +82,7 @@ public class VelmeNix : MonoBehaviour
     {
         asyncClient.OnConnected += OnSocketConnect;
         asyncClient.OnDisconnected += OnSocketDisconnect;
-        asyncClient.OnReceived += OnSocketRecieve;
+        asyncClient.OnReceived += OnSocketReceive;
         asyncClient.OnError += OnSocketError;
         asyncClient.CommandHandler += Handle_Commands;
         
@@ -106,7 +106,7 @@ public class VelmeNix : MonoBehaviour
         instance.asyncClient.Connect(address, port);
     }
 
-    public static bool NetworkAvailible()
+    public static bool NetworkAvailable()
     {
         return !Network.player.ipAddress.Equals("0.0.0.0");
     }
@@ -130,7 +130,7 @@ public class VelmeNix : MonoBehaviour
     /// Unscrambles the new bytes in place, appends them to recPacket, and takes every complete
     /// frame into the command queue; a partial frame remains buffered for the next receive.
     /// </summary>
-    private void OnSocketRecieve(object sender, byte[] data, int size)
+    private void OnSocketReceive(object sender, byte[] data, int size)
     {
         if (data == null || data.Length <= 0 || size <= 0)
         {
