@@ -247,8 +247,8 @@ public class VelmeNix : MonoBehaviour
         ushort length = recPacket.Read<ushort>(0);
         // Fixed bytes after the header: 2 for the length plus 1 each for mainKind and subKind, so
         // 4; with the 3-byte header a frame is at least 7 bytes.
-        byte packetLength = sizeof(ushort) + sizeof(byte) * 2;
-        if (length < COMMAND_HEADER_LENGTH + packetLength)
+        byte cmdSubLen = sizeof(ushort) + sizeof(byte) * 2;
+        if (length < COMMAND_HEADER_LENGTH + cmdSubLen)
         {
             return EDecodeResult.ERR_HeaderCode;
         }
@@ -268,7 +268,7 @@ public class VelmeNix : MonoBehaviour
 
         // The body is whatever the length field leaves after the header, length field and both
         // kind bytes; for a length of 12 that is 5 bytes.
-        command.packet.WriteInt32(recPacket, length - COMMAND_HEADER_LENGTH - packetLength);
+        command.packet.WriteInt32(recPacket, length - COMMAND_HEADER_LENGTH - cmdSubLen);
 
         return EDecodeResult.Success;
     }
