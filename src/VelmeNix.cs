@@ -82,7 +82,7 @@ public class VelmeNix : MonoBehaviour
     {
         asyncClient.OnConnected += OnSocketConnect;
         asyncClient.OnDisconnected += OnSocketDisconnect;
-        asyncClient.OnReceived += OnSocketRecieve;
+        asyncClient.OnReceived += OnSocketReceive;
         asyncClient.OnError += OnSocketError;
         asyncClient.CommandHandler += Handle_Commands;
         
@@ -106,7 +106,7 @@ public class VelmeNix : MonoBehaviour
         instance.asyncClient.Connect(address, port);
     }
 
-    public static bool NetworkAvailible()
+    public static bool NetworkAvailable()
     {
         return !Network.player.ipAddress.Equals("0.0.0.0");
     }
@@ -130,7 +130,7 @@ public class VelmeNix : MonoBehaviour
     /// Unscrambles the new bytes in place, appends them to recPacket, and takes every complete
     /// frame into the command queue; a partial frame remains buffered for the next receive.
     /// </summary>
-    private void OnSocketRecieve(object sender, byte[] data, int size)
+    private void OnSocketReceive(object sender, byte[] data, int size)
     {
         if (data == null || data.Length <= 0 || size <= 0)
         {
@@ -247,8 +247,8 @@ public class VelmeNix : MonoBehaviour
         ushort length = recPacket.Read<ushort>(0);
         // Fixed bytes after the header: 2 for the length plus 1 each for mainKind and subKind, so
         // 4; with the 3-byte header a frame is at least 7 bytes.
-        byte packetLength = sizeof(ushort) + sizeof(byte) * 2;
-        if (length < COMMAND_HEADER_LENGTH + packetLength)
+        byte cmdSubLen = sizeof(ushort) + sizeof(byte) * 2;
+        if (length < COMMAND_HEADER_LENGTH + cmdSubLen)
         {
             return EDecodeResult.ERR_HeaderCode;
         }
@@ -268,7 +268,7 @@ public class VelmeNix : MonoBehaviour
 
         // The body is whatever the length field leaves after the header, length field and both
         // kind bytes; for a length of 12 that is 5 bytes.
-        command.packet.WriteBytes(recPacket, length - COMMAND_HEADER_LENGTH - packetLength);
+        command.packet.WriteBytes(recPacket, length - COMMAND_HEADER_LENGTH - cmdSubLen);
 
         return EDecodeResult.Success;
     }
