@@ -342,9 +342,9 @@ public class ManPicFile
             BinaryReader br = new BinaryReader(m_picStream);
             //讀取MzPicBase
             m_ManHeader.Flag = br.ReadUInt32();
-            for (int i = 0; i < 13; i++)
+            for (int i = 0; i < ManPicFileManager.ManHeader_AniInd_1; i++)
             {
-                for (int j = 0; j < 8; j++)
+                for (int j = 0; j < ManPicFileManager.ManHeader_AniInd_2; j++)
                 {
                     m_ManHeader.AniInd[i, j] = br.ReadUInt16();
                 }
@@ -747,7 +747,7 @@ public class ManPicSingle
 
                 try
                 {
-                    m_picFileHeaders[i].PicName = DataReader.big5encoding.GetString(m_Reader.ReadBytes(40), 0, 40);
+                    m_picFileHeaders[i].PicName = DataReader.big5encoding.GetString(m_Reader.ReadBytes(ManPicFileManager.PicFileHeader_PicName), 0, ManPicFileManager.PicFileHeader_PicName);
                     m_picFileHeaders[i].XOffset = m_Reader.ReadInt32();
                     m_picFileHeaders[i].YOffset = m_Reader.ReadInt32();
                     m_picFileHeaders[i].Width = m_Reader.ReadUInt16();

@@ -152,7 +152,7 @@ public class  Role_3d_Reader
                 // - header (pic out data) -
                 for (int curPic=0; curPic<picNum; curPic++)
                 {
-                    picHeader.PicName = aReader.ReadCharString(40, blRev);
+                    picHeader.PicName = aReader.ReadCharString(ManPicFileManager.PicFileHeader_PicName, blRev);
                     picHeader.XOffset = aReader.ReadInt32(blRev);
                     picHeader.YOffset = aReader.ReadInt32(blRev);
                     picHeader.Width = aReader.ReadUInt16(blRev);
@@ -175,7 +175,7 @@ public class  Role_3d_Reader
                     picHeader.picdata = aReader.ReadBytes(vIdx, blRev);
                     // The buffer size is fixed at 384 by 620 pixels, so aRawData must be at least
                     // 384 * 620 * 4 = 952320 bytes.
-                    SetRawData(aRawData, ref picHeader, anm.PosX, anm.PosY, 384, 620, true);
+                    SetRawData(aRawData, ref picHeader, anm.PosX, anm.PosY, ManPicFileManager.Base2DRoleWidth, ManPicFileManager.Base2DRoleHeight, true);
 
                     // Only the first picture of the first frame is drawn. The remaining data is
                     // never read.
