@@ -191,7 +191,7 @@ public class ManPicFile
 		return m_ManHeader.AniInd[aAct, aDir];
 	}
 
-	public bool SetRawToTexture(byte[] destRaw,int aStart,int aWidth,int aHeight,int aAct,int aDir,int aFrameidx,bool bPicDataOnley = false,bool bSingleLayer = false)
+	public bool SetRawToTexture(byte[] destRaw,int aStart,int aWidth,int aHeight,int aAct,int aDir,int aFrameidx,bool bPicDataOnly = false,bool bSingleLayer = false)
 	{
 
 		if (!m_bLoad)
@@ -211,7 +211,7 @@ public class ManPicFile
 		if(aFrameidx >= m_manpiclist[picidx-1].piccount)
 			aFrameidx = 0;
 
-        if (!m_manpiclist[picidx - 1].DrawRawData(destRaw, aStart, aWidth, aHeight, aFrameidx, bPicDataOnley, bSingleLayer))
+        if (!m_manpiclist[picidx - 1].DrawRawData(destRaw, aStart, aWidth, aHeight, aFrameidx, bPicDataOnly, bSingleLayer))
         {
             Debug.LogError("SetRawToTexture Error, filename:" + m_FileName); 
             return false;
@@ -481,7 +481,7 @@ public class ManPicFile
                     Vector2 pivot = new Vector2(-(float)(mps.PosX + header.AddX + header.XOffset) / header.NewWidth, 
 						(float)(-mps.PosY - header.AddY + header.YOffset + header.NewHeight + 192) / header.NewHeight);
                     
-                    FilleSpriteRect(textureBuffer, textureSize, header.picdata, (int)require.x, (int)require.y, (int)header.NewWidth, (int)header.NewHeight);
+                    FillSpriteRect(textureBuffer, textureSize, header.picdata, (int)require.x, (int)require.y, (int)header.NewWidth, (int)header.NewHeight);
                     require.width = header.NewWidth;
                     require.height = header.NewHeight;
                     spriteAry[j] = Sprite.Create(atlasTextures[texIdx], require, pivot);
@@ -516,13 +516,13 @@ public class ManPicFile
 
     public static void CheckSpriteTexture()
     {
-        if (DelayApplayTexture.Count == 0)
+        if (DelayApplyTexture.Count == 0)
             return;
 
-        DelayApplayTexture[0].Apply(true, true);
-        DelayApplayTexture.RemoveAt(0);
+        DelayApplyTexture[0].Apply(true, true);
+        DelayApplyTexture.RemoveAt(0);
     }
-    private static List<Texture2D> DelayApplayTexture = new List<Texture2D>();
+    private static List<Texture2D> DelayApplyTexture = new List<Texture2D>();
     
     private bool GetRect(List<Rect> rects, ref Rect require)
     {
@@ -553,7 +553,7 @@ public class ManPicFile
         return false;
     }
 
-    private void FilleSpriteRect(byte[] textureByte, int textureWidth, byte[] spriteByte, int dstX, int dstY, int srcW, int srcH)
+    private void FillSpriteRect(byte[] textureByte, int textureWidth, byte[] spriteByte, int dstX, int dstY, int srcW, int srcH)
     {
         for (int x = 0; x < srcW; x++)
         {
@@ -605,7 +605,7 @@ public class ManPicSingle
     public uint DrawFlag { get { if (m_picFileHeaders != null) { if (m_picFileHeaders.Length > 0) return m_picFileHeaders[0].DrawFlag; else return 0; } else return 0; } }
 
 
-    public bool DrawRawData(byte[] destRaw, int aStart, int aSrcWidth, int aHeight, int frameidx, bool bPicDataOnly, bool bSingleLayer)
+    public bool DrawRawData(byte[] destRaw, int aStart, int aDestWidth, int aHeight, int frameidx, bool bPicDataOnly, bool bSingleLayer)
     {
         if (m_picFileHeaders == null)
             return false;
@@ -617,29 +617,29 @@ public class ManPicSingle
             return false;
 
         int srcWidth = m_picFileHeaders[frameidx].NewWidth * RoleColorArea;
-        int desWidth = aSrcWidth * RoleColorArea;
+        int desWidth = aDestWidth * RoleColorArea;
 
         int desIdx = aStart;
         int srcIdx = 0;
 
 
-        int DescrptH = 0;
+        int destYStart = 0;
         int destXStart = 0;
         int destX = 0;
         int destY = 0;
 
         if (bPicDataOnly)
         {
-            DescrptH = aHeight - m_picFileHeaders[frameidx].NewHeight;
+            destYStart = aHeight - m_picFileHeaders[frameidx].NewHeight;
             destXStart = m_picFileHeaders[frameidx].AddX;
         }
         else
         {
-            DescrptH = aHeight - (m_picFileHeaders[frameidx].NewHeight + m_AnmHeader.PosY + m_picFileHeaders[frameidx].YOffset);
+            destYStart = aHeight - (m_picFileHeaders[frameidx].NewHeight + m_AnmHeader.PosY + m_picFileHeaders[frameidx].YOffset);
             destXStart = m_AnmHeader.PosX + m_picFileHeaders[frameidx].XOffset;
         }
         destX = destXStart * RoleColorArea;
-        destY = DescrptH;
+        destY = destYStart;
         desIdx = aStart + (destY * desWidth) + destX;
 
 
@@ -652,7 +652,7 @@ public class ManPicSingle
         int desCByte = 0;
         int srcCByte = 0;
         int alpha;
-        int newAlpha;
+        int newColor;
         try
         {
             for (int h = 0; h < m_picFileHeaders[frameidx].NewHeight; h++)
@@ -666,7 +666,7 @@ public class ManPicSingle
                     colorCount = 0;
                     for (int w = 0; w < m_picFileHeaders[frameidx].NewWidth; w++)
                     {
-                        if (destXStart + w >= aSrcWidth)
+                        if (destXStart + w >= aDestWidth)
                             break;
                         desCByte = desIdx + colorCount;  //desIdx為該行的起始處
                         srcCByte = srcIdx + colorCount;
@@ -677,8 +677,8 @@ public class ManPicSingle
                                 alpha = 255;
                             for (int a = 0; a < 3; a++)
                             {
-                                newAlpha = (byte)((m_picFileHeaders[frameidx].picdata[srcCByte + 3] * m_picFileHeaders[frameidx].picdata[srcCByte + a] + (alpha - m_picFileHeaders[frameidx].picdata[srcCByte + 3]) * destRaw[desCByte + a]) / alpha);
-                                destRaw[desCByte + a] = (byte)newAlpha;
+                                newColor = (byte)((m_picFileHeaders[frameidx].picdata[srcCByte + 3] * m_picFileHeaders[frameidx].picdata[srcCByte + a] + (alpha - m_picFileHeaders[frameidx].picdata[srcCByte + 3]) * destRaw[desCByte + a]) / alpha);
+                                destRaw[desCByte + a] = (byte)newColor;
                             }
                             destRaw[desCByte + 3] = (byte)alpha;
                         }
@@ -783,7 +783,6 @@ public class ManPicSingle
 
         try
         {
-            sPicFileHeader h = m_picFileHeaders[fidx];
             m_Reader.BaseStream.Position = m_picFileHeaders[fidx].Offset;
             byte[] zipData = m_Reader.ReadBytes((int)m_picFileHeaders[fidx].ZPicSize);
             m_picFileHeaders[fidx].picdata = new byte[m_picFileHeaders[fidx].PicRunLenSize];

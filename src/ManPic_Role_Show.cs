@@ -251,17 +251,17 @@ public partial class ManPic_Role_Show : MonoBehaviour
 
 
     /// <summary>
-    /// A repeated id returns before the flag is read, so changing only bPicDataOnley for the same
+    /// A repeated id returns before the flag is read, so changing only bPicDataOnly for the same
     /// id has no effect.
     /// </summary>
-    public void SetShowNpcId(int aid, bool bPicDataOnley = false)
+    public void SetShowNpcId(int aid, bool bPicDataOnly = false)
     {
         if (aid == m_ShowNpcId)
         {
             return;
         }
 
-        m_bPicDataOnly = bPicDataOnley;
+        m_bPicDataOnly = bPicDataOnly;
         // Pic-data-only figures are placed purely from the file's numbers, so the fixed grid
         // correction is zeroed.
         if (m_bPicDataOnly)

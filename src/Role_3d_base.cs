@@ -425,7 +425,7 @@ public class Role_3d_base : MonoBehaviour
     #endregion
 
     #region 設定角色
-    public void SetNpcId(int aNpcId, bool bPicDataOnley = false)
+    public void SetNpcId(int aNpcId, bool bPicDataOnly = false)
     {
 
         // The previous look is cleared only if an id was already shown. An id of 0 means none.
@@ -439,7 +439,7 @@ public class Role_3d_base : MonoBehaviour
 
         if (m_ManPic_Role_Show != null)
         {
-            m_ManPic_Role_Show.SetShowNpcId(show_id, bPicDataOnley);
+            m_ManPic_Role_Show.SetShowNpcId(show_id, bPicDataOnly);
         }
 
 
