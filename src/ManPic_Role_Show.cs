@@ -157,19 +157,19 @@ public partial class ManPic_Role_Show : MonoBehaviour
     /// </summary>
     public void CleanManPic()
     {
-        int main = 0;
+        int count = 0;
         if (m_dressPic != null)
         {
-            main = m_dressPic.Length;
-            for (int i = 0; i < main; i++)
+            count = m_dressPic.Length;
+            for (int i = 0; i < count; i++)
             {
                 m_dressPic[i] = null;
             }
         }
         if (m_dress2Pic != null)
         {
-            main = m_dress2Pic.Length;
-            for (int i = 0; i < main; i++)
+            count = m_dress2Pic.Length;
+            for (int i = 0; i < count; i++)
             {
                 m_dress2Pic[i] = null;
             }
@@ -461,15 +461,15 @@ public partial class ManPic_Role_Show : MonoBehaviour
     }
 
     /// <summary>
-    /// For the move tool (bsp true), this stores the byte offset of frame 0's show position. It
+    /// For the move tool (bMoveTool true), this stores the byte offset of frame 0's show position. It
     /// does so only for sitting or resting. For other files it fits the texture to the current
     /// frame: the texture grows when the frame is larger than 256, and drops back to 256 otherwise.
     /// </summary>
-    void CheckRawSize(ManPicFile aMpf, bool bsp)
+    void CheckRawSize(ManPicFile aMpf, bool bMoveTool)
     {
         if (aMpf != null)
         {
-            if (bsp)
+            if (bMoveTool)
             {
                 if (m_NowAct == eNpc_Action.Action_SIT)
                 {
@@ -756,14 +756,14 @@ public partial class ManPic_Role_Show : MonoBehaviour
             return needUpdate;
         }
 
-        public bool AddSprite(Texture2D sprieTexture, int updateTag, int act, int dir, int frame)
+        public bool AddSprite(Texture2D spriteTexture, int updateTag, int act, int dir, int frame)
         {
             Rect requireRect;
             Vector2 pivot;
             Rect texRect;
             // Only the non-transparent part of the frame is copied. The pivot returned with it
             // keeps the sprite aligned with the full frame.
-            GetNontransparentRect(sprieTexture, out texRect, out pivot);
+            GetNontransparentRect(spriteTexture, out texRect, out pivot);
             requireRect = texRect;
             if (!GetRect(ref BlankRect, ref requireRect))
             {
@@ -774,7 +774,7 @@ public partial class ManPic_Role_Show : MonoBehaviour
             {
                 for (int j = 0; j < texRect.height; j++)
                 {
-                    AtlasTexture.SetPixel((int)requireRect.x + i, (int)requireRect.y + j, sprieTexture.GetPixel((int)texRect.x + i, (int)texRect.y + j));
+                    AtlasTexture.SetPixel((int)requireRect.x + i, (int)requireRect.y + j, spriteTexture.GetPixel((int)texRect.x + i, (int)texRect.y + j));
                 }
             }
             // The sprite is rebuilt after every frame is added, because its rectangle in the atlas
@@ -1309,21 +1309,21 @@ public partial class ManPic_Role_Show : MonoBehaviour
     /// <summary>
     /// The ref flag is the caller's bGot, so drawing the move tool counts as the first layer.
     /// </summary>
-    void DrawMoveTool(Texture2D aTxtImage, int aAct, int aDir, int aIdx, int aMTPos, ref bool bLayerBefore)
+    void DrawMoveTool(Texture2D aTxtImage, int aAct, int aDir, int aIdx, int aMTPos, ref bool bGot)
     {
         if (m_MoveTool != null)
         {
             int tRawData_movetool_Off = m_RawData_movetool_Off + aMTPos;
-            m_MoveTool.SetRawToTexture(m_RawData_Player, tRawData_movetool_Off, aTxtImage.width, aTxtImage.height, aAct, aDir, aIdx, false, !bLayerBefore);
-            bLayerBefore = true;
+            m_MoveTool.SetRawToTexture(m_RawData_Player, tRawData_movetool_Off, aTxtImage.width, aTxtImage.height, aAct, aDir, aIdx, false, !bGot);
+            bGot = true;
             aIdx = 0;
         }
     }
 
     void DrawRole(Texture2D aTxtImage, int aAct, int aDir, int aIdx, int aStart, ref bool bGot)
     {
-        int main = m_dressPic.Length;
-        for (int i = 0; i < main; i++)
+        int count = m_dressPic.Length;
+        for (int i = 0; i < count; i++)
         {
             if (m_dressPic[i] == null)
             {
@@ -1332,8 +1332,8 @@ public partial class ManPic_Role_Show : MonoBehaviour
             m_dressPic[i].SetRawToTexture(m_RawData_Player, aStart, aTxtImage.width, aTxtImage.height, aAct, aDir, aIdx, false, !bGot);
             bGot = true;
         }
-        main = m_dress2Pic.Length;
-        for (int i = 0; i < main; i++)
+        count = m_dress2Pic.Length;
+        for (int i = 0; i < count; i++)
         {
             if (m_dress2Pic[i] == null)
             {
