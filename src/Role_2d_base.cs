@@ -130,7 +130,7 @@ public class Role_2d_base : MonoBehaviour
         int headPoit_y = 395;
         int total_width;
         // Bytes in one cropped row: 184 * 4 = 736.
-        int weight = cBigHeadSize * 4;
+        int rowBytes = cBigHeadSize * 4;
         int cnt = 0;
         for (int i = 0; i < cBigHeadSize; i++)
         {
@@ -139,8 +139,8 @@ public class Role_2d_base : MonoBehaviour
             // Byte offset of the crop row's first pixel. For i = 0 this is (384 * 395 + 100) * 4 =
             // 607,120.
             aDot = (total_width + headPoit_x) * 4;
-            Array.Copy(m_rawData, aDot, m_BigHeadrawData, cnt, weight);
-            cnt += weight;
+            Array.Copy(m_rawData, aDot, m_BigHeadrawData, cnt, rowBytes);
+            cnt += rowBytes;
         }
         // The front portrait must be uploaded here, before the loop below overwrites the shared
         // buffer with the back image.
@@ -154,8 +154,8 @@ public class Role_2d_base : MonoBehaviour
 
             aDot = (total_width + headPoit_x) * 4;
 
-            Array.Copy(m_rawData_back, aDot, m_BigHeadrawData, cnt, weight);
-            cnt += weight;
+            Array.Copy(m_rawData_back, aDot, m_BigHeadrawData, cnt, rowBytes);
+            cnt += rowBytes;
         }
         m_BigHeadBackRole2D.LoadRawTextureData(m_BigHeadrawData);
         m_BigHeadBackRole2D.Apply();

@@ -121,7 +121,7 @@ public class  Role_3d_Reader
     {
         bool blRev = false;
         int picNum = 1;
-        int vIdx = 0;
+        int picDataLen = 0;
         
 
         sAnmHeader anm;
@@ -169,10 +169,10 @@ public class  Role_3d_Reader
                     picHeader.AddY = aReader.ReadUInt16(blRev);
                     
                     // - data -
-                    vIdx = picHeader.NewWidth * picHeader.NewHeight * 4;
+                    picDataLen = picHeader.NewWidth * picHeader.NewHeight * 4;
                     // Pixel data is NewWidth * NewHeight * 4 bytes, for example 100 * 200 * 4 =
                     // 80000.
-                    picHeader.picdata = aReader.ReadBytes(vIdx, blRev);
+                    picHeader.picdata = aReader.ReadBytes(picDataLen, blRev);
                     // The buffer size is fixed at 384 by 620 pixels, so aRawData must be at least
                     // 384 * 620 * 4 = 952320 bytes.
                     SetRawData(aRawData, ref picHeader, anm.PosX, anm.PosY, ManPicFileManager.Base2DRoleWidth, ManPicFileManager.Base2DRoleHeight, true);

@@ -345,18 +345,18 @@ public class Role_3d_base : MonoBehaviour
 
 
         transform.SetPositionAndRotation(Role_Manager.cDefualtPos, transform.rotation);
-        var t = this.gameObject.AddComponent<Canvas>();
-        var me = gameObject.GetComponent<RectTransform>();
+        var canvas = this.gameObject.AddComponent<Canvas>();
+        var rectTransform = gameObject.GetComponent<RectTransform>();
 
 
         // Top-left pivot with a 1x1 size. The clickable area is set by the BoxCollider added
         // below.
-        me.pivot = new Vector2(0, 1);
-        me.sizeDelta = new Vector2(1, 1);
+        rectTransform.pivot = new Vector2(0, 1);
+        rectTransform.sizeDelta = new Vector2(1, 1);
 
         gameObject.GetComponent<Canvas>().overrideSorting = true;
 
-        t.worldCamera = MapManager.instance.MainCamera;
+        canvas.worldCamera = MapManager.instance.MainCamera;
 
         var mouseDown = new EventTrigger.Entry();
         var eventtr = this.gameObject.AddComponent<EventTrigger>();

@@ -1241,16 +1241,16 @@ public class Role_Manager : MonoBehaviour
     /// Clears every pixel to transparent black and uploads the result. The texture must be readable
     /// for GetPixels32 to succeed.
     /// </summary>
-    public static void Texture2DFillZero(Texture2D aText)
+    public static void Texture2DFillZero(Texture2D aTexture)
     {
         Color32 picAllZero = new Color32(0, 0, 0, 0);
-        Color32[] lcolors = aText.GetPixels32();
+        Color32[] lcolors = aTexture.GetPixels32();
         for (int i = 0; i < lcolors.Length; ++i)
         {
             lcolors[i] = picAllZero;
         }
-        aText.SetPixels32(lcolors);
-        aText.Apply();
+        aTexture.SetPixels32(lcolors);
+        aTexture.Apply();
     }
 
     /// <summary>
