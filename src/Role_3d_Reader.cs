@@ -121,7 +121,7 @@ public class  Role_3d_Reader
     {
         bool blRev = false;
         int picNum = 1;
-        int vIdx = 0;
+        int picDataLen = 0;
         
 
         sAnmHeader anm;
@@ -152,7 +152,7 @@ public class  Role_3d_Reader
                 // - header (pic out data) -
                 for (int curPic=0; curPic<picNum; curPic++)
                 {
-                    picHeader.PicName = aReader.ReadCharString(40, blRev);
+                    picHeader.PicName = aReader.ReadCharString(ManPicFileManager.PicFileHeader_PicName, blRev);
                     picHeader.XOffset = aReader.ReadInt32(blRev);
                     picHeader.YOffset = aReader.ReadInt32(blRev);
                     picHeader.Width = aReader.ReadUInt16(blRev);
@@ -169,13 +169,13 @@ public class  Role_3d_Reader
                     picHeader.AddY = aReader.ReadUInt16(blRev);
                     
                     // - data -
-                    vIdx = picHeader.NewWidth * picHeader.NewHeight * 4;
+                    picDataLen = picHeader.NewWidth * picHeader.NewHeight * 4;
                     // Pixel data is NewWidth * NewHeight * 4 bytes, for example 100 * 200 * 4 =
                     // 80000.
-                    picHeader.picdata = aReader.ReadBytes(vIdx, blRev);
+                    picHeader.picdata = aReader.ReadBytes(picDataLen, blRev);
                     // The buffer size is fixed at 384 by 620 pixels, so aRawData must be at least
                     // 384 * 620 * 4 = 952320 bytes.
-                    SetRawData(aRawData, ref picHeader, anm.PosX, anm.PosY, 384, 620, true);
+                    SetRawData(aRawData, ref picHeader, anm.PosX, anm.PosY, ManPicFileManager.Base2DRoleWidth, ManPicFileManager.Base2DRoleHeight, true);
 
                     // Only the first picture of the first frame is drawn. The remaining data is
                     // never read.
