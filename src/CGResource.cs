@@ -214,7 +214,7 @@ public class CGResource : MonoBehaviour
 
     private static void UPdateDownSize(ulong aDownSize)
     {
-        float tempDownSize = (float)aDownSize;
+        float tempDownSize = aDownSize;
         download_sizeKB = tempDownSize / 1024f;
         download_sizeMB = tempDownSize / 1024f / 1024f;
         download_sizeGB = tempDownSize / 1024f / 1024f / 1024f;
@@ -300,7 +300,6 @@ public class CGResource : MonoBehaviour
             yield break;
         }
 
-        List<VersionData> dommy = new List<VersionData>();
         VersionData[] version = JsonConvert.DeserializeObject<VersionData[]>(www.text);
 
         www.Dispose();
@@ -903,7 +902,7 @@ public class CGResource : MonoBehaviour
                 }
 
                 loadCount++;
-                luaProgress = loadCount / (float)loadList.Count;
+                luaProgress = loadCount / loadList.Count;
 
                 aFileInfo = aCom.Key + "|" + keyValue[1] + (keyValue.Length >= 3 ? "|" + keyValue[2] : "") + '\n';
                 if (www.isNetworkError || www.isHttpError)
@@ -1178,7 +1177,6 @@ public class CGResource : MonoBehaviour
 
                 string[] keyValue = aListArray[trIndex].Split('|');
 
-                var tempKeyValueKey = keyValue[0];
                 if (lSrcPuzzleList.ContainsKey(keyValue[0]) && string.Compare(lSrcPuzzleList[keyValue[0]], keyValue[1].Trim()) == 0)
                 {
                     if (bWriteFile)
@@ -1561,8 +1559,7 @@ public class CGResource : MonoBehaviour
 
         if (abFile != null)
         {
-            UnityEngine.Object obj = abFile.LoadAsset(assetName);
-            return obj;
+            return abFile.LoadAsset(assetName);
         }
 
         Debug.LogError(string.Format("Load \"{0}\" Fail, bundle is null. ", assetName));
