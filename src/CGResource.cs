@@ -1128,7 +1128,7 @@ public class CGResource : MonoBehaviour
             bWriteFile = true;
         }
 
-        Dictionary<string, string> lSrcPuzzleList = new Dictionary<string, string>();
+        Dictionary<string, string> lSrcMd5List = new Dictionary<string, string>();
         string[] srcArray = aSrcList.Split('\n');
         for (int srcIndex = 0; srcIndex < srcArray.Length; srcIndex++)
         {
@@ -1138,13 +1138,13 @@ public class CGResource : MonoBehaviour
             }
 
             string[] keyValue = srcArray[srcIndex].Split('|');
-            if (lSrcPuzzleList.ContainsKey(keyValue[0]))
+            if (lSrcMd5List.ContainsKey(keyValue[0]))
             {
                 Debug.LogError("List Item Repeat!! item:" + keyValue[0]);
             }
             else
             {
-                lSrcPuzzleList.Add(keyValue[0].Trim(), keyValue[1].Trim());
+                lSrcMd5List.Add(keyValue[0].Trim(), keyValue[1].Trim());
             }
         }
 
@@ -1177,7 +1177,7 @@ public class CGResource : MonoBehaviour
 
                 string[] keyValue = aListArray[trIndex].Split('|');
 
-                if (lSrcPuzzleList.ContainsKey(keyValue[0]) && string.Compare(lSrcPuzzleList[keyValue[0]], keyValue[1].Trim()) == 0)
+                if (lSrcMd5List.ContainsKey(keyValue[0]) && string.Compare(lSrcMd5List[keyValue[0]], keyValue[1].Trim()) == 0)
                 {
                     if (bWriteFile)
                     {
@@ -1278,20 +1278,20 @@ public class CGResource : MonoBehaviour
             bWriteFile = true;
         }
 
-        var srcPuzzleList = new Dictionary<string, string>();
+        var srcMd5List = new Dictionary<string, string>();
         var srcArray = aSrcList.Split('\n');
         for (int srcIndex = 0; srcIndex < srcArray.Length; srcIndex++)
         {
             if (string.IsNullOrEmpty(srcArray[srcIndex])) continue;
             var keyValue = srcArray[srcIndex].Split('|');
 
-            if (srcPuzzleList.ContainsKey(keyValue[0]))
+            if (srcMd5List.ContainsKey(keyValue[0]))
             {
                 Debug.LogError("List Item Repeat!! item:" + keyValue[0]);
             }
             else
             {
-                srcPuzzleList.Add(keyValue[0].Trim(), keyValue[1].Trim());
+                srcMd5List.Add(keyValue[0].Trim(), keyValue[1].Trim());
             }
         }
 
@@ -1320,7 +1320,7 @@ public class CGResource : MonoBehaviour
 
                 var keyValue = aMergeItem.Value.info.Split('|');
 
-                if (srcPuzzleList.ContainsKey(keyValue[0]) && string.Compare(srcPuzzleList[keyValue[0]], keyValue[1].Trim()) == 0)
+                if (srcMd5List.ContainsKey(keyValue[0]) && string.Compare(srcMd5List[keyValue[0]], keyValue[1].Trim()) == 0)
                 {
                     if (bWriteFile)
                     {
