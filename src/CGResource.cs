@@ -52,7 +52,7 @@ public class CGResource : MonoBehaviour
     private Dictionary<string, AssetRequestInfo> assetRequests = new Dictionary<string, AssetRequestInfo>();
     private Dictionary<string, AssetRequestInfo> bundleRequests = new Dictionary<string, AssetRequestInfo>();
     private HashSet<string> unloadRequests = new HashSet<string>();
-    private Dictionary<string, AssetBundle> m_BuList = new Dictionary<string, AssetBundle>();
+    private Dictionary<string, AssetBundle> m_BundleList = new Dictionary<string, AssetBundle>();
 
     public static CGResource instance
     {
@@ -657,10 +657,10 @@ public class CGResource : MonoBehaviour
 
         instance.unloadRequests.Clear();
 
-        foreach (var en in instance.m_BuList.Values)
-            en.Unload(false);
+        foreach (var bundle in instance.m_BundleList.Values)
+            bundle.Unload(false);
 
-        instance.m_BuList.Clear();
+        instance.m_BundleList.Clear();
 
         UnLoadRes();
     }
@@ -1538,9 +1538,9 @@ public class CGResource : MonoBehaviour
         AssetBundle abFile = null;
         // 檢查內存中是否存在
 
-        if (m_BuList.ContainsKey(aAbFile))
+        if (m_BundleList.ContainsKey(aAbFile))
         {
-            abFile = m_BuList[aAbFile];
+            abFile = m_BundleList[aAbFile];
         }
         else
         {
@@ -1549,7 +1549,7 @@ public class CGResource : MonoBehaviour
                 var path = GetAssetPath(aAbFile);
                 abFile = AssetBundle.LoadFromFile(path);
                 if (abFile != null)
-                    m_BuList[aAbFile] = abFile;
+                    m_BundleList[aAbFile] = abFile;
             }
             catch (System.Exception e)
             {
