@@ -374,12 +374,12 @@ public class CGResource : MonoBehaviour
         }
         else
         {
-            List<DownloadUrlData> dc = JsonConvert.DeserializeObject<List<DownloadUrlData>>(_www.text);
-            for(int i = 0; i < dc.Count; i++)
+            List<DownloadUrlData> downloadUrls = JsonConvert.DeserializeObject<List<DownloadUrlData>>(_www.text);
+            for(int i = 0; i < downloadUrls.Count; i++)
             {
-                if(dc[i].Version == versionForUrl)
+                if(downloadUrls[i].Version == versionForUrl)
                 {
-                    tempUrl = dc[i].Url;
+                    tempUrl = downloadUrls[i].Url;
                 }
             }
         }
@@ -803,23 +803,23 @@ public class CGResource : MonoBehaviour
             ulong aNewReadSize = 0;
             double aCheckTime = 0;
 
-            foreach (var aCom in loadList)
+            foreach (var aLoadItem in loadList)
             {
                 aReadSize = 0;
                 loadFiles++;
 
-                var keyValue = aCom.Value.info.Split('|');
+                var keyValue = aLoadItem.Value.info.Split('|');
 
-                if (filterList.Count > 0 && !filterList.Any(filter => filter.IsMatch(aCom.Key)))
+                if (filterList.Count > 0 && !filterList.Any(filter => filter.IsMatch(aLoadItem.Key)))
                 {
                     continue;
                 }
 
-                localPath = RMSGlobal.GetAssetPath(aCom.Key, bDecCompress).Trim();
+                localPath = RMSGlobal.GetAssetPath(aLoadItem.Key, bDecCompress).Trim();
 
                 if (!IsPathInsideFolder(RMSGlobal.GetAssetPath(string.Empty, bDecCompress).Trim(), localPath))
                 {
-                    Debug.LogError("Invalid resource path : " + aCom.Key);
+                    Debug.LogError("Invalid resource path : " + aLoadItem.Key);
                     continue;
                 }
 
@@ -832,13 +832,13 @@ public class CGResource : MonoBehaviour
 
                 var fileUrl = "";
 
-                if (!aCom.Value.isSub)
+                if (!aLoadItem.Value.isSub)
                 {
-                    fileUrl = CGResource.GetUrlPath(aUrl + aCom.Key);
+                    fileUrl = CGResource.GetUrlPath(aUrl + aLoadItem.Key);
                 }
                 else
                 {
-                    fileUrl = CGResource.GetUrlPath(aUrl + aSubPath + aCom.Key);
+                    fileUrl = CGResource.GetUrlPath(aUrl + aSubPath + aLoadItem.Key);
                 }
 
                 UnityWebRequest www = UnityWebRequest.Get(fileUrl + "?" + DateTime.Now.ToOADate());
@@ -904,7 +904,7 @@ public class CGResource : MonoBehaviour
                 loadCount++;
                 luaProgress = loadCount / loadList.Count;
 
-                aFileInfo = aCom.Key + "|" + keyValue[1] + (keyValue.Length >= 3 ? "|" + keyValue[2] : "") + '\n';
+                aFileInfo = aLoadItem.Key + "|" + keyValue[1] + (keyValue.Length >= 3 ? "|" + keyValue[2] : "") + '\n';
                 if (www.isNetworkError || www.isHttpError)
                 {
                     Debug.LogError(www.url + " : " + www.error);
