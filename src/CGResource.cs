@@ -52,7 +52,7 @@ public class CGResource : MonoBehaviour
     private Dictionary<string, AssetRequestInfo> assetRequests = new Dictionary<string, AssetRequestInfo>();
     private Dictionary<string, AssetRequestInfo> bundleRequests = new Dictionary<string, AssetRequestInfo>();
     private HashSet<string> unloadRequests = new HashSet<string>();
-    private Dictionary<string, AssetBundle> m_BuList = new Dictionary<string, AssetBundle>();
+    private Dictionary<string, AssetBundle> m_BundleList = new Dictionary<string, AssetBundle>();
 
     public static CGResource instance
     {
@@ -214,7 +214,7 @@ public class CGResource : MonoBehaviour
 
     private static void UPdateDownSize(ulong aDownSize)
     {
-        float tempDownSize = (float)aDownSize;
+        float tempDownSize = aDownSize;
         download_sizeKB = tempDownSize / 1024f;
         download_sizeMB = tempDownSize / 1024f / 1024f;
         download_sizeGB = tempDownSize / 1024f / 1024f / 1024f;
@@ -300,7 +300,6 @@ public class CGResource : MonoBehaviour
             yield break;
         }
 
-        List<VersionData> dommy = new List<VersionData>();
         VersionData[] version = JsonConvert.DeserializeObject<VersionData[]>(www.text);
 
         www.Dispose();
@@ -375,12 +374,12 @@ public class CGResource : MonoBehaviour
         }
         else
         {
-            List<DownloadUrlData> dc = JsonConvert.DeserializeObject<List<DownloadUrlData>>(_www.text);
-            for(int i = 0; i < dc.Count; i++)
+            List<DownloadUrlData> downloadUrls = JsonConvert.DeserializeObject<List<DownloadUrlData>>(_www.text);
+            for(int i = 0; i < downloadUrls.Count; i++)
             {
-                if(dc[i].Version == versionForUrl)
+                if(downloadUrls[i].Version == versionForUrl)
                 {
-                    tempUrl = dc[i].Url;
+                    tempUrl = downloadUrls[i].Url;
                 }
             }
         }
@@ -658,10 +657,10 @@ public class CGResource : MonoBehaviour
 
         instance.unloadRequests.Clear();
 
-        foreach (var en in instance.m_BuList.Values)
-            en.Unload(false);
+        foreach (var bundle in instance.m_BundleList.Values)
+            bundle.Unload(false);
 
-        instance.m_BuList.Clear();
+        instance.m_BundleList.Clear();
 
         UnLoadRes();
     }
@@ -804,23 +803,23 @@ public class CGResource : MonoBehaviour
             ulong aNewReadSize = 0;
             double aCheckTime = 0;
 
-            foreach (var aCom in loadList)
+            foreach (var aLoadItem in loadList)
             {
                 aReadSize = 0;
                 loadFiles++;
 
-                var keyValue = aCom.Value.info.Split('|');
+                var keyValue = aLoadItem.Value.info.Split('|');
 
-                if (filterList.Count > 0 && !filterList.Any(filter => filter.IsMatch(aCom.Key)))
+                if (filterList.Count > 0 && !filterList.Any(filter => filter.IsMatch(aLoadItem.Key)))
                 {
                     continue;
                 }
 
-                localPath = RMSGlobal.GetAssetPath(aCom.Key, bDecCompress).Trim();
+                localPath = RMSGlobal.GetAssetPath(aLoadItem.Key, bDecCompress).Trim();
 
                 if (!IsPathInsideFolder(RMSGlobal.GetAssetPath(string.Empty, bDecCompress).Trim(), localPath))
                 {
-                    Debug.LogError("Invalid resource path : " + aCom.Key);
+                    Debug.LogError("Invalid resource path : " + aLoadItem.Key);
                     continue;
                 }
 
@@ -833,13 +832,13 @@ public class CGResource : MonoBehaviour
 
                 var fileUrl = "";
 
-                if (!aCom.Value.isSub)
+                if (!aLoadItem.Value.isSub)
                 {
-                    fileUrl = CGResource.GetUrlPath(aUrl + aCom.Key);
+                    fileUrl = CGResource.GetUrlPath(aUrl + aLoadItem.Key);
                 }
                 else
                 {
-                    fileUrl = CGResource.GetUrlPath(aUrl + aSubPath + aCom.Key);
+                    fileUrl = CGResource.GetUrlPath(aUrl + aSubPath + aLoadItem.Key);
                 }
 
                 UnityWebRequest www = UnityWebRequest.Get(fileUrl + "?" + DateTime.Now.ToOADate());
@@ -903,9 +902,9 @@ public class CGResource : MonoBehaviour
                 }
 
                 loadCount++;
-                luaProgress = loadCount / (float)loadList.Count;
+                luaProgress = loadCount / loadList.Count;
 
-                aFileInfo = aCom.Key + "|" + keyValue[1] + (keyValue.Length >= 3 ? "|" + keyValue[2] : "") + '\n';
+                aFileInfo = aLoadItem.Key + "|" + keyValue[1] + (keyValue.Length >= 3 ? "|" + keyValue[2] : "") + '\n';
                 if (www.isNetworkError || www.isHttpError)
                 {
                     Debug.LogError(www.url + " : " + www.error);
@@ -1129,7 +1128,7 @@ public class CGResource : MonoBehaviour
             bWriteFile = true;
         }
 
-        Dictionary<string, string> lSrcPuzzleList = new Dictionary<string, string>();
+        Dictionary<string, string> lSrcMd5List = new Dictionary<string, string>();
         string[] srcArray = aSrcList.Split('\n');
         for (int srcIndex = 0; srcIndex < srcArray.Length; srcIndex++)
         {
@@ -1139,13 +1138,13 @@ public class CGResource : MonoBehaviour
             }
 
             string[] keyValue = srcArray[srcIndex].Split('|');
-            if (lSrcPuzzleList.ContainsKey(keyValue[0]))
+            if (lSrcMd5List.ContainsKey(keyValue[0]))
             {
                 Debug.LogError("List Item Repeat!! item:" + keyValue[0]);
             }
             else
             {
-                lSrcPuzzleList.Add(keyValue[0].Trim(), keyValue[1].Trim());
+                lSrcMd5List.Add(keyValue[0].Trim(), keyValue[1].Trim());
             }
         }
 
@@ -1178,8 +1177,7 @@ public class CGResource : MonoBehaviour
 
                 string[] keyValue = aListArray[trIndex].Split('|');
 
-                var tempKeyValueKey = keyValue[0];
-                if (lSrcPuzzleList.ContainsKey(keyValue[0]) && string.Compare(lSrcPuzzleList[keyValue[0]], keyValue[1].Trim()) == 0)
+                if (lSrcMd5List.ContainsKey(keyValue[0]) && string.Compare(lSrcMd5List[keyValue[0]], keyValue[1].Trim()) == 0)
                 {
                     if (bWriteFile)
                     {
@@ -1280,20 +1278,20 @@ public class CGResource : MonoBehaviour
             bWriteFile = true;
         }
 
-        var srcPuzzleList = new Dictionary<string, string>();
+        var srcMd5List = new Dictionary<string, string>();
         var srcArray = aSrcList.Split('\n');
         for (int srcIndex = 0; srcIndex < srcArray.Length; srcIndex++)
         {
             if (string.IsNullOrEmpty(srcArray[srcIndex])) continue;
             var keyValue = srcArray[srcIndex].Split('|');
 
-            if (srcPuzzleList.ContainsKey(keyValue[0]))
+            if (srcMd5List.ContainsKey(keyValue[0]))
             {
                 Debug.LogError("List Item Repeat!! item:" + keyValue[0]);
             }
             else
             {
-                srcPuzzleList.Add(keyValue[0].Trim(), keyValue[1].Trim());
+                srcMd5List.Add(keyValue[0].Trim(), keyValue[1].Trim());
             }
         }
 
@@ -1322,7 +1320,7 @@ public class CGResource : MonoBehaviour
 
                 var keyValue = aMergeItem.Value.info.Split('|');
 
-                if (srcPuzzleList.ContainsKey(keyValue[0]) && string.Compare(srcPuzzleList[keyValue[0]], keyValue[1].Trim()) == 0)
+                if (srcMd5List.ContainsKey(keyValue[0]) && string.Compare(srcMd5List[keyValue[0]], keyValue[1].Trim()) == 0)
                 {
                     if (bWriteFile)
                     {
@@ -1540,9 +1538,9 @@ public class CGResource : MonoBehaviour
         AssetBundle abFile = null;
         // 檢查內存中是否存在
 
-        if (m_BuList.ContainsKey(aAbFile))
+        if (m_BundleList.ContainsKey(aAbFile))
         {
-            abFile = m_BuList[aAbFile];
+            abFile = m_BundleList[aAbFile];
         }
         else
         {
@@ -1551,7 +1549,7 @@ public class CGResource : MonoBehaviour
                 var path = GetAssetPath(aAbFile);
                 abFile = AssetBundle.LoadFromFile(path);
                 if (abFile != null)
-                    m_BuList[aAbFile] = abFile;
+                    m_BundleList[aAbFile] = abFile;
             }
             catch (System.Exception e)
             {
@@ -1561,8 +1559,7 @@ public class CGResource : MonoBehaviour
 
         if (abFile != null)
         {
-            UnityEngine.Object obj = abFile.LoadAsset(assetName);
-            return obj;
+            return abFile.LoadAsset(assetName);
         }
 
         Debug.LogError(string.Format("Load \"{0}\" Fail, bundle is null. ", assetName));
