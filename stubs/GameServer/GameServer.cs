@@ -83,6 +83,8 @@ public class GameServer : IDisposable
         }
         catch (SocketException) { }
         catch (ObjectDisposedException) { }
+        // Dispose may stop the listener between two accepts.
+        catch (InvalidOperationException) { }
     }
 
     void Read(Socket s)
