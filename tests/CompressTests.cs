@@ -118,10 +118,12 @@ public class CompressTests
         // The packer's own check unpacks a pack under E:/Test/ of the working folder.
         string cwd = Directory.GetCurrentDirectory();
         Directory.SetCurrentDirectory(dir);
+        // Coroutines of earlier tests (FirebaseMessage's main-thread queue) may still run.
+        int before = Coroutines.coroutineCount;
         try
         {
             RMSPacker.DataReadAndDecompress(outpath + "map/map001.zfp");
-            TestSetup.RunFrames(() => Coroutines.coroutineCount == 0);
+            TestSetup.RunFrames(() => Coroutines.coroutineCount == before);
         }
         finally { Directory.SetCurrentDirectory(cwd); }
         Assert.Equal(files["map/m1"], File.ReadAllBytes(dir + "/E:/Test/map/m1"));
